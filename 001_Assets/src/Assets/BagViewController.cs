@@ -1,0 +1,6 @@
+public class BagViewController : BaseController {
+    public BagViewController() : base(typeof(BagView), GlobalEventName.ShowBag, GlobalEventName.CloseBag) {
+
+    }
+	
+}

@@ -1,0 +1,3 @@
+public class PetInfo : Mode3DInfo {
+
+}

@@ -1,0 +1,6 @@
+interface XmlSetRemote {
+    void LoadYourXML(string path, string tag);
+    void SetData2ProtoBufData();
+    void ProtoBufData2SetData();
+    void Sessiondata2FinalData();
+}

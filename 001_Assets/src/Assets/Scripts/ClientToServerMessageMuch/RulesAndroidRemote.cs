@@ -1,0 +1,7 @@
+public interface RulesAndroidRemote {
+    bool IsShowUIRule();
+    bool IsPopUIRule();
+    void SetBagOnUIAtMostTwo();
+    void PopABagView();
+    bool IsViewIdFix(int viewid);
+}

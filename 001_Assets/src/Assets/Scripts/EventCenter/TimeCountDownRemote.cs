@@ -1,0 +1,3 @@
+interface TimeCountDownRemote {
+    void AddTimeCountEvent(TimeCountDown.TimeCountEvent aEvent);
+}

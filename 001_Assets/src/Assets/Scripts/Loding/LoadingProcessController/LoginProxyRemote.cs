@@ -1,0 +1,6 @@
+interface LoginProxyRemote {
+    void DoLogin();
+    void RequestAndroidRules();
+    void RequestAndroidRecharge();
+    void RequestHuodongRank();
+}

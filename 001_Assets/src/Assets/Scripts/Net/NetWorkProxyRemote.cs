@@ -1,0 +1,4 @@
+interface NetWorkProxyRemote {
+    void Login();
+    void ParaseOk(LoginProxy login);
+}

@@ -1,0 +1,3 @@
+interface LabViewRemote {
+    void SetTittle(string tittle);
+}

@@ -1,0 +1,3 @@
+interface PopOfLabViewRemote {
+    void PopSkillDesc();
+}

@@ -1,0 +1,5 @@
+public enum QuDaoIdEnum
+{
+    qudaoId_none,
+    qudaoId_Ali,
+}

@@ -1,0 +1,5 @@
+enum OneKeyPriceModel
+{
+    stepbystep = 100,
+    onekey = 200,
+}

@@ -1,0 +1,11 @@
+public enum PointTypeEnum
+{
+    none,
+
+    playerLevel,
+    sign,
+    luckdraw,
+    activity,
+    lockHeroMain,
+    bag,
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+interface ScrollFriendRemote {
+    void UpdateScroll();
+    void DestoryOldScroll();
+    void GenerateScroll();
+
+    GameObject CreateGiftIcon(int giftNo);
+}

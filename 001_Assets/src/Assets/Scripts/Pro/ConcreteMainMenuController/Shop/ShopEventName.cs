@@ -1,0 +1,7 @@
+public enum ShopEventName
+{
+    UpdateTile,
+    CheckBuyItem,
+    CheckRecharge,
+    CheckBuyGiftBag
+}

@@ -1,0 +1,8 @@
+public enum SignInEventName
+{
+    SaveSignInPrize,
+    ChangeTodaySignIn,
+    ChangeIsFirstSeven,
+    ChangeSignInDays,
+    ChanageTodayPrefabInfo,
+}

@@ -1,0 +1,4 @@
+interface RebornSkillUIRemote {
+    void OpenMe(string skill);
+    void DestoryMe();
+}

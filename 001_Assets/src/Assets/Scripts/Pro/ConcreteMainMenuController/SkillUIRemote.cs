@@ -1,0 +1,6 @@
+using DKPro;
+
+interface SkillUIRemote {
+    void UpdateUI();
+    void SetModel(DKUpgradeGameSkill model);
+}

@@ -1,0 +1,7 @@
+using System;
+
+public enum ResultCookieType
+{
+    String,
+    CookieCollection
+}

@@ -1,0 +1,7 @@
+public struct openBoxMessage
+{
+    public bool bInGame;
+    public SaveItemCount prize;
+    public string desc;
+    public string afterStr;
+}

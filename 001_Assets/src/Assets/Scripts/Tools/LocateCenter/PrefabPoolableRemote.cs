@@ -1,0 +1,7 @@
+using UnityEngine;
+
+interface PrefabPoolableRemote {
+    GameObject CreatePrefab(string prefabpath);
+    void FreePooling();
+    void FreePrefab();
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using CommandPattern;
+using FenveNo;
+
+public class BuyHaoJiaoViewController : BaseController {
+
+    public BuyHaoJiaoViewController() : base(typeof(BuyHaoJiaoView),
+        GlobalEventName.ShowBuyHaoJiao_G, GlobalEventName.CloseBuyHaoJiao_G)
+    {
+    }
+
+}

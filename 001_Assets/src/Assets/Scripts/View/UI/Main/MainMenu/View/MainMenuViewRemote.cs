@@ -1,0 +1,3 @@
+interface MainMenuViewRemote {
+    string GetPhotoPrefabPath(PhotoInfoUI.HeadImageEnum head);
+}

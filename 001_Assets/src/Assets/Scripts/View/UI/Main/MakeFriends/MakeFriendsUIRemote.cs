@@ -1,0 +1,3 @@
+interface MakeFriendsUIRemote {
+    void SetFriendInfo(ApplyFriendsMsg player);
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+interface PopFriendsMessageRemote : PopViewOfFriends.PopViewOfFriends_StubRemote {
+    void UpdateUI();
+    void DestoryOld();
+    void GenerateNew();
+}

@@ -1,0 +1,4 @@
+interface RankOrHisScoreUpViewRemote : IDutyChain {
+    bool HasUpEvent();
+    void SetData(int myNewScore, DKSocialPlayer meWithOldScore, DKSocialPlayer otherWithOldScore);
+}

@@ -1,0 +1,4 @@
+interface RankPlayerSetRemote {
+    bool IsValid();
+    void UpdateMyRankScore(int score);
+}

@@ -1,0 +1,3 @@
+interface RankViewRemote : TimeCountDown.TimeCountEvent {
+    void SetTittle(string tittle);
+}

@@ -1,0 +1,6 @@
+using UnityEngine.EventSystems;
+
+interface ScrollHistoryRankRemote : IEventSystemHandler,IEndDragHandler {
+    void UpdateRank();
+    void GenerateRank();
+}

@@ -1,0 +1,6 @@
+using UnityEngine.EventSystems;
+
+interface ScrollRankMostRemote : IEventSystemHandler, IEndDragHandler {
+    void UpdateRank();
+    void GenerateRank();
+}

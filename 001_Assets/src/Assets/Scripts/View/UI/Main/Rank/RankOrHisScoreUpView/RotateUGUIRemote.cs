@@ -1,0 +1,5 @@
+interface RotateUGUIRemote {
+    void StopUpdate();
+    void StartUpdate();
+    void StopForever();
+}

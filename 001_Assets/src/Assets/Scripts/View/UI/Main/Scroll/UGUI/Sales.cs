@@ -1,0 +1,9 @@
+using System;
+using UnityEngine.UI;
+
+[Serializable]
+public struct Sales
+{
+    public Image salePic;
+    public Text saleDesc;
+}

@@ -1,0 +1,5 @@
+public enum TiaoZiType {
+    min,
+    midum,
+    max
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class KTPlayScreenShot : MonoBehaviour
+{
+    public Transform screenShotBtn;
+}

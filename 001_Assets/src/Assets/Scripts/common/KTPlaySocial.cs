@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class KTPlaySocial : MonoBehaviour
+{
+    public GameObject socialBtn;
+
+    public GameObject tipPoint;
+
+    private bool bNotificationEnable = false;
+}

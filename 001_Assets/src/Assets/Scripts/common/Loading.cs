@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Loading : MonoBehaviour {
+
+    void Start()
+    {
+    }
+    
+}

@@ -1,0 +1,6 @@
+enum PriceModelPriority
+{
+    other = 100,
+    star = 200,
+    diamond = 300
+}

@@ -1,0 +1,7 @@
+public enum MenuStatusEnum {
+    READY,
+    RUN,
+    PAUSE,
+    GAMEOVER,
+    RESUME,
+}

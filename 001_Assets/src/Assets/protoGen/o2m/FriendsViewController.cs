@@ -1,0 +1,21 @@
+using UnityEngine;
+using ProtoBuf;
+using MyProtoBuff;
+
+public class FriendsViewController : BaseController
+{
+			public enum FriendsView: short
+			//好友界面的Enum
+			{
+						//显示好友界面
+						FriendsView_Show,
+						
+						//关闭好友界面
+						FriendsView_Close,
+			}
+
+			public FriendsViewController():base(typeof(FriendsView),FriendsView.FriendsView_Show, FriendsView.FriendsView_Close) {}
+
+
+
+}

@@ -1,0 +1,11 @@
+public class ItemIcon
+{
+	public int itemId;
+	public string name;
+	public string shopIconUrl;
+
+	public ItemIcon()
+	{
+	}
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public delegate void OnMessageBoxCallBack(int result,object[] args);
+
+public class AlertBoxController : BaseController {
+	public AlertBoxController(){}
+}

@@ -1,0 +1,12 @@
+public class PetSkillIcon
+{
+	public int petSkillId;
+	public string name;
+	public string desc;
+	public string url;
+
+	public PetSkillIcon()
+	{
+	}
+
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class GuideSet : MonoBehaviour
+{
+	
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+
+}

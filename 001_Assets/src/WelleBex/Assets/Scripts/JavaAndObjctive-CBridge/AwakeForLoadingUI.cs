@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AwakeForLoadingUI : MonoBehaviour {
+
+    public Transform UI;
+
+    void Awake()
+    {
+        UI.gameObject.SetActive(true);
+    }
+}

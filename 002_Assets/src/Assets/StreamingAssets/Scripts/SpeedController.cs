@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace lanrivio
+{
+	public class SpeedController : MonoBehaviour
+	{
+	}
+}

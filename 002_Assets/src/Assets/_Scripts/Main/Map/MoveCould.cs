@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace lanrivio
+{
+    public class MoveCould : MonoBehaviour
+    {
+        public MoveCould()
+        { }
+    }
+}

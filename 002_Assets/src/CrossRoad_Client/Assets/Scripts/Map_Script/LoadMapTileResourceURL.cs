@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace lanrivio {
+	public class LoadMapTileResourceURL {
+
+		public int id;
+		public int typeId;
+		public string url;
+
+		public LoadMapTileResourceURL(int _id,int _typeId,string _url) {
+			id = _id;
+			typeId = _typeId;
+			url = _url;
+		}
+	}
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using CustomeExtensions;
+
+namespace lanrivio{
+    public class CameraAnimation : MonoBehaviour {
+	
+    }
+}
