@@ -2,7 +2,6 @@ using DKPro;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using lanrivio.platform;
 
 /// <summary>
 /// Expand DKRecharge
@@ -39,7 +38,7 @@ public static class ExpandDKRecharge
    
     //此函数修改组件
     //为传过来的参数赋值
-    public static void BagUI(this DKRecharge targetFromClient, Sales otherSales, Sales disCountSales, Text saleDesc, Text[] moreSaleSet) {
+    public static void BagUI(this DKRecharge targetFromClient, Sales otherSales, Sales disCountSales, Text saleDesc, params Text[] moreSaleSet) {
         if (!targetFromClient.IsGotDeltaGoods()) {
             return;
         }

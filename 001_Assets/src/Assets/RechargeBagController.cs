@@ -1,7 +1,6 @@
 using DKPro;
 using System.Collections.Generic;
 using UnityEngine;
-using lanrivio.platform;
 
 public class RechargeBagController : BaseController {
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DKPro;
-using lanrivio.platform;
 
 public class RechargeBagModel : BaseModel {
 

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using DKPro;
+using lanrivio;
 
 public class LabViewModel : BaseModel, XmlSetRemote, LabViewModelRemote {
 

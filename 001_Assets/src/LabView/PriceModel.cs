@@ -1,7 +1,6 @@
 using DKPro;
 using UnityEngine.UI;
 using UnityEngine;
-using lanrivio.util;
 
 public class PriceModel : DKObject, PriceModelRemote {
     private int price;

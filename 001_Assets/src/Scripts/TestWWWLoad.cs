@@ -1,5 +1,3 @@
-using DKProject;
-using Kit;
 using UnityEngine;
 
 public class TestWWWLoad : MonoBehaviour

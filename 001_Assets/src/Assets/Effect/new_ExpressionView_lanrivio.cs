@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using lanrivio;
-using MySerializer;
 
 //表情显示
 public class ExpressionView_lanrivio : MonoBehaviour

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
 using System;
-using Kit;
 
 /// <summary>
 /// 排行数据解析处理类

@@ -8,7 +8,7 @@ using lanrivio;
 /// <summary>
 /// 管理exportPrefab中view的类
 /// </summary>
-public class ViewBaseData : MonoBehaviour, IDutyChain,ViewBaseDataRemtoe
+public class ViewBaseData : MonoBehaviour, IDutyChain,ViewBaseDataRemote
 {
     public Camera camer;
     public Camera Game2DCamera
@@ -102,6 +102,16 @@ public class ViewBaseData : MonoBehaviour, IDutyChain,ViewBaseDataRemtoe
             }
             return _bagView;
         }
+    }
+    /// <summary>
+    /// 控制器第一次打开界面时取界面：好友、背包用上面的，其它从 Prefabs/界面名 生成
+    /// </summary>
+    public BaseView GetView(string viewName)
+    {
+        if (viewName == ViewBaseEnum.FriendsView) return friendView;
+        if (viewName == ViewBaseEnum.Bag) return bagView;
+        if (Resources.Load<GameObject>("Prefabs/" + viewName) == null) return null;
+        return CreateViewInstance<BaseView>("Prefabs/" + viewName, UI_Parent.negative_500);
     }
     #endregion
 

@@ -1,6 +1,3 @@
-using OptiDevelopKit.Unity2DCombatModule;
-using Spine;
-using Spine.Unity;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

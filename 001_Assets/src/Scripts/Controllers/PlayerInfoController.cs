@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DKProLocal;
+using DKPro;
 
 //PlayerInfo界面数据层
 public class PlayerInfoController : BaseController

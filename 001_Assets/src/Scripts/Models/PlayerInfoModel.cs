@@ -1,6 +1,6 @@
 using System.Text;
 using UnityEngine;
-using DKProLocal;
+using DKPro;
 
 public class PlayerInfoModel : BaseModel
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DKPro;
-using Animation;
 
 public class LevelupBox:LabBoxRemote,LevelupBoxRemote
 {

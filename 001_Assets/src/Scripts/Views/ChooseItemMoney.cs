@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyProtoBuff;
 using UnityEngine.UI;
 
 public class ChooseItemMoney : MonoBehaviour

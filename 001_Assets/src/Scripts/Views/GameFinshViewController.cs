@@ -1,6 +1,5 @@
 using UnityEngine;
 using ProtoBuf;
-using MyProtoBuff;
 
 public class GameFinshViewController : BaseController
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DKProLocal;
+using DKPro;
 using DG.Tweening;
 
 /// <summary>

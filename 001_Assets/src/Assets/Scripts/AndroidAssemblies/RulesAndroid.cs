@@ -697,7 +697,7 @@ public class RulesAndroidSet : IPopBagRule, IShowBagRule, RulesAndroidSetRemote
     /// 先隐藏所有可能要出现的礼包按钮
     /// </summary>
     /// <param name="bagBtns"></param>
-    public void InitShowBagUI(GameObject[] bagBtns)
+    public void InitShowBagUI(params GameObject[] bagBtns)
     {
         if (ShowUIRule != null)
         {

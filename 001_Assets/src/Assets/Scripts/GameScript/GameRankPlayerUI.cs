@@ -3,9 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 
-using CommandPattern;
 using lanrivio;
-using FenveNo;
 
 public class GameRankPlayerUI : MonoBehaviour, GameRankPlayerUIRemote
 {

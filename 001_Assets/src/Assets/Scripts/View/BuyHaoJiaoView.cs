@@ -1,6 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
-using FenveNo;
+using lanrivio;
 
 public class BuyHaoJiaoView : BaseView {
     public GameObject buyButton;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using CommandPattern;
-using FenveNo;
 
 public class BuyHaoJiaoViewController : BaseController {
 

@@ -1,12 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using CommandPattern;
 using lanrivio;
-using DragonSocialEngine.Advertising;
-using FenveNo.DKAdvertising;
-using DragonSocialEngine.PromotionModule;
-using FenveNo;
 
 public class HeroRebornView : BaseView, GameViewStubRemote, HeroRebornViewRemote
 {

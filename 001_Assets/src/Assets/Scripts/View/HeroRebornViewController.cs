@@ -1,10 +1,5 @@
 using UnityEngine;
-using CommandPattern;
 using lanrivio;
-using DragonSocialEngine.Advertising;
-using FenveNo.DKAdvertising;
-using DragonSocialEngine.PromotionModule;
-using FenveNo;
 
 public class HeroRebornViewController : BaseController
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using lanrivio;
-using DragonSocialEngine.PromotionModule;
 
 public class PausePopView : UIBaseWindow
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommandPattern;
 
 public class ResumeTimeViewController : BaseController {
 

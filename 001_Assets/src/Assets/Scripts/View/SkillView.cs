@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using AppDynamicOptions;
 using DG.Tweening;
 using DKPro;
-using DKSocialAPI;
 using UnityEngine;
 using UnityEngine.UI;
 

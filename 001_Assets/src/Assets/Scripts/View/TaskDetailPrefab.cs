@@ -1,7 +1,7 @@
 using UnityEngine;
+using DKPro;
 using DG.Tweening;
 using UnityEngine.UI;
-using FenveNo;
 
 public class TaskDetailPrefab : BaseScrollPrefabView
 {	

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections;
-using DKProLocal;
 using System;
 using System.Collections.Generic;
 using DKPro;
-using TalkingDataGA;
 
 public class LoadingController : MonoBehaviour, LoadingControllerRemote, IAndroidServerRechargeData
 {

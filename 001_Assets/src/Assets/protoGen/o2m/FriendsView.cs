@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using ProtoBuf;
-using MyProtoBuff;
 
 public class FriendsView :BaseView,FriendsViewRemote {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ProtoBuf;
-using MyProtoBuff;
 
 public class FriendsViewController : BaseController
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using MyProtoBuff;
 using LitJson;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using FenveNo;
 
 public class LabView : UIBaseWindow ,LabViewRemote {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DKPro;
-using Animation;
 using lanrivio;
 
 public class NewGuideViewController:BaseController

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DKPro;
+using lanrivio;
 public class UpgradeGameSkillSet :XmlSetRemote, UpgradeGameSkillSetRemote
 {
     string defaultXMLPaht = "Config/UpgradeSkills_Config";

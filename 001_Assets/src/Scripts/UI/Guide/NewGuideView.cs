@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using lanrivio;
+using DKPro;
 public class NewGuideView : BaseView,GuideSetRemote,NewGuideViewRemote
 {
 	
@@ -26,6 +27,12 @@ public class NewGuideView : BaseView,GuideSetRemote,NewGuideViewRemote
 
 	[SerializeField]
 	private GameObject skipBtn;
+
+	public enum GameGuideState
+	{
+		hasnotFinish,
+		hasFinish
+	}
 
 	public static bool IsNewGameGuideFinish ()
 	{

@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using lanrivio;
 using DKPro;
-using Animation;
 
 public class SkillUI : MonoBehaviour,SkillUIRemote
 {

@@ -56,7 +56,7 @@ public class AlertBoxView : UIBaseWindow
 	public void UpdateData()
 	{
 		if(this.ShowArgs == null || this.ShowArgs.Length <= 0) return;
-		info = this.ShowArgs[0] as MessageBoxInfo;
+		info = (MessageBoxInfo)this.ShowArgs[0];
 		UI_Title.text = info.title;
 		UI_Content.text = info.content;
 		string[] strArr = info.btns == null ? new string[0] : info.btns.Split ('|');

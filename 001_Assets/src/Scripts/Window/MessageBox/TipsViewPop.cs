@@ -38,7 +38,7 @@ public class TipsViewPop : UIBaseWindow
 	public void UpdateData()
 	{
 		if(this.ShowArgs == null || this.ShowArgs.Length <= 0) return;
-		info = this.ShowArgs[0] as MessageBoxInfo;
+		info = (MessageBoxInfo)this.ShowArgs[0];
 		UI_Content.text = info.content;
 
 		CancelInvoke ("InvokeClose");

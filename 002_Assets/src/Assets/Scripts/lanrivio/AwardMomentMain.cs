@@ -1,5 +1,3 @@
-using CustomeExtensions;
-using MemoryPool;
 using UnityEngine;
 
 namespace lanrivio

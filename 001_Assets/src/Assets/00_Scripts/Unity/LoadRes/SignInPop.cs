@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
 using lanrivio;
-using MySerializerNamespace;
 
 public class SignInPop : UIBaseWindow{
 

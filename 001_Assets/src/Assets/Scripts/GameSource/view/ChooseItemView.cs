@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DKPro;
 using lanrivio;
-using MyGameDataManager;
 
 public class ChooseItemView : MonoBehaviour
 {

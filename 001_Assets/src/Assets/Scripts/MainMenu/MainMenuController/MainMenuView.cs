@@ -1,6 +1,6 @@
-using FenveNo;
 using LitJson;
 using System.Collections.Generic;
+using DKPro;
 
 using System.Collections;
 using UnityEngine;

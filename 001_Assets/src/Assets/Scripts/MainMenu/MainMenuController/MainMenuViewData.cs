@@ -1,4 +1,3 @@
-using FenveNo;
 using LitJson;
 using UnityEngine;
 

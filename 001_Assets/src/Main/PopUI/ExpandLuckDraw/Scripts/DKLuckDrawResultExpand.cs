@@ -1,4 +1,3 @@
-using FenveNo;
 using System.Linq;
 using System.Text;
 using UnityEngine;

@@ -1,7 +1,8 @@
-using FenveNo;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using lanrivio;
+using DKPro;
 
 public static class ExpandDKLuckDraw
 {

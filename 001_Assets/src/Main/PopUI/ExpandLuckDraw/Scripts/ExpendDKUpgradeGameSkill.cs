@@ -1,5 +1,5 @@
-using FenveNo;
 using UnityEngine;
+using DKPro;
 
 
 public static class ExpandDKUpgradeGameSkill

@@ -720,7 +720,7 @@ public static class GameSession
 		}
 		return 0;
 	}
-	public static void ProductItemCount(SaveItemCount[] _productItem)
+	public static void ProductItemCount(params SaveItemCount[] _productItem)
 	{
 		foreach (SaveItemCount saveItemTemp in _productItem)
 		{

@@ -14,6 +14,11 @@ public class RoleView : BaseScrollView
     public GameObject heroTryPlay;
     public GameObject petTryPlay;
 
+    public static class ItemType
+    {
+        public const int PET = 2;
+    }
+
     [HideInInspector]
     public int nowUiType = 1;
 

@@ -1675,7 +1675,7 @@ namespace lanrivio
         /// </summary>
         /// <param name="revive"></param>
         /// <param name="jieLiUrl"></param>
-        public void ReviveAndJieLiEvent(bool revive, string jieLiUrl)
+        public void ReviveAndJieLiEvent(bool revive, string jieLiUrl = null)
         {
             bJieLiAndRevive = true;
             if (revive)

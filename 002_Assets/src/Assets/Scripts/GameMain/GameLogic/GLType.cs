@@ -17,6 +17,10 @@ namespace lanrivio
         DiJiBox = 2,
         ZhongJiBox = 3,
         GaoJiBox = 4,
+        // 主菜单代码里的名字
+        JUNIOR = DiJiBox,
+        MIDDLE = ZhongJiBox,
+        SENIOR = GaoJiBox,
     }
 
     public enum CameraPointType
@@ -44,6 +48,14 @@ namespace lanrivio
         DoubleClick = 4,
         Dialog = 5,
         OneClick = 6,
+        // 新手引导界面里的名字(按显示的提示箭头)
+        GuideUIType_left = Right,
+        GuideUIType_right = Left,
+        GuideUIType_up = Drop,
+        GuideUIType_down = Jump,
+        GuideUIType_crstartbtn = DoubleClick,
+        GuideUIType_noarrow = Dialog,
+        GuideUIType_clickscreen = OneClick,
     }
 
     /// <summary>
@@ -143,6 +155,11 @@ namespace lanrivio
         LastAim2,
         LineClear,
         ArrangeClear,       // 补刀 空格子全部打板
+        // 宠物配置里的名字
+        DianDan = LastAim1,
+        JiPao = LineClear,
+        QuanTao = ArrangeClear,
+        DaoDan = LastAim2,
     }
 
     public enum SwipeDirection
@@ -172,6 +189,21 @@ namespace lanrivio
         TASK_FuBenSuccessedTimes = 12,  // 副本成功进入次数：任务2计数
         TASK_EnterSpaceTimes = 13,  // 进入太空次数：任务3计数
         TASK_StarCount = 14,        // 星星
+        // GameSession 里的名字(按对应的任务id)
+        WELCOME = TASK_Start,
+        XIYANGYANG = TASK_Score,
+        COLLECT_COIN = TASK_CiTieTimes,
+        LONGEST_DISTANCE = TASK_HuDunTimes,
+        USE_SUPER_GOODS = TASK_ShanDianTimes,
+        USE_HP_GOODS = TASK_WuDiTimes,
+        HERO_SKILL = TASK_JumpTimes,
+        FENGYANGYANG = TASK_RollTimes,
+        GOODJOB = TASK_UsePetTimes,
+        NEWIMPROVED = TASK_YangPaiCount,
+        JUNIOR_BOX = TASK_FuBenEnterTimes,
+        SENIOR_BOX = TASK_FuBenSuccessedTimes,
+        ADVANCED_BOX = TASK_EnterSpaceTimes,
+        USE_BEAN = TASK_StarCount,
     }
 
     public enum TileBoxTypeEnum

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using DKUtils;
 using System.Collections.Generic;
 
 namespace lanrivio

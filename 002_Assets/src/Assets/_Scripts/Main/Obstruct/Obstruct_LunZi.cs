@@ -2,13 +2,6 @@ using UnityEngine;
 
 namespace lanrivio
 {
-    public enum LeftRightDirection
-    {
-        NULL,
-        Left,
-        Right
-    }
-
     public class Obstruct_LunZi : ItemObstruction
     {
 		public Transform tRollObject;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DKUtils;
 
 namespace lanrivio
 {
@@ -63,6 +62,54 @@ namespace lanrivio
                 return true;
             }
 
+        }
+
+        /// <summary>
+        /// 使用传入的路径和标签，为空时使用默认值；传入的都有效时返回true
+        /// </summary>
+        public static bool IsValidPathAndTags(string defaultPath, string defaultTag, string path, string tag, out string realPath, out string realTag)
+        {
+            bool pathValid = !string.IsNullOrEmpty(path);
+            bool tagValid = !string.IsNullOrEmpty(tag);
+            realPath = pathValid ? path : defaultPath;
+            realTag = tagValid ? tag : defaultTag;
+            return pathValid && tagValid;
+        }
+
+        /// <summary>
+        /// 读取Resources下的xml表：标签为tag的节点下每个子节点是一行，
+        /// 按nodeNames的顺序取出该行各子节点的值，作为string[]加入valueList
+        /// </summary>
+        public static void LoadXML(string path, string tag, string[] nodeNames, ref System.Collections.ArrayList valueList)
+        {
+            TextAsset asset = Resources.Load<TextAsset>(path);
+            if (asset == null)
+            {
+                Debug.LogError("can not find xml " + path);
+                return;
+            }
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.LoadXml(asset.text);
+            System.Xml.XmlNodeList tables = doc.GetElementsByTagName(tag);
+            if (tables.Count == 0)
+            {
+                Debug.LogError("can not find tag " + tag + " in xml " + path);
+                return;
+            }
+            foreach (System.Xml.XmlNode row in tables[0].ChildNodes)
+            {
+                if (row.NodeType != System.Xml.XmlNodeType.Element)
+                {
+                    continue;
+                }
+                string[] values = new string[nodeNames.Length];
+                for (int i = 0; i < nodeNames.Length; i++)
+                {
+                    System.Xml.XmlNode node = row[nodeNames[i]];
+                    values[i] = node != null ? node.InnerText : string.Empty;
+                }
+                valueList.Add(values);
+            }
         }
 
         static int GetMinID<T>(List<T> content) where T : DKPro.DKObject

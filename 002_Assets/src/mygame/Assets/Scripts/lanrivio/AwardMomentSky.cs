@@ -1,4 +1,3 @@
-using CustomeExtensions;
 using UnityEngine;
 
 namespace lanrivio

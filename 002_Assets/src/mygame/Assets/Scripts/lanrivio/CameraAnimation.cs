@@ -1,5 +1,4 @@
 using UnityEngine;
-using CustomeExtensions;
 
 namespace lanrivio{
     public class CameraAnimation : MonoBehaviour {

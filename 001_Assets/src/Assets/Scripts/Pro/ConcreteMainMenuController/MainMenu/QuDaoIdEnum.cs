@@ -2,4 +2,5 @@ public enum QuDaoIdEnum
 {
     qudaoId_none,
     qudaoId_Ali,
+    NULL = qudaoId_none,
 }

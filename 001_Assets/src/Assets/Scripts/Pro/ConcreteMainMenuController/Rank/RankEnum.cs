@@ -1,6 +1,7 @@
 public enum RankEnum
 {
     Rank_NONE=0,
+    None = Rank_NONE,
     Rank_1 ,
     Rank_2,
     Rank_3,

@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using DK.PK;
 
 public class Xingyunzhuangpan : UIBaseWindow {
 	

@@ -1,5 +1,4 @@
 using DKPro;
-using SkillConfig;
 using UnityEngine;
 
 public class ShopController : BaseController

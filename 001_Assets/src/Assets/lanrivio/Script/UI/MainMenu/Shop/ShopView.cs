@@ -1,4 +1,3 @@
-using SkillConfig;
 using UnityEngine;
 
 public class ShopView : UIBaseWindow {

@@ -1,5 +1,6 @@
 public enum TiaoZiType {
     min,
     midum,
-    max
+    max,
+    TiaoZiTypeScore
 }

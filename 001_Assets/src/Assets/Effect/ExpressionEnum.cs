@@ -1,0 +1,6 @@
+public enum ExpressionEnum
+{
+    express_happy,
+    express_newscore,
+    express_doubleclick,
+}

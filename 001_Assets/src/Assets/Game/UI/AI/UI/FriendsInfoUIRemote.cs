@@ -1,0 +1,3 @@
+interface FriendsInfoUIRemote {
+    void SetFriendInfo(DKSocialPlayer player);
+}

@@ -1,0 +1,2 @@
+interface Prepare3DSoundRemote {
+}

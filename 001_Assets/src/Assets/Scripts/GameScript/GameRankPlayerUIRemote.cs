@@ -1,0 +1,6 @@
+interface GameRankPlayerUIRemote {
+    void OpenPlayerUI();
+    void SetNextPlayer(DKSocialPlayer nextPlayer);
+    void UpdateScore2NextPlayer(int leftScore);
+    void ClosePlayerUI();
+}

@@ -1,0 +1,4 @@
+interface GameViewStubRemote {
+    void Open();
+    void Close();
+}

@@ -1,0 +1,126 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// MVC 模块的控制器，由 Facade.AddModule 创建（每种一个）。
+/// 构造时在 GlobalEvent 上监听自己的打开、关闭事件：
+/// 界面是 BaseView 时，第一次打开通过 ViewBaseData 生成界面，之后 OnShow / OnClose；
+/// 界面是 UIPopManager 管理的窗口（UIBaseWindow）时，打开、关闭对应的窗口
+/// </summary>
+public class BaseController
+{
+    protected BaseModel baseModel;
+    protected BaseView view;
+    protected string viewName;
+
+    private Type viewType;
+    private bool hasWindowId;
+    private WindowID windowId;
+
+    public BaseController()
+    {
+    }
+
+    public BaseController(Type viewType, Enum showEvent, Enum closeEvent)
+    {
+        this.viewType = viewType;
+        viewName = viewType.Name;
+        GlobalEvent.add(showEvent, OnShow);
+        GlobalEvent.add(closeEvent, OnClose);
+    }
+
+    protected void SetModel<T>() where T : BaseModel, new()
+    {
+        baseModel = new T();
+        baseModel.InitModelData();
+    }
+
+    public T GetModel<T>() where T : BaseModel
+    {
+        return baseModel as T;
+    }
+
+    public T GetView<T>() where T : BaseView
+    {
+        return view as T;
+    }
+
+    protected virtual void OnShow(params object[] args)
+    {
+        if (IsBaseView())
+        {
+            if (view == null && ViewBaseData.getInstance() != null)
+            {
+                view = ViewBaseData.getInstance().GetView(viewName);
+            }
+            if (view == null)
+            {
+                Debug.LogError("can not create view " + viewName);
+                return;
+            }
+            view.ShowArgs = (args != null && args.Length > 0) ? args : null;
+            view.OnShow();
+        }
+        else if (UIPopManager.allWindows != null && FindWindowId(true))
+        {
+            UIPopManager.ShowWindow(windowId, args);
+        }
+    }
+
+    protected virtual void OnClose(params object[] args)
+    {
+        if (IsBaseView())
+        {
+            if (view != null && BaseView.IsShow(viewName))
+            {
+                view.OnClose();
+            }
+        }
+        else if (UIPopManager.showWindows != null && FindWindowId(false) && UIPopManager.showWindows.ContainsKey(windowId))
+        {
+            UIPopManager.HidWindowById(windowId);
+        }
+    }
+
+    private bool IsBaseView()
+    {
+        return typeof(BaseView).IsAssignableFrom(viewType);
+    }
+
+    /// <summary>
+    /// 界面不是 BaseView 时找它的窗口：先找已生成的窗口，
+    /// 打开时再到 UILoader 的窗口表里找根上挂着该界面的预制体
+    /// </summary>
+    private bool FindWindowId(bool searchLoader)
+    {
+        if (hasWindowId)
+        {
+            return true;
+        }
+        foreach (var pair in UIPopManager.allWindows)
+        {
+            if (pair.Value != null && pair.Value.GetType() == viewType)
+            {
+                windowId = pair.Key;
+                hasWindowId = true;
+                return true;
+            }
+        }
+        if (!searchLoader)
+        {
+            return false;
+        }
+        foreach (UIIcon icon in UILoader.uiIconList)
+        {
+            GameObject prefab = Resources.Load<GameObject>(icon.url);
+            if (prefab != null && prefab.GetComponent(viewType) != null)
+            {
+                windowId = icon.windowId;
+                hasWindowId = true;
+                return true;
+            }
+        }
+        Debug.LogWarning("no window for " + viewName);
+        return false;
+    }
+}

@@ -1,0 +1,3 @@
+interface ExtraRankMostRemote {
+    void UpdateExtraPlayerSet();
+}

@@ -1,0 +1,4 @@
+interface ExtraRankPlayerUIRemote {
+    void SetExtraPlayerRank(ExtraDKSocialPlayer extraPlayer);
+    void UpdateExtraRank();
+}

@@ -1,0 +1,8 @@
+public enum BoxPrizeType
+{
+    none,
+    Diamand,
+    Fragment,
+    Star,
+    Item,
+}

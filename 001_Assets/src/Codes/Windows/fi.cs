@@ -1,0 +1,16 @@
+/// <summary>
+/// Where a box model is placed in the box view: local position, rotation (euler angles) and scale.
+/// </summary>
+public class fi<TPos, TRot, TScale>
+{
+    public TPos pos;
+    public TRot rot;
+    public TScale scale;
+
+    public fi(TPos pos, TRot rot, TScale scale)
+    {
+        this.pos = pos;
+        this.rot = rot;
+        this.scale = scale;
+    }
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// Where a box model is placed in the box view: local position, rotation (euler angles) and scale.
+/// </summary>
+public class fk<TPos, TRotation, TScale>
+{
+    public TPos pos;
+    public TRotation rotation;
+    public TScale scale;
+
+    public fk(TPos pos, TRotation rotation, TScale scale)
+    {
+        this.pos = pos;
+        this.rotation = rotation;
+        this.scale = scale;
+    }
+}

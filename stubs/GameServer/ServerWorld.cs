@@ -1,0 +1,758 @@
+// Stand-in for the game's HTTP server: the endpoints the game's LoginProxy and UploadProxy call, answered from
+// what each request carries and from the players kept in memory. No operator data is preset: no province rules,
+// no changed recharge offers, no pop-up rules, no activity, no gift codes (unless AddCDKey is called).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+
+internal class ServerWorld
+{
+    /// <summary>Most players one rank list holds (the client numbers ranks 1..50).</summary>
+    private const int RankListSize = 50;
+    /// <summary>Number of rank groups: the client reads "hr" as an index into 13 groups.</summary>
+    private const int GroupCount = 13;
+
+    private static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions
+    {
+        Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping
+    };
+
+    private readonly object sync = new object();
+    private readonly Dictionary<int, ServerPlayer> players = new Dictionary<int, ServerPlayer>();
+    private readonly List<FriendApply> applies = new List<FriendApply>();
+    private readonly Dictionary<string, string> cdKeys = new Dictionary<string, string>(StringComparer.Ordinal);
+    private int nextPlayerId = 1;
+    private int nextApplyId = 1;
+
+    public void AddCDKey(string code, string prize)
+    {
+        lock (sync)
+        {
+            cdKeys[code] = prize;
+        }
+    }
+
+    /// <summary>Answers one request: the body to send (encrypted with the device id) and the HTTP status.</summary>
+    public string Handle(string endpoint, Dictionary<string, string> form, out int status)
+    {
+        string deviceField;
+        if (!form.TryGetValue("deviceId", out deviceField) || string.IsNullOrEmpty(deviceField))
+        {
+            status = 400;
+            return "deviceId missing";
+        }
+        Request r = new Request(form, deviceField);
+        JsonObject answer;
+        lock (sync)
+        {
+            switch (endpoint)
+            {
+                case "user.register": answer = register(r); break;
+                case "user.login": answer = login(r); break;
+                case "user.provincerule": answer = provinceRule(r); break;
+                case "user.chargeinfover": answer = chargeInfo(r); break;
+                case "user.getVersionData": answer = versionData(r); break;
+                case "user.activityscorerank": answer = activityScoreRank(r); break;
+                case "user.lotteryDraw": answer = lotteryDraw(r); break;
+                case "user.update.info": answer = updateInfo(r); break;
+                case "user.update.username": answer = updateName(r); break;
+                case "user.update.playerIcon": answer = updateIcon(r); break;
+                case "user.update.playerLevel": answer = updateLevel(r); break;
+                case "user.update.telphone": answer = updateTelephone(r); break;
+                case "user.update.rankReward": answer = rankReward(r); break;
+                case "user.getCDKey": answer = cdKey(r); break;
+                case "user.buyWare": answer = buyWare(r); break;
+                case "friend.apply": answer = friendApply(r); break;
+                case "friend.confirm": answer = friendConfirm(r); break;
+                case "friend.reject": answer = friendReject(r); break;
+                case "friend.delete": answer = friendDelete(r); break;
+                case "gift.send": answer = giftSend(r); break;
+                case "gift.confirm": answer = giftConfirm(r); break;
+                default:
+                    status = 404;
+                    return "no such endpoint: " + endpoint;
+            }
+        }
+        status = 200;
+        return ServerCrypto.Encrypt(answer.ToJsonString(jsonOptions), r.AnswerKey);
+    }
+
+    // ---------------------------------------------------------------- requests
+
+    private class Request
+    {
+        private readonly Dictionary<string, string> form;
+        /// <summary>The deviceId field as sent: the key the client encrypted the other fields with.</summary>
+        public readonly string FieldKey;
+        /// <summary>The device id alone (register and login send "deviceId:channel").</summary>
+        public readonly string DeviceId;
+        public readonly string Channel;
+
+        public Request(Dictionary<string, string> form, string deviceField)
+        {
+            this.form = form;
+            FieldKey = deviceField;
+            int colon = deviceField.LastIndexOf(':');
+            DeviceId = colon < 0 ? deviceField : deviceField.Substring(0, colon);
+            Channel = colon < 0 ? string.Empty : deviceField.Substring(colon + 1);
+        }
+
+        /// <summary>The client decrypts every answer with the bare device id.</summary>
+        public string AnswerKey
+        {
+            get { return DeviceId; }
+        }
+
+        /// <summary>A field decrypted with the device key; null when missing or not decryptable.</summary>
+        public string Field(string name)
+        {
+            string v;
+            if (!form.TryGetValue(name, out v))
+            {
+                return null;
+            }
+            return ServerCrypto.Decrypt(v, FieldKey);
+        }
+
+        public string PlainField(string name)
+        {
+            string v;
+            return form.TryGetValue(name, out v) ? v : null;
+        }
+    }
+
+    private static JsonObject ok(JsonNode body)
+    {
+        JsonObject o = new JsonObject();
+        o["f"] = "true";
+        if (body != null)
+        {
+            o["b"] = body;
+        }
+        return o;
+    }
+
+    private static JsonObject fail(string code = null)
+    {
+        JsonObject o = new JsonObject();
+        o["f"] = "false";
+        if (code != null)
+        {
+            o["b"] = code;
+        }
+        return o;
+    }
+
+    private static bool tryId(string text, out int id)
+    {
+        return int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out id);
+    }
+
+    private ServerPlayer find(string idText)
+    {
+        int id;
+        ServerPlayer p;
+        if (tryId(idText, out id) && players.TryGetValue(id, out p))
+        {
+            return p;
+        }
+        return null;
+    }
+
+    /// <summary>The player named by the encrypted userId field, if it belongs to the device that sent it.</summary>
+    private ServerPlayer caller(Request r, string field = "userId")
+    {
+        ServerPlayer p = find(r.Field(field));
+        if (p == null || p.DeviceId != r.DeviceId)
+        {
+            return null;
+        }
+        return p;
+    }
+
+    private ServerPlayer newPlayer(int id, Request r, string accountType)
+    {
+        ServerPlayer p = new ServerPlayer();
+        p.Id = id;
+        p.DeviceId = r.DeviceId;
+        p.Channel = r.Channel;
+        p.AccountType = accountType ?? string.Empty;
+        p.RegistDate = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+        players[id] = p;
+        if (id >= nextPlayerId)
+        {
+            nextPlayerId = id + 1;
+        }
+        return p;
+    }
+
+    // ---------------------------------------------------------------- account
+
+    /// <summary>user.register: deviceId = "device:channel", accountType. Creates a player and answers it.</summary>
+    private JsonObject register(Request r)
+    {
+        string accountType = r.Field("accountType");
+        if (accountType == null)
+        {
+            return fail();
+        }
+        ServerPlayer p = newPlayer(nextPlayerId, r, accountType);
+        return ok(selfJson(p));
+    }
+
+    /// <summary>
+    /// user.login: deviceId = "device:channel", userId. Answers the player with that id on that device. A device
+    /// whose account this server does not hold (it keeps players only in memory) gets it back under the same id.
+    /// </summary>
+    private JsonObject login(Request r)
+    {
+        string idText = r.Field("userId");
+        int id;
+        if (!tryId(idText, out id))
+        {
+            return fail();
+        }
+        ServerPlayer p;
+        if (players.TryGetValue(id, out p))
+        {
+            if (p.DeviceId != r.DeviceId)
+            {
+                return fail();
+            }
+        }
+        else
+        {
+            p = newPlayer(id, r, "101");
+        }
+        p.Channel = r.Channel;
+        return ok(selfJson(p));
+    }
+
+    // ---------------------------------------------------------------- operator data (none preset)
+
+    /// <summary>user.provincerule: the bag rules of the player's province; none are set, so an empty list.</summary>
+    private JsonObject provinceRule(Request r)
+    {
+        if (caller(r) == null)
+        {
+            return fail();
+        }
+        return ok(new JsonArray());
+    }
+
+    /// <summary>
+    /// user.chargeinfover: chargeVer = "id,version;..." of the offers the client holds; the answer lists the offers
+    /// the server has in a newer version. No offer was changed on this server, so none is newer.
+    /// </summary>
+    private JsonObject chargeInfo(Request r)
+    {
+        if (caller(r) == null)
+        {
+            return fail();
+        }
+        string versions = r.Field("chargeVer");
+        if (versions == null)
+        {
+            return fail();
+        }
+        foreach (string entry in versions.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            string[] idAndVersion = entry.Split(',');
+            int n;
+            if (idAndVersion.Length != 2 || !tryId(idAndVersion[0], out n) || !tryId(idAndVersion[1], out n))
+            {
+                return fail();
+            }
+        }
+        return ok(new JsonArray());
+    }
+
+    /// <summary>user.getVersionData: ver = the client version; the pop-up rules of that version. None are set.</summary>
+    private JsonObject versionData(Request r)
+    {
+        if (r.Field("ver") == null)
+        {
+            return fail();
+        }
+        return ok(new JsonArray());
+    }
+
+    /// <summary>user.activityscorerank: the rank of the running activity; no activity runs, so an empty list.</summary>
+    private JsonObject activityScoreRank(Request r)
+    {
+        if (caller(r) == null)
+        {
+            return fail();
+        }
+        return ok(new JsonArray());
+    }
+
+    /// <summary>user.lotteryDraw: item = the prize the wheel stopped on; recorded for the player.</summary>
+    private JsonObject lotteryDraw(Request r)
+    {
+        ServerPlayer p = caller(r);
+        string item = r.Field("item");
+        int itemId;
+        if (p == null || !tryId(item, out itemId))
+        {
+            return fail();
+        }
+        p.LotteryDraws.Add(item);
+        return ok(null);
+    }
+
+    // ---------------------------------------------------------------- uploads
+
+    /// <summary>user.update.info: data = {"id","ws","a","q"[,"accoutType"]}: the week score, name and clothes.</summary>
+    private JsonObject updateInfo(Request r)
+    {
+        string data = r.Field("data");
+        if (data == null)
+        {
+            return fail();
+        }
+        JsonObject o;
+        try
+        {
+            o = JsonNode.Parse(data) as JsonObject;
+        }
+        catch (JsonException)
+        {
+            return fail();
+        }
+        if (o == null)
+        {
+            return fail();
+        }
+        ServerPlayer p = find(text(o, "id"));
+        if (p == null || p.DeviceId != r.DeviceId)
+        {
+            return fail();
+        }
+        int score;
+        if (tryId(text(o, "ws"), out score))
+        {
+            p.WeekScore = Math.Max(p.WeekScore, score);
+            p.HistoryScore = Math.Max(p.HistoryScore, p.WeekScore);
+        }
+        string name = text(o, "a");
+        if (!string.IsNullOrEmpty(name))
+        {
+            p.Name = name;
+        }
+        string clothes = text(o, "q");
+        if (!string.IsNullOrEmpty(clothes))
+        {
+            p.Clothes = clothes;
+        }
+        return ok(null);
+    }
+
+    private static string text(JsonObject o, string key)
+    {
+        JsonNode n = o[key];
+        if (n == null)
+        {
+            return null;
+        }
+        JsonValue v = n as JsonValue;
+        if (v != null)
+        {
+            string s;
+            if (v.TryGetValue(out s))
+            {
+                return s;
+            }
+        }
+        return n.ToJsonString();
+    }
+
+    /// <summary>user.update.username: userName.</summary>
+    private JsonObject updateName(Request r)
+    {
+        ServerPlayer p = caller(r);
+        string name = r.Field("userName");
+        if (p == null || string.IsNullOrEmpty(name))
+        {
+            return fail();
+        }
+        p.Name = name;
+        return ok(null);
+    }
+
+    /// <summary>user.update.playerIcon: icon.</summary>
+    private JsonObject updateIcon(Request r)
+    {
+        ServerPlayer p = caller(r);
+        string icon = r.Field("icon");
+        if (p == null || string.IsNullOrEmpty(icon))
+        {
+            return fail();
+        }
+        p.Icon = icon;
+        return ok(null);
+    }
+
+    /// <summary>user.update.playerLevel: level.</summary>
+    private JsonObject updateLevel(Request r)
+    {
+        ServerPlayer p = caller(r);
+        int level;
+        if (p == null || !tryId(r.Field("level"), out level) || level < 1)
+        {
+            return fail();
+        }
+        p.Level = level;
+        return ok(null);
+    }
+
+    /// <summary>user.update.telphone: telphone.</summary>
+    private JsonObject updateTelephone(Request r)
+    {
+        ServerPlayer p = caller(r);
+        string tel = r.Field("telphone");
+        long digits;
+        if (p == null || string.IsNullOrEmpty(tel) || !long.TryParse(tel, NumberStyles.None, CultureInfo.InvariantCulture, out digits))
+        {
+            return fail();
+        }
+        p.Telephone = tel;
+        return ok(null);
+    }
+
+    /// <summary>
+    /// user.update.rankReward: takes the reward of the last finished rank week. The server has closed no week
+    /// (its reward list "rl" is empty), so there is nothing to take.
+    /// </summary>
+    private JsonObject rankReward(Request r)
+    {
+        ServerPlayer p = caller(r);
+        if (p == null || p.RankRewardTaken || rewardList(p).Count == 0)
+        {
+            return fail();
+        }
+        p.RankRewardTaken = true;
+        return ok(null);
+    }
+
+    /// <summary>
+    /// user.getCDKey: CDKey (plain), activity_platform. Answers the prize "itemId:count,..." of a known code,
+    /// else a failure code: "" unknown code, "5001" already taken by this player.
+    /// </summary>
+    private JsonObject cdKey(Request r)
+    {
+        ServerPlayer p = caller(r);
+        string code = r.PlainField("CDKey");
+        if (p == null || string.IsNullOrEmpty(code))
+        {
+            return fail(string.Empty);
+        }
+        string prize;
+        if (!cdKeys.TryGetValue(code, out prize))
+        {
+            return fail(string.Empty);
+        }
+        if (!p.UsedCDKeys.Add(code))
+        {
+            return fail("5001");
+        }
+        return ok(prize);
+    }
+
+    /// <summary>user.buyWare: buyRecord = {"userId","buyItem","platform","price"}; recorded for the player.</summary>
+    private JsonObject buyWare(Request r)
+    {
+        string record = r.Field("buyRecord");
+        if (record == null)
+        {
+            return fail();
+        }
+        JsonObject o;
+        try
+        {
+            o = JsonNode.Parse(record) as JsonObject;
+        }
+        catch (JsonException)
+        {
+            return fail();
+        }
+        ServerPlayer p = o == null ? null : find(text(o, "userId"));
+        if (p == null || p.DeviceId != r.DeviceId)
+        {
+            return fail();
+        }
+        p.BuyRecords.Add(record);
+        return ok(null);
+    }
+
+    // ---------------------------------------------------------------- friends and gifts
+
+    /// <summary>friend.apply: userId, friendId. Files a friend request with the other player.</summary>
+    private JsonObject friendApply(Request r)
+    {
+        ServerPlayer me = caller(r);
+        ServerPlayer other = find(r.Field("friendId"));
+        if (me == null || other == null || other == me || me.Friends.Contains(other.Id))
+        {
+            return fail();
+        }
+        if (!applies.Any(a => a.From == me.Id && a.To == other.Id))
+        {
+            FriendApply apply = new FriendApply();
+            apply.TableId = nextApplyId++;
+            apply.From = me.Id;
+            apply.To = other.Id;
+            applies.Add(apply);
+        }
+        return ok(null);
+    }
+
+    /// <summary>friend.confirm: id = {"tableId","userid","applyUserid"} (or the bare table id).</summary>
+    private JsonObject friendConfirm(Request r)
+    {
+        string data = r.Field("id");
+        if (data == null)
+        {
+            return fail();
+        }
+        string tableText = data;
+        string userText = null;
+        if (data.TrimStart().StartsWith("{", StringComparison.Ordinal))
+        {
+            JsonObject o;
+            try
+            {
+                o = JsonNode.Parse(data) as JsonObject;
+            }
+            catch (JsonException)
+            {
+                return fail();
+            }
+            if (o == null)
+            {
+                return fail();
+            }
+            tableText = text(o, "tableId");
+            userText = text(o, "userid");
+        }
+        FriendApply apply = findApply(tableText);
+        if (apply == null)
+        {
+            return fail();
+        }
+        ServerPlayer me = players[apply.To];
+        if (me.DeviceId != r.DeviceId || (userText != null && userText != me.Id.ToString(CultureInfo.InvariantCulture)))
+        {
+            return fail();
+        }
+        applies.Remove(apply);
+        ServerPlayer from;
+        if (!players.TryGetValue(apply.From, out from))
+        {
+            return fail();
+        }
+        me.Friends.Add(from.Id);
+        from.Friends.Add(me.Id);
+        applies.RemoveAll(a => a.From == me.Id && a.To == from.Id);
+        return ok(null);
+    }
+
+    /// <summary>friend.reject: id = the table id of the request.</summary>
+    private JsonObject friendReject(Request r)
+    {
+        FriendApply apply = findApply(r.Field("id"));
+        if (apply == null || players[apply.To].DeviceId != r.DeviceId)
+        {
+            return fail();
+        }
+        applies.Remove(apply);
+        return ok(null);
+    }
+
+    private FriendApply findApply(string tableText)
+    {
+        int tableId;
+        if (!tryId(tableText, out tableId))
+        {
+            return null;
+        }
+        return applies.FirstOrDefault(a => a.TableId == tableId);
+    }
+
+    /// <summary>friend.delete: userId, friendId.</summary>
+    private JsonObject friendDelete(Request r)
+    {
+        ServerPlayer me = caller(r);
+        ServerPlayer other = find(r.Field("friendId"));
+        if (me == null || other == null || !me.Friends.Contains(other.Id))
+        {
+            return fail();
+        }
+        me.Friends.Remove(other.Id);
+        other.Friends.Remove(me.Id);
+        me.GiftsFrom.Remove(other.Id);
+        other.GiftsFrom.Remove(me.Id);
+        return ok(null);
+    }
+
+    /// <summary>gift.send: useridFrom, useridTo, giftid. The friend finds it at its next login ("gf", "gi").</summary>
+    private JsonObject giftSend(Request r)
+    {
+        ServerPlayer me = caller(r, "useridFrom");
+        ServerPlayer other = find(r.Field("useridTo"));
+        string giftId = r.Field("giftid");
+        int n;
+        if (me == null || other == null || !me.Friends.Contains(other.Id) || !tryId(giftId, out n))
+        {
+            return fail();
+        }
+        other.GiftsFrom[me.Id] = giftId;
+        return ok(null);
+    }
+
+    /// <summary>gift.confirm: giftId = {"userid_from","userid_to"}: the receiver takes the gift a friend sent.</summary>
+    private JsonObject giftConfirm(Request r)
+    {
+        string data = r.Field("giftId");
+        if (data == null)
+        {
+            return fail();
+        }
+        JsonObject o;
+        try
+        {
+            o = JsonNode.Parse(data) as JsonObject;
+        }
+        catch (JsonException)
+        {
+            return fail();
+        }
+        ServerPlayer from = o == null ? null : find(text(o, "userid_from"));
+        ServerPlayer to = o == null ? null : find(text(o, "userid_to"));
+        if (from == null || to == null || to.DeviceId != r.DeviceId || !to.GiftsFrom.Remove(from.Id))
+        {
+            return fail();
+        }
+        return ok(null);
+    }
+
+    // ---------------------------------------------------------------- answers
+
+    /// <summary>A player as the client's DKSocialPlayer.Parase reads it.</summary>
+    private JsonObject playerJson(ServerPlayer p)
+    {
+        JsonObject o = new JsonObject();
+        o["id"] = p.Id;
+        o["a"] = p.Name;
+        o["e"] = p.AccountType;
+        o["rt"] = p.RegistDate;
+        o["ws"] = p.WeekScore;
+        o["hs"] = p.HistoryScore;
+        o["n"] = p.Group;
+        o["hr"] = GroupCount - p.Group; // index of the best group reached, counted from the top
+        if (p.Icon != null)
+        {
+            o["ui"] = p.Icon;
+        }
+        if (p.Clothes != null)
+        {
+            o["q"] = p.Clothes;
+        }
+        if (p.Level > 0)
+        {
+            o["j"] = p.Level;
+        }
+        return o;
+    }
+
+    /// <summary>The logged-in player with its rank lists ("pn"), friends ("w") and friend requests ("rf").</summary>
+    private JsonObject selfJson(ServerPlayer p)
+    {
+        JsonObject o = playerJson(p);
+        o["dd"] = DateTime.Now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+
+        JsonObject pn = new JsonObject();
+        pn["s"] = p.WeekScore;
+        pn["f"] = p.RankRewardTaken ? 1 : 0;
+        JsonArray rl = new JsonArray();
+        foreach (JsonNode reward in rewardList(p))
+        {
+            rl.Add(reward);
+        }
+        pn["rl"] = rl;
+        pn["gl"] = rankArray(players.Values.Where(x => x.Group == p.Group), p);
+        pn["gff"] = rankArray(players.Values, null);
+        pn["rankList"] = new JsonArray();
+        o["pn"] = pn;
+
+        JsonArray w = new JsonArray();
+        foreach (int friendId in p.Friends.OrderBy(x => x))
+        {
+            ServerPlayer f;
+            if (!players.TryGetValue(friendId, out f))
+            {
+                continue;
+            }
+            JsonObject fo = playerJson(f);
+            string giftId;
+            if (p.GiftsFrom.TryGetValue(f.Id, out giftId))
+            {
+                fo["gf"] = 1;
+                fo["gi"] = giftId;
+            }
+            else
+            {
+                fo["gf"] = 0;
+            }
+            w.Add(fo);
+        }
+        o["w"] = w;
+
+        JsonArray rf = new JsonArray();
+        foreach (FriendApply a in applies.Where(x => x.To == p.Id))
+        {
+            ServerPlayer from;
+            if (!players.TryGetValue(a.From, out from))
+            {
+                continue;
+            }
+            JsonObject ao = playerJson(from);
+            ao["id"] = a.TableId;
+            ao["userId"] = from.Id;
+            ao["applyUserGroup"] = from.Group.ToString(CultureInfo.InvariantCulture);
+            rf.Add(ao);
+        }
+        o["rf"] = rf;
+        return o;
+    }
+
+    /// <summary>The players with the best week scores (at most RankListSize), always holding mustHold if given.</summary>
+    private JsonArray rankArray(IEnumerable<ServerPlayer> candidates, ServerPlayer mustHold)
+    {
+        List<ServerPlayer> ranked = candidates.OrderByDescending(x => x.WeekScore).ThenBy(x => x.Id).Take(RankListSize).ToList();
+        if (mustHold != null && !ranked.Contains(mustHold))
+        {
+            if (ranked.Count == RankListSize)
+            {
+                ranked.RemoveAt(ranked.Count - 1);
+            }
+            ranked.Add(mustHold);
+        }
+        JsonArray a = new JsonArray();
+        foreach (ServerPlayer x in ranked)
+        {
+            a.Add(playerJson(x));
+        }
+        return a;
+    }
+
+    /// <summary>The rewards ("rl": {"a": item id, "b": count}) of the last finished rank week: no week has finished.</summary>
+    private static List<JsonNode> rewardList(ServerPlayer p)
+    {
+        return new List<JsonNode>();
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the ad SDK (interstitial "chaping" ads) that the game reaches through ManageAdRemoteSet.ChoosenOne.
+// There is no ad network here: no ad is ever shown, and a caller's callback is told so (false).
+using System;
+
+public class ManageAdRemoteSet
+{
+    public static readonly ManageAdRemoteSet ChoosenOne = new ManageAdRemoteSet();
+
+    private ManageAdRemoteSet()
+    {
+    }
+
+    /// <summary>Shows an interstitial ad; here there is no ad to show, so onAdClosed (if given) gets false at once.</summary>
+    public void PlayAd(Action<bool> onAdClosed)
+    {
+        if (onAdClosed != null)
+        {
+            onAdClosed(false);
+        }
+    }
+}
