@@ -22,7 +22,6 @@ namespace DG.Tweening
     public enum ScrambleMode { None, All, Uppercase, Lowercase, Numerals, Custom }
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
     public enum UpdateType { Normal, Late, Fixed, Manual }
-    public enum AutoPlay { None, AutoPlaySequences, AutoPlayTweeners, All }
     public enum LogBehaviour { Default, Verbose, ErrorsOnly }
 
     public abstract class Tween
@@ -37,7 +36,6 @@ namespace DG.Tweening
         internal float m_Overshoot = 1.70158f, m_Period;
         internal bool m_Playing = true, m_Started, m_Complete, m_Killed, m_AutoKill = DOTween.defaultAutoKill, m_Backwards, m_Relative, m_IgnoreTimeScale, m_IsFrom;
         internal TweenCallback m_OnStart, m_OnPlay, m_OnUpdate, m_OnStepComplete, m_OnComplete, m_OnKill, m_OnPause, m_OnRewind;
-        internal Sequence m_Parent;
         public float timeScale = 1f;
         public bool isBackwards { get { return m_Backwards; } }
         public object id { get { return m_Id; } set { m_Id = value; } }
@@ -78,7 +76,7 @@ namespace DG.Tweening
             if (m_Complete) return;
             m_Complete = true; m_Playing = false;
             Call(m_OnComplete);
-            if (m_AutoKill && m_Parent == null) Kill(false);
+            if (m_AutoKill) Kill(false);
         }
         internal void Update(float dt)
         {
@@ -110,37 +108,6 @@ namespace DG.Tweening
         public Tweener ChangeValues(object newStartValue, object newEndValue, float newDuration = -1) { return this; }
     }
 
-    // Runs its parts one after the other (Append) or together with the last one (Join/Insert).
-    public sealed class Sequence : Tween
-    {
-        readonly List<KeyValuePair<float, Tween>> m_Items = new List<KeyValuePair<float, Tween>>();
-        readonly List<KeyValuePair<float, TweenCallback>> m_Callbacks = new List<KeyValuePair<float, TweenCallback>>();
-        float m_LastStart, m_Fired = -1;
-        internal Sequence() { m_Ease = Ease.Linear; }
-        internal void Add(float at, Tween t)
-        {
-            TweenManager.Remove(t); t.m_Parent = this; t.m_AutoKill = false;
-            m_Items.Add(new KeyValuePair<float, Tween>(at, t)); m_LastStart = at;
-            m_Duration = Math.Max(m_Duration, at + t.FullDuration);
-        }
-        internal void AddCallback(float at, TweenCallback cb) { m_Callbacks.Add(new KeyValuePair<float, TweenCallback>(at, cb)); m_Duration = Math.Max(m_Duration, at); }
-        internal float End { get { return m_Duration; } }
-        internal float LastStart { get { return m_LastStart; } }
-        internal override void Begin() { }
-        internal override void Apply(float eased, int loop)
-        {
-            float t = eased * m_Duration;
-            foreach (var kv in m_Callbacks) if (kv.Key <= t && kv.Key > m_Fired) { try { kv.Value(); } catch (Exception e) { Debug.LogException(e); } }
-            m_Fired = t;
-            foreach (var kv in m_Items)
-            {
-                var tw = kv.Value; float local = t - kv.Key - tw.m_Delay;
-                if (local < 0) continue;
-                if (tw.m_Complete && local >= tw.FullDuration - tw.m_Delay) continue;
-                tw.Goto(Math.Min(local, tw.FullDuration - tw.m_Delay), false);
-            }
-        }
-    }
 
     static class Easing
     {
@@ -213,7 +180,7 @@ namespace DG.Tweening
         internal static List<Tween> All { get { return s_Tweens; } }
         static void Update(float dt)
         {
-            foreach (var t in s_Tweens.ToArray()) if (t.m_Parent == null && !t.m_Killed) t.Update(t.m_IgnoreTimeScale ? Time.unscaledDeltaTime : dt);
+            foreach (var t in s_Tweens.ToArray()) if (!t.m_Killed) t.Update(t.m_IgnoreTimeScale ? Time.unscaledDeltaTime : dt);
         }
     }
 
@@ -259,7 +226,6 @@ namespace DG.Tweening
         {
             return To(() => getter().a, a => { var c = getter(); c.a = a; setter(c); }, endValue, duration);
         }
-        public static Sequence Sequence() { var s = new Sequence(); TweenManager.Add(s); return s; }
 
         static IEnumerable<Tween> Matching(object targetOrId) { foreach (var t in TweenManager.All.ToArray()) if (Equals(t.m_Target, targetOrId) || Equals(t.m_Id, targetOrId)) yield return t; }
         public static int Kill(object targetOrId, bool complete = false) { int n = 0; foreach (var t in Matching(targetOrId)) { t.Kill(complete); n++; } return n; }
@@ -307,14 +273,6 @@ namespace DG.Tweening
         public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween { t.m_OnStepComplete = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.m_OnComplete = action; return t; }
         public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.m_OnKill = action; return t; }
-        public static Sequence Append(this Sequence s, Tween t) { s.Add(s.End, t); return s; }
-        public static Sequence Prepend(this Sequence s, Tween t) { s.Add(0, t); return s; }
-        public static Sequence Join(this Sequence s, Tween t) { s.Add(s.LastStart, t); return s; }
-        public static Sequence Insert(this Sequence s, float atPosition, Tween t) { s.Add(atPosition, t); return s; }
-        public static Sequence AppendInterval(this Sequence s, float interval) { s.m_Duration += interval; return s; }
-        public static Sequence PrependInterval(this Sequence s, float interval) { s.m_Delay += interval; return s; }
-        public static Sequence AppendCallback(this Sequence s, TweenCallback callback) { s.AddCallback(s.End, callback); return s; }
-        public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback) { s.AddCallback(atPosition, callback); return s; }
     }
 
     public static class TweenExtensions
@@ -325,7 +283,7 @@ namespace DG.Tweening
         public static void Kill(this Tween t, bool complete = false) { t.Kill(complete); }
         public static void Complete(this Tween t) { t.Kill(false); }
         public static void Complete(this Tween t, bool withCallbacks) { if (!t.m_Complete) t.Goto(t.m_Loops < 0 ? t.m_Duration : t.m_Duration * t.m_Loops, false); }
-        public static void Restart(this Tween t, bool includeDelay = true, float changeDelayTo = -1) { t.Rewind(); if (!includeDelay) t.m_DelayElapsed = t.m_Delay; t.m_Playing = true; if (!t.m_Killed && !TweenManager.All.Contains(t) && t.m_Parent == null) TweenManager.Add(t); }
+        public static void Restart(this Tween t, bool includeDelay = true, float changeDelayTo = -1) { t.Rewind(); if (!includeDelay) t.m_DelayElapsed = t.m_Delay; t.m_Playing = true; if (!t.m_Killed && !TweenManager.All.Contains(t)) TweenManager.Add(t); }
         public static void Rewind(this Tween t, bool includeDelay = true) { t.Rewind(); t.m_Playing = false; }
         public static void PlayForward(this Tween t) { t.m_Backwards = false; t.m_Playing = true; }
         public static void PlayBackwards(this Tween t) { t.m_Backwards = true; t.m_Playing = true; }
@@ -371,52 +329,12 @@ namespace DG.Tweening
         public static Tweener DOScaleZ(this Transform target, float endValue, float duration) { return Tgt(DOTween.To(() => target.localScale.z, x => { var s = target.localScale; s.z = x; target.localScale = s; }, endValue, duration), target); }
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) { return Tgt(DOTween.To(() => target.rotation, x => target.rotation = x, endValue, duration), target); }
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) { return Tgt(DOTween.To(() => target.localRotation, x => target.localRotation = x, endValue, duration), target); }
-        public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1)
-        {
-            var start = target.localScale;
-            return Tgt(DOTween.To(() => 0f, p => target.localScale = start + punch * (float)Math.Sin(p * Math.PI) * (1 - p), 1f, duration).SetEase(Ease.Linear), target);
-        }
-        public static Tweener DOPunchPosition(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1, bool snapping = false)
-        {
-            var start = target.localPosition;
-            return Tgt(DOTween.To(() => 0f, p => target.localPosition = start + punch * (float)Math.Sin(p * Math.PI) * (1 - p), 1f, duration).SetEase(Ease.Linear), target);
-        }
-        public static Tweener DOShakePosition(this Transform target, float duration, float strength = 1, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true)
-        {
-            var start = target.localPosition;
-            return Tgt(DOTween.To(() => 0f, p => target.localPosition = p >= 1 ? start : start + UnityEngine.Random.insideUnitSphere * strength * (1 - p), 1f, duration).SetEase(Ease.Linear), target);
-        }
-        public static Tweener DOShakeScale(this Transform target, float duration, float strength = 1, int vibrato = 10, float randomness = 90, bool fadeOut = true)
-        {
-            var start = target.localScale;
-            return Tgt(DOTween.To(() => 0f, p => target.localScale = p >= 1 ? start : start + UnityEngine.Random.insideUnitSphere * strength * (1 - p), 1f, duration).SetEase(Ease.Linear), target);
-        }
-        public static Tweener DOShakeRotation(this Transform target, float duration, float strength = 90, int vibrato = 10, float randomness = 90, bool fadeOut = true)
-        {
-            var start = target.localRotation;
-            return Tgt(DOTween.To(() => 0f, p => target.localRotation = p >= 1 ? start : start * Quaternion.Euler(UnityEngine.Random.insideUnitSphere * strength * (1 - p)), 1f, duration).SetEase(Ease.Linear), target);
-        }
-        public static Sequence DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
-        {
-            var s = DOTween.Sequence(); var start = target.position; s.m_Target = target;
-            s.Append(DOTween.To(() => 0f, p => target.position = Vector3.Lerp(start, endValue, p) + Vector3.up * jumpPower * (float)Math.Abs(Math.Sin(p * Math.PI * Math.Max(1, numJumps))), 1f, duration).SetEase(Ease.Linear));
-            return s;
-        }
         public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target, complete); }
         public static int DOComplete(this Component target) { return DOTween.Kill(target, true); }
         public static int DOPause(this Component target) { return DOTween.Pause(target); }
         public static int DOPlay(this Component target) { return DOTween.Play(target); }
         public static int DORestart(this Component target, bool includeDelay = true) { return DOTween.Restart(target); }
         public static int DORewind(this Component target, bool includeDelay = true) { return DOTween.Rewind(target); }
-        public static int DOKill(this Material target, bool complete = false) { return DOTween.Kill(target, complete); }
-        public static Tweener DOColor(this Material target, Color endValue, float duration) { return Tgt(DOTween.To(() => target.color, x => target.color = x, endValue, duration), target); }
-        public static Tweener DOColor(this Material target, Color endValue, string property, float duration) { return Tgt(DOTween.To(() => target.GetColor(property), x => target.SetColor(property, x), endValue, duration), target); }
-        public static Tweener DOFade(this Material target, float endValue, float duration) { return Tgt(DOTween.ToAlpha(() => target.color, x => target.color = x, endValue, duration), target); }
-        public static Tweener DOFloat(this Material target, float endValue, string property, float duration) { return Tgt(DOTween.To(() => target.GetFloat(property), x => target.SetFloat(property, x), endValue, duration), target); }
-        public static Tweener DOColor(this Light target, Color endValue, float duration) { return Tgt(DOTween.To(() => target.color, x => target.color = x, endValue, duration), target); }
-        public static Tweener DOIntensity(this Light target, float endValue, float duration) { return Tgt(DOTween.To(() => target.intensity, x => target.intensity = x, endValue, duration), target); }
-        public static Tweener DOFieldOfView(this Camera target, float endValue, float duration) { return Tgt(DOTween.To(() => target.fieldOfView, x => target.fieldOfView = x, endValue, duration), target); }
-        public static Tweener DOFade(this AudioSource target, float endValue, float duration) { return Tgt(DOTween.To(() => target.volume, x => target.volume = x, endValue, duration), target); }
 
         // UI (DOTween's ShortcutExtensions46 module)
         public static Tweener DOText(this Text target, string endValue, float duration, bool richTextEnabled = true, ScrambleMode scrambleMode = ScrambleMode.None, string scrambleChars = null)
@@ -447,13 +365,8 @@ namespace DG.Tweening
         public static Tweener DOFade(this Text target, float endValue, float duration) { return DOFade((Graphic)target, endValue, duration); }
         public static Tweener DOFillAmount(this Image target, float endValue, float duration) { return Tgt(DOTween.To(() => target.fillAmount, x => target.fillAmount = x, endValue, duration), target); }
         public static Tweener DOFade(this CanvasGroup target, float endValue, float duration) { return Tgt(DOTween.To(() => target.alpha, x => target.alpha = x, endValue, duration), target); }
-        public static Tweener DOValue(this Slider target, float endValue, float duration, bool snapping = false) { return Tgt(DOTween.To(() => target.value, x => target.value = x, endValue, duration), target); }
         public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false) { return Tgt(DOTween.To(() => target.anchoredPosition, x => target.anchoredPosition = x, endValue, duration), target); }
         public static Tweener DOAnchorPosX(this RectTransform target, float endValue, float duration, bool snapping = false) { return Tgt(DOTween.To(() => target.anchoredPosition.x, x => { var p = target.anchoredPosition; p.x = x; target.anchoredPosition = p; }, endValue, duration), target); }
         public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration, bool snapping = false) { return Tgt(DOTween.To(() => target.anchoredPosition.y, x => { var p = target.anchoredPosition; p.y = x; target.anchoredPosition = p; }, endValue, duration), target); }
-        public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false) { return Tgt(DOTween.To(() => target.sizeDelta, x => target.sizeDelta = x, endValue, duration), target); }
-        public static Tweener DONormalizedPos(this ScrollRect target, Vector2 endValue, float duration, bool snapping = false) { return Tgt(DOTween.To(() => target.normalizedPosition, x => target.normalizedPosition = x, endValue, duration), target); }
-        public static Tweener DOVerticalNormalizedPos(this ScrollRect target, float endValue, float duration, bool snapping = false) { return Tgt(DOTween.To(() => target.verticalNormalizedPosition, x => target.verticalNormalizedPosition = x, endValue, duration), target); }
-        public static Tweener DOHorizontalNormalizedPos(this ScrollRect target, float endValue, float duration, bool snapping = false) { return Tgt(DOTween.To(() => target.horizontalNormalizedPosition, x => target.horizontalNormalizedPosition = x, endValue, duration), target); }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
     public enum AnimationCullingType { AlwaysAnimate, BasedOnRenderers }
     public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
     public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
-    public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
 
     public class Motion : Object { }
     public class AnimationClip : Motion
@@ -24,27 +23,11 @@ namespace UnityEngine
         public bool legacy { get; set; }
         public bool isLooping { get { return wrapMode == WrapMode.Loop; } }
         public Bounds localBounds { get; set; }
-        public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
         public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) { }
         public void ClearCurves() { }
-        public void AddEvent(AnimationEvent evt) { var l = new List<AnimationEvent>(events) { evt }; events = l.ToArray(); }
         public void SampleAnimation(GameObject go, float time) { }
     }
-    public sealed class AnimationEvent
-    {
-        public float time; public string functionName; public string stringParameter; public float floatParameter; public int intParameter; public Object objectReferenceParameter;
-    }
     public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips { get { return new AnimationClip[0]; } } }
-    public class AnimatorOverrideController : RuntimeAnimatorController
-    {
-        readonly Dictionary<string, AnimationClip> m_Clips = new Dictionary<string, AnimationClip>();
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public AnimationClip this[string name] { get { AnimationClip c; return m_Clips.TryGetValue(name, out c) ? c : null; } set { m_Clips[name] = value; } }
-        public AnimationClip this[AnimationClip clip] { get { return this[clip.name]; } set { this[clip.name] = value; } }
-    }
-    public class Avatar : Object { public bool isValid { get { return true; } } public bool isHuman { get { return false; } } }
-    public struct AnimatorClipInfo { public AnimationClip clip { get; set; } public float weight { get; set; } }
-    public class AnimatorControllerParameter { public string name { get; set; } public int nameHash { get; set; } public AnimatorControllerParameterType type { get; set; } }
 
     public struct AnimatorStateInfo
     {
@@ -80,7 +63,6 @@ namespace UnityEngine
         public AnimatorUpdateMode updateMode { get; set; }
         public AnimatorCullingMode cullingMode { get; set; }
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public Avatar avatar { get; set; }
         public bool isInitialized { get { return true; } }
         public bool hasBoundPlayables { get { return runtimeAnimatorController != null; } }
         public int layerCount { get { return 1; } }
@@ -92,7 +74,6 @@ namespace UnityEngine
         public Quaternion deltaRotation { get { return Quaternion.identity; } }
         public Vector3 rootPosition { get { return transform.position; } set { } }
         public Quaternion rootRotation { get { return transform.rotation; } set { } }
-        public AnimatorControllerParameter[] parameters { get { return new AnimatorControllerParameter[0]; } }
         public int parameterCount { get { return 0; } }
 
         public static int StringToHash(string name)
@@ -153,8 +134,6 @@ namespace UnityEngine
         }
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
         public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layerIndex) { return new AnimatorTransitionInfo(); }
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
-        public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
         public bool IsInTransition(int layerIndex) { return false; }
         public bool HasState(int layerIndex, int stateID) { return true; }
         public float GetLayerWeight(int layerIndex) { float w; return m_LayerWeights.TryGetValue(layerIndex, out w) ? w : (layerIndex == 0 ? 1f : 0f); }
@@ -317,22 +296,6 @@ namespace UnityEngine
     }
 
     [Serializable]
-    public class Gradient
-    {
-        public GradientColorKey[] colorKeys { get; set; } = new[] { new GradientColorKey(Color.white, 0), new GradientColorKey(Color.white, 1) };
-        public GradientAlphaKey[] alphaKeys { get; set; } = new[] { new GradientAlphaKey(1, 0), new GradientAlphaKey(1, 1) };
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { this.colorKeys = colorKeys; this.alphaKeys = alphaKeys; }
-        public Color Evaluate(float time)
-        {
-            Color c = colorKeys.Length > 0 ? colorKeys[0].color : Color.white;
-            for (int i = 1; i < colorKeys.Length; i++)
-                if (time <= colorKeys[i].time) { var a = colorKeys[i - 1]; var b = colorKeys[i]; c = Color.Lerp(a.color, b.color, b.time > a.time ? (time - a.time) / (b.time - a.time) : 1); break; }
-                else c = colorKeys[i].color;
-            return c;
-        }
-    }
-    public struct GradientColorKey { public Color color; public float time; public GradientColorKey(Color col, float time) { color = col; this.time = time; } }
-    public struct GradientAlphaKey { public float alpha; public float time; public GradientAlphaKey(float alpha, float time) { this.alpha = alpha; this.time = time; } }
 
     public enum ParticleSystemSimulationSpace { Local, World, Custom }
     public enum ParticleSystemStopBehavior { StopEmittingAndClear, StopEmitting }
@@ -360,7 +323,6 @@ namespace UnityEngine
             public Color color { get; set; }
             public Color colorMin { get; set; }
             public Color colorMax { get; set; }
-            public Gradient gradient { get; set; }
             public MinMaxGradient(Color color) : this() { this.color = color; colorMax = color; }
             public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(color); }
         }
@@ -483,9 +445,6 @@ namespace UnityEngine
         public void Emit() { } public void Emit(int count) { } public void ClearParticles() { } public void Simulate(float deltaTime) { }
     }
     public sealed class EllipsoidParticleEmitter : ParticleEmitter { public Vector3 ellipsoid { get; set; } = Vector3.one; public float minEmitterRange { get; set; } }
-    public sealed class ParticleRenderer : Renderer { }
-    public sealed class ParticleAnimator : Component { public bool autodestruct { get; set; } }
-    public sealed class ParticleSystemRenderer : Renderer { public Mesh mesh { get; set; } }
 
     public enum AudioRolloffMode { Logarithmic, Linear, Custom }
     public enum AudioVelocityUpdateMode { Auto, Fixed, Dynamic }
@@ -548,5 +507,4 @@ namespace UnityEngine
         public static bool pause { get; set; }
         public static void GetOutputData(float[] samples, int channel) { }
     }
-    public sealed class AudioReverbZone : Behaviour { }
 }

@@ -71,7 +71,6 @@ namespace UnityEngine
         public static void ReleaseTemporary(RenderTexture temp) { }
     }
 
-    public class Cubemap : Texture { }
 
     public sealed class Sprite : Object
     {

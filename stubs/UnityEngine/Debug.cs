@@ -69,98 +69,16 @@ namespace UnityEngine
         public static void DrawIcon(Vector3 center, string name, bool allowScaling) { }
     }
 
-    public sealed class GUILayoutOption { }
-    public class GUIContent
-    {
-        public string text; public Texture image; public string tooltip;
-        public GUIContent() { } public GUIContent(string text) { this.text = text; } public GUIContent(Texture image) { this.image = image; }
-        public static GUIContent none { get { return new GUIContent(""); } }
-    }
-    public class GUIStyle
-    {
-        public GUIStyle() { } public GUIStyle(GUIStyle other) { }
-        public int fontSize { get; set; } public FontStyle fontStyle { get; set; } public TextAnchor alignment { get; set; } public bool wordWrap { get; set; } public bool richText { get; set; }
-        public GUIStyleState normal { get; set; } = new GUIStyleState();
-        public static GUIStyle none { get { return new GUIStyle(); } }
-    }
-    public class GUIStyleState { public Color textColor { get; set; } public Texture2D background { get; set; } }
-    public class GUISkin : Object
-    {
-        public GUIStyle label { get; set; } = new GUIStyle(); public GUIStyle button { get; set; } = new GUIStyle(); public GUIStyle box { get; set; } = new GUIStyle();
-        public GUIStyle textField { get; set; } = new GUIStyle(); public Font font { get; set; }
-    }
 
-    // OnGUI is never called by the stand-in (nothing is drawn); these only answer when called.
+    // OnGUI is never called by the stand-in (nothing is drawn); GUILayout only answers when called.
+    public sealed class GUILayoutOption { }
     public static class GUILayout
     {
         public static bool Button(string text, params GUILayoutOption[] options) { return false; }
-        public static bool Button(Texture image, params GUILayoutOption[] options) { return false; }
-        public static bool Button(GUIContent content, params GUILayoutOption[] options) { return false; }
-        public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return false; }
         public static void Label(string text, params GUILayoutOption[] options) { }
-        public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
-        public static void Label(Texture image, params GUILayoutOption[] options) { }
-        public static void Box(string text, params GUILayoutOption[] options) { }
-        public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return value; }
-        public static string TextField(string text, params GUILayoutOption[] options) { return text; }
-        public static string TextArea(string text, params GUILayoutOption[] options) { return text; }
-        public static float HorizontalSlider(float value, float left, float right, params GUILayoutOption[] options) { return value; }
-        public static void Space(float pixels) { }
-        public static void FlexibleSpace() { }
-        public static void BeginHorizontal(params GUILayoutOption[] options) { }
-        public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { }
-        public static void EndHorizontal() { }
-        public static void BeginVertical(params GUILayoutOption[] options) { }
-        public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { }
-        public static void EndVertical() { }
-        public static void BeginArea(Rect screenRect) { }
-        public static void EndArea() { }
-        public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
-        public static void EndScrollView() { }
         public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
         public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
-        public static GUILayoutOption MinWidth(float w) { return new GUILayoutOption(); }
-        public static GUILayoutOption MaxWidth(float w) { return new GUILayoutOption(); }
-        public static GUILayoutOption MinHeight(float h) { return new GUILayoutOption(); }
-        public static GUILayoutOption MaxHeight(float h) { return new GUILayoutOption(); }
-        public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption(); }
-        public static GUILayoutOption ExpandHeight(bool expand) { return new GUILayoutOption(); }
     }
 
-    public static class GUI
-    {
-        public static Color color { get; set; } = Color.white;
-        public static Color backgroundColor { get; set; } = Color.white;
-        public static Color contentColor { get; set; } = Color.white;
-        public static bool enabled { get; set; } = true;
-        public static bool changed { get; set; }
-        public static int depth { get; set; }
-        public static GUISkin skin { get; set; } = new GUISkin();
-        public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
-        public static void Label(Rect position, string text) { }
-        public static void Label(Rect position, string text, GUIStyle style) { }
-        public static void Label(Rect position, GUIContent content) { }
-        public static void Label(Rect position, Texture image) { }
-        public static bool Button(Rect position, string text) { return false; }
-        public static bool Button(Rect position, string text, GUIStyle style) { return false; }
-        public static bool Button(Rect position, Texture image) { return false; }
-        public static void Box(Rect position, string text) { }
-        public static void DrawTexture(Rect position, Texture image) { }
-        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
-        public static string TextField(Rect position, string text) { return text; }
-        public static bool Toggle(Rect position, bool value, string text) { return value; }
-        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
-        public static void BeginGroup(Rect position) { }
-        public static void EndGroup() { }
-    }
-    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
-    public static class Cursor
-    {
-        public static bool visible { get; set; } = true;
-        public static CursorLockMode lockState { get; set; }
-        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
-    }
-    public enum CursorLockMode { None, Locked, Confined }
-    public enum CursorMode { Auto, ForceSoftware }
 }

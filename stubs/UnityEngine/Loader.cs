@@ -76,7 +76,8 @@ namespace UnityEngine
         }
 
         // ---------------------------------------------------------------- levels
-        internal static void LoadLevel(string name, int? index, AsyncOperation op = null, bool additive = false)
+        // The game's Application.LoadLevel takes effect at the end of the (next) frame, as in Unity; the host's LoadScene at once.
+        internal static void LoadLevel(string name, int? index, AsyncOperation op = null, bool additive = false, bool now = false)
         {
             Action load = () =>
             {
@@ -100,14 +101,14 @@ namespace UnityEngine
                 }
                 finally { if (op != null) op.m_Done = true; }
             };
-            if (s_InTick) s_PendingLoad = load; else load();
+            if (now) load(); else s_PendingLoad = load;
         }
 
         /// <summary>Stand-in only: loads Assets/Scenes/&lt;name&gt;.scene.json now (what Application.LoadLevel does at the end of a frame).</summary>
         public static void LoadScene(string name)
         {
             if (s_InTick) throw new InvalidOperationException("Engine.LoadScene is for the host; the game uses Application.LoadLevel");
-            LoadLevel(name, null);
+            LoadLevel(name, null, null, false, true);
         }
 
         /// <summary>Stand-in only: loads a scene description file from any path (destroying what is not kept unless additive),

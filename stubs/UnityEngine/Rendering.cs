@@ -57,38 +57,9 @@ namespace UnityEngine
         public string sortingLayerName { get; set; } = "Default";
         public int lightmapIndex { get; set; } = -1;
         public Vector4 lightmapScaleOffset { get; set; }
-        public void GetPropertyBlock(MaterialPropertyBlock dest) { }
-        public void SetPropertyBlock(MaterialPropertyBlock properties) { }
-    }
-    public sealed class MaterialPropertyBlock
-    {
-        readonly Dictionary<string, object> m_P = new Dictionary<string, object>();
-        public void SetFloat(string name, float value) { m_P[name] = value; }
-        public void SetColor(string name, Color value) { m_P[name] = value; }
-        public void SetVector(string name, Vector4 value) { m_P[name] = value; }
-        public void SetTexture(string name, Texture value) { m_P[name] = value; }
-        public void Clear() { m_P.Clear(); }
     }
 
     public class MeshRenderer : Renderer { public Mesh additionalVertexStreams { get; set; } }
-    public class SkinnedMeshRenderer : Renderer
-    {
-        public Mesh sharedMesh { get; set; }
-        public Transform[] bones { get; set; } = new Transform[0];
-        public Transform rootBone { get; set; }
-        public bool updateWhenOffscreen { get; set; }
-        public Bounds localBounds { get; set; }
-        public float GetBlendShapeWeight(int index) { return 0; }
-        public void SetBlendShapeWeight(int index, float value) { }
-        public void BakeMesh(Mesh mesh) { }
-    }
-    public class SpriteRenderer : Renderer
-    {
-        public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
-    }
     public class MeshFilter : Component
     {
         Mesh m_Shared;
@@ -124,13 +95,6 @@ namespace UnityEngine
         public int numCapVertices { get; set; }
         public int numCornerVertices { get; set; }
         public LineAlignment alignment { get; set; }
-    }
-    public class TrailRenderer : Renderer
-    {
-        public float time { get; set; } = 5; public float startWidth { get; set; } = 1; public float endWidth { get; set; } = 1;
-        public Color startColor { get; set; } = Color.white; public Color endColor { get; set; } = Color.white;
-        public bool autodestruct { get; set; } public float minVertexDistance { get; set; } = 0.1f; public bool emitting { get; set; } = true;
-        public void Clear() { }
     }
 
     public class Camera : Behaviour
@@ -265,9 +229,4 @@ namespace UnityEngine
         public void SetTexture(Texture texture) { }
     }
 
-    public class Projector : Behaviour { public Material material { get; set; } public float orthographicSize { get; set; } public bool orthographic { get; set; } }
-    public class LensFlare : Behaviour { public float brightness { get; set; } public Color color { get; set; } }
-    public class Skybox : Behaviour { public Material material { get; set; } }
-    public class LODGroup : Component { public void SetLODs(LOD[] lods) { } public void RecalculateBounds() { } public bool enabled { get; set; } = true; }
-    public struct LOD { public float screenRelativeTransitionHeight; public Renderer[] renderers; public LOD(float h, Renderer[] r) { screenRelativeTransitionHeight = h; renderers = r; } }
 }

@@ -191,8 +191,6 @@ namespace UnityEngine
         XBOX360 = 10, PS3 = 9, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, WSAPlayerX86 = 18
     }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 
     public static class Application
     {
@@ -239,8 +237,6 @@ namespace UnityEngine
         public static string productName { get { return "PleasantGoatRunner"; } }
         public static string companyName { get { return "lanrivio"; } }
         public static bool genuine { get { return true; } }
-        public static ThreadPriority backgroundLoadingPriority { get; set; }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
         public static NetworkReachability internetReachability
         {
             get { return string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER")) ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; }
@@ -329,7 +325,6 @@ namespace UnityEngine
         internal static void ClearCache() { s_Values = null; s_File = null; }
     }
 
-    public enum DeviceType { Unknown, Handheld, Console, Desktop }
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier
@@ -345,7 +340,6 @@ namespace UnityEngine
         }
         public static string deviceModel { get { return "PC"; } }
         public static string deviceName { get { return Environment.MachineName; } }
-        public static DeviceType deviceType { get { return DeviceType.Desktop; } }
         public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
         public static int systemMemorySize { get { return 4096; } }
         public static int graphicsMemorySize { get { return 1024; } }
@@ -358,24 +352,7 @@ namespace UnityEngine
         public static int maxTextureSize { get { return 4096; } }
     }
 
-    public static class Handheld
-    {
-        public static void Vibrate() { }
-        public static bool use32BitDisplayBuffer { get; set; }
-    }
 
-    public static class QualitySettings
-    {
-        public static int GetQualityLevel() { return s_Level; }
-        public static void SetQualityLevel(int index) { s_Level = index; }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { s_Level = index; }
-        static int s_Level = 2;
-        public static string[] names { get { return new[] { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" }; } }
-        public static int antiAliasing { get; set; }
-        public static int vSyncCount { get; set; }
-        public static float shadowDistance { get; set; }
-        public static int pixelLightCount { get; set; }
-    }
 
     public struct LayerMask
     {

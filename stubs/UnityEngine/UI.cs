@@ -148,8 +148,6 @@ namespace UnityEngine.UI
         public VerticalWrapMode verticalOverflow { get { return m_VOverflow; } set { m_VOverflow = value; } }
         public float pixelsPerUnit { get { return 1f; } }
         public override Texture mainTexture { get { return m_Font != null && m_Font.material != null ? m_Font.material.mainTexture : null; } }
-        public TextGenerator cachedTextGenerator { get { return new TextGenerator(this); } }
-        public TextGenerator cachedTextGeneratorForLayout { get { return new TextGenerator(this); } }
         public void FontTextureChanged() { }
 
         // Rough metrics (no font): ASCII half the font size wide, other characters a full em; lines of 1.15 em.
@@ -183,18 +181,6 @@ namespace UnityEngine.UI
         public override string ToString() { return m_Text; }
     }
 
-    public sealed class TextGenerator
-    {
-        readonly Text m_Text;
-        internal TextGenerator(Text t) { m_Text = t; }
-        public TextGenerator() { }
-        public int lineCount { get { return m_Text == null ? 0 : Math.Max(1, (int)Math.Round(m_Text.preferredHeight / Math.Max(1f, m_Text.fontSize * 1.15f * m_Text.lineSpacing))); } }
-        public int characterCount { get { return m_Text == null ? 0 : m_Text.Plain().Length + 1; } }
-        public int characterCountVisible { get { return m_Text == null ? 0 : m_Text.Plain().Length; } }
-        public float GetPreferredWidth(string str, TextGenerationSettings settings) { return str.Length * settings.fontSize * 0.55f; }
-        public float GetPreferredHeight(string str, TextGenerationSettings settings) { return settings.fontSize * 1.15f; }
-    }
-    public struct TextGenerationSettings { public Font font; public int fontSize; public float lineSpacing; public bool richText; public FontStyle fontStyle; public Vector2 generationExtents; }
 
     public class Image : MaskableGraphic, ILayoutElement
     {
@@ -705,14 +691,6 @@ namespace UnityEngine.UI
         public virtual void SetLayoutHorizontal() { }
         public virtual void SetLayoutVertical() { }
     }
-    public class AspectRatioFitter : UIBehaviour, ILayoutSelfController
-    {
-        public enum AspectMode { None, WidthControlsHeight, HeightControlsWidth, FitInParent, EnvelopeParent }
-        public AspectMode aspectMode { get; set; }
-        public float aspectRatio { get; set; } = 1;
-        public virtual void SetLayoutHorizontal() { }
-        public virtual void SetLayoutVertical() { }
-    }
     public class LayoutElement : UIBehaviour, ILayoutElement, ILayoutIgnorer
     {
         [SerializeField] bool m_IgnoreLayout;
@@ -780,7 +758,6 @@ namespace UnityEngine.UI
         protected void ApplyShadow(List<UIVertex> verts, Color32 color, int start, int end, float x, float y) { }
     }
     public class Outline : Shadow { protected Outline() { } }
-    public class PositionAsUV1 : BaseMeshEffect { protected PositionAsUV1() { } public override void ModifyMesh(VertexHelper vh) { } }
 
     public class Mask : UIBehaviour
     {
@@ -838,5 +815,4 @@ namespace UnityEngine.UI
         public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList) { }
     }
 
-    public static class GraphicRegistry { public static IList<Graphic> GetGraphicsForCanvas(Canvas canvas) { return canvas.GetComponentsInChildren<Graphic>(); } }
 }

@@ -116,7 +116,6 @@ namespace UnityEngine
         public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(); }
         public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(); }
         public void LoadImageIntoTexture(Texture2D tex) { }
-        public ThreadPriority threadPriority { get; set; }
         public void Dispose() { }
 
         public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }

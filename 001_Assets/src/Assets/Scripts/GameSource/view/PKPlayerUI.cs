@@ -12,11 +12,11 @@ public class PKPlayerUI : MonoBehaviour
     public Text state;
 
     /// <summary>
-    /// 头像用该服装的英雄头像图
+    /// 头像用该头像 id 的图
     /// </summary>
-    public void SetHeadIconById(int clothesId)
+    public void SetHeadIconById(int headId)
     {
-        RectTransform icon = HeroLoader.RectHeroIcon(clothesId);
+        RectTransform icon = HeroLoader.RectHeadIconByheadId(headId);
         if (icon == null)
         {
             return;
