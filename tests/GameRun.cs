@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as the host does: a fresh data folder, the stand-in server, PlayScene, loading, then the main menu.
+/// </summary>
+public static class GameRun
+{
+    public const float Step = 1f / 30f;
+
+    /// <summary>Loads PlayScene with a fresh data folder (or the given one) and waits until loading completes.</summary>
+    public static void Load(string dataDir = null)
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir ?? NewDataDir());
+        if (GameServer.BaseUrl == null) GameServer.Start();
+        Environment.SetEnvironmentVariable("GAME_SERVER", GameServer.BaseUrl);
+        Environment.SetEnvironmentVariable("GAME_QUIET", "1");
+        Debug.writeToStderr = false;
+        Engine.Reset();
+        Engine.LoadScene("PlayScene");
+        Until(() => Find("EnterMenuBtn") != null, 30);
+    }
+
+    /// <summary>Loads PlayScene and enters the main menu.</summary>
+    public static void EnterMenu(string dataDir = null)
+    {
+        Load(dataDir);
+        Click("EnterMenuBtn");
+        Engine.Run(2, Step);
+    }
+
+    public static string NewDataDir()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    /// <summary>Runs frames until the condition holds; fails after the given seconds of game time.</summary>
+    public static void Until(Func<bool> condition, float seconds)
+    {
+        for (float t = 0; !condition(); t += Step)
+        {
+            if (t > seconds) throw new TimeoutException("condition not met in " + seconds + " s; log: " + string.Join("\n", Debug.TakeLog()));
+            Engine.Tick(Step);
+        }
+    }
+
+    /// <summary>An active object by the end of its path, as the host's commands find it.</summary>
+    public static GameObject Find(string path)
+    {
+        foreach (GameObject root in Engine.Roots())
+            foreach (Transform t in root.GetComponentsInChildren<Transform>())
+                if (t.gameObject.activeInHierarchy && (PathOf(t) == path || PathOf(t).EndsWith("/" + path))) return t.gameObject;
+        return null;
+    }
+
+    public static void Click(string path)
+    {
+        GameObject target = Find(path);
+        if (target == null || !Engine.Click(target)) throw new InvalidOperationException("cannot click " + path);
+        Engine.Tick(Step);
+    }
+
+    public static string TextOf(string path)
+    {
+        return Find(path).GetComponent<Text>().text;
+    }
+
+    static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    }
+}
