@@ -1,4 +1,5 @@
-// The start: plays Unity's part. Reads the settings, starts the stand-in game server unless GAME_SERVER is set,
+// The start: plays Unity's part. Reads the settings, starts the stand-in game server unless GAME_SERVER is set
+// (and the stand-in PK socket server unless GAME_PK_SERVER is set),
 // loads PlayScene through the Unity stand-in, then runs frames and takes typed commands, one a line:
 //   wait <seconds> | click <object path> | swipe left|right|up|down | key <KeyCode> | type <object path> <text>
 //   show | log | quit
@@ -19,6 +20,8 @@ public static class Program
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.GetFullPath("save"));
         if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER")))
             Environment.SetEnvironmentVariable("GAME_SERVER", GameServer.Start());
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_PK_SERVER")))
+            Environment.SetEnvironmentVariable("GAME_PK_SERVER", PKServer.Start());
 
         Engine.LoadScene("PlayScene");
         Engine.Run(0.5f, Step);
@@ -41,6 +44,7 @@ public static class Program
             }
         }
         GameServer.Stop();
+        PKServer.Stop();
         return 0;
     }
 

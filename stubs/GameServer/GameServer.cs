@@ -74,6 +74,18 @@ public static class GameServer
         }
     }
 
+    /// <summary>
+    /// Operator side: moves the server's clock by whole days (the date it tells the players, "dd" of the login answer),
+    /// so that a check can see the next day come. 0 = the machine's date.
+    /// </summary>
+    public static int DayOffset { get; set; }
+
+    /// <summary>The server's current time: the machine's, moved by DayOffset days.</summary>
+    internal static DateTime Now
+    {
+        get { return DateTime.Now.AddDays(DayOffset); }
+    }
+
     /// <summary>The base URL while running, else null.</summary>
     public static string BaseUrl
     {
@@ -92,6 +104,22 @@ public static class GameServer
             throw new InvalidOperationException("GameServer is not running");
         }
         w.AddCDKey(code, prize);
+    }
+
+    /// <summary>
+    /// Operator side: puts a recharge offer (gift bag 4001xxx or recharge pack 4002xxx) on sale at user.chargeinfover, in the
+    /// given version; a client holding an older version of that offer gets it. type 2 = a recharge pack, else a gift bag;
+    /// items "itemId,count;itemId,count" (the offer's goods, in the order of the client's table); discount 1-9 = that many
+    /// tenths of the price, else none; startTime and endTime are shown as the sale's dates.
+    /// </summary>
+    public static void SetChargeOffer(int id, int version, int type, string items, string desc1, string desc2, int discount, string startTime, string endTime)
+    {
+        ServerWorld w = world;
+        if (w == null)
+        {
+            throw new InvalidOperationException("GameServer is not running");
+        }
+        w.SetChargeOffer(id, version, type, items, desc1, desc2, discount, startTime, endTime);
     }
 
     private static int freePort()

@@ -22,7 +22,12 @@ internal class ServerPlayer
     public int HistoryScore;
     /// <summary>Rank group (RankGroupEnum on the client: 1 = first newcomer group).</summary>
     public int Group = 1;
-    public bool RankRewardTaken;
+    /// <summary>The rank week ("yyyy-Www") whose award the player has taken; null when none.</summary>
+    public string RankRewardWeek;
+    /// <summary>The day ("yyyy/MM/dd") the friend-gift allowance below was handed out.</summary>
+    public string GiftDay;
+    /// <summary>Friend gifts this player may still send today ("fgl"): gift id -> count.</summary>
+    public readonly Dictionary<int, int> GiftStock = new Dictionary<int, int>();
 
     public readonly HashSet<int> Friends = new HashSet<int>();
     /// <summary>Gifts friends sent to this player and it has not yet confirmed: sender id -> gift id.</summary>

@@ -1,6 +1,8 @@
 // Stand-in for the game's HTTP server: the endpoints the game's LoginProxy and UploadProxy call, answered from
 // what each request carries and from the players kept in memory. No operator data is preset: no province rules,
-// no changed recharge offers, no pop-up rules, no activity, no gift codes (unless AddCDKey is called).
+// no recharge offers on sale (unless SetChargeOffer is called), no pop-up rules, no gift codes (unless AddCDKey is
+// called). Its own rules: the week's award of a place in a group (as the client's table shows it), one of each friend gift a day to send, and the
+// nationwide rank of the week's best scores.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -15,6 +17,16 @@ internal class ServerWorld
     private const int RankListSize = 50;
     /// <summary>Number of rank groups: the client reads "hr" as an index into 13 groups.</summary>
     private const int GroupCount = 13;
+    private const string StarsId = "3000001";
+    private const string GemsId = "3000002";
+    /// <summary>Week awards of groups 1-12: stars and gems of places 1-10, then of places 11-30.</summary>
+    private static readonly int[][] GroupAwards =
+    {
+        new[] { 100, 0, 50, 0 }, new[] { 300, 0, 200, 0 }, new[] { 500, 0, 400, 0 },
+        new[] { 800, 0, 700, 0 }, new[] { 900, 0, 850, 0 }, new[] { 1000, 0, 950, 0 },
+        new[] { 1400, 0, 120, 0 }, new[] { 1600, 0, 1500, 0 }, new[] { 1800, 0, 1700, 0 },
+        new[] { 2200, 5, 1900, 5 }, new[] { 2500, 10, 2300, 10 }, new[] { 3000, 15, 2700, 15 }
+    };
 
     private static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions
     {
@@ -25,8 +37,23 @@ internal class ServerWorld
     private readonly Dictionary<int, ServerPlayer> players = new Dictionary<int, ServerPlayer>();
     private readonly List<FriendApply> applies = new List<FriendApply>();
     private readonly Dictionary<string, string> cdKeys = new Dictionary<string, string>(StringComparer.Ordinal);
+    /// <summary>Recharge offers on sale (SetChargeOffer): id -> (version, offer as the client reads it).</summary>
+    private readonly Dictionary<int, KeyValuePair<int, JsonObject>> chargeOffers = new Dictionary<int, KeyValuePair<int, JsonObject>>();
     private int nextPlayerId = 1;
     private int nextApplyId = 1;
+
+    public void SetChargeOffer(int id, int version, int type, string items, string desc1, string desc2, int discount, string startTime, string endTime)
+    {
+        JsonObject offer = new JsonObject
+        {
+            ["id"] = id, ["type"] = type, ["items"] = items, ["desc1"] = desc1, ["desc2"] = desc2,
+            ["discount"] = discount, ["startTime"] = startTime, ["endTime"] = endTime
+        };
+        lock (sync)
+        {
+            chargeOffers[id] = new KeyValuePair<int, JsonObject>(version, offer);
+        }
+    }
 
     public void AddCDKey(string code, string prize)
     {
@@ -181,7 +208,7 @@ internal class ServerWorld
         p.DeviceId = r.DeviceId;
         p.Channel = r.Channel;
         p.AccountType = accountType ?? string.Empty;
-        p.RegistDate = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+        p.RegistDate = GameServer.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
         players[id] = p;
         if (id >= nextPlayerId)
         {
@@ -245,8 +272,8 @@ internal class ServerWorld
     }
 
     /// <summary>
-    /// user.chargeinfover: chargeVer = "id,version;..." of the offers the client holds; the answer lists the offers
-    /// the server has in a newer version. No offer was changed on this server, so none is newer.
+    /// user.chargeinfover: chargeVer = "id,version;..." of the offers the client holds; the answer lists the offers on sale
+    /// (SetChargeOffer) in a newer version than the client's.
     /// </summary>
     private JsonObject chargeInfo(Request r)
     {
@@ -259,16 +286,22 @@ internal class ServerWorld
         {
             return fail();
         }
+        JsonArray newer = new JsonArray();
         foreach (string entry in versions.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
         {
             string[] idAndVersion = entry.Split(',');
-            int n;
-            if (idAndVersion.Length != 2 || !tryId(idAndVersion[0], out n) || !tryId(idAndVersion[1], out n))
+            int id, version;
+            if (idAndVersion.Length != 2 || !tryId(idAndVersion[0], out id) || !tryId(idAndVersion[1], out version))
             {
                 return fail();
             }
+            KeyValuePair<int, JsonObject> offer;
+            if (chargeOffers.TryGetValue(id, out offer) && offer.Key > version)
+            {
+                newer.Add(offer.Value.DeepClone());
+            }
         }
-        return ok(new JsonArray());
+        return ok(newer);
     }
 
     /// <summary>user.getVersionData: ver = the client version; the pop-up rules of that version. None are set.</summary>
@@ -281,14 +314,31 @@ internal class ServerWorld
         return ok(new JsonArray());
     }
 
-    /// <summary>user.activityscorerank: the rank of the running activity; no activity runs, so an empty list.</summary>
+    /// <summary>
+    /// user.activityscorerank: the nationwide rank ("全国最强"): every player by the week's best score, at most
+    /// RankListSize, as the client's ExtraDKSocialPlayer reads it. A leaderboard is public, so any device may ask
+    /// (a first start asks before it knows its user id); only the asker's own entry carries its device id.
+    /// </summary>
     private JsonObject activityScoreRank(Request r)
     {
-        if (caller(r) == null)
+        ServerPlayer me = caller(r);
+        List<ServerPlayer> ranked = players.Values.OrderByDescending(x => x.WeekScore).ThenBy(x => x.Id).Take(RankListSize).ToList();
+        JsonArray list = new JsonArray();
+        for (int i = 0; i < ranked.Count; i++)
         {
-            return fail();
+            ServerPlayer p = ranked[i];
+            JsonObject o = new JsonObject();
+            o["avatarName"] = p.Clothes ?? string.Empty;
+            o["deviceId"] = p == me ? p.DeviceId : string.Empty;
+            o["iconName"] = iconOf(p);
+            o["id"] = p.Id;
+            o["level"] = Math.Max(1, p.Level);
+            o["name"] = p.Name;
+            o["rankIndex"] = i + 1;
+            o["rankValue"] = p.WeekScore;
+            list.Add(o);
         }
-        return ok(new JsonArray());
+        return ok(list);
     }
 
     /// <summary>user.lotteryDraw: item = the prize the wheel stopped on; recorded for the player.</summary>
@@ -425,17 +475,22 @@ internal class ServerWorld
     }
 
     /// <summary>
-    /// user.update.rankReward: takes the reward of the last finished rank week. The server has closed no week
-    /// (its reward list "rl" is empty), so there is nothing to take.
+    /// user.update.rankReward: the player takes the award of its place in its group ("rl"), once a week; refused
+    /// when the player has no award (no score this week, or placed below the awarded places) or took it already.
     /// </summary>
     private JsonObject rankReward(Request r)
     {
         ServerPlayer p = caller(r);
-        if (p == null || p.RankRewardTaken || rewardList(p).Count == 0)
+        if (p == null || p.RankRewardWeek == thisWeek())
         {
             return fail();
         }
-        p.RankRewardTaken = true;
+        int[] award = awardOf(p);
+        if (award[0] <= 0 && award[1] <= 0)
+        {
+            return fail();
+        }
+        p.RankRewardWeek = thisWeek();
         return ok(null);
     }
 
@@ -610,6 +665,13 @@ internal class ServerWorld
         {
             return fail();
         }
+        refreshGifts(me);
+        int left;
+        if (!me.GiftStock.TryGetValue(n, out left) || left <= 0)
+        {
+            return fail();
+        }
+        me.GiftStock[n] = left - 1;
         other.GiftsFrom[me.Id] = giftId;
         return ok(null);
     }
@@ -654,10 +716,7 @@ internal class ServerWorld
         o["hs"] = p.HistoryScore;
         o["n"] = p.Group;
         o["hr"] = GroupCount - p.Group; // index of the best group reached, counted from the top
-        if (p.Icon != null)
-        {
-            o["ui"] = p.Icon;
-        }
+        o["ui"] = iconOf(p);
         if (p.Clothes != null)
         {
             o["q"] = p.Clothes;
@@ -673,19 +732,19 @@ internal class ServerWorld
     private JsonObject selfJson(ServerPlayer p)
     {
         JsonObject o = playerJson(p);
-        o["dd"] = DateTime.Now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+        o["dd"] = GameServer.Now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
 
         JsonObject pn = new JsonObject();
         pn["s"] = p.WeekScore;
-        pn["f"] = p.RankRewardTaken ? 1 : 0;
+        pn["f"] = p.RankRewardWeek == thisWeek() ? 1 : 0;
+        // the client reads "rl" back to front: gems first here, so that its first entry is the stars
+        int[] award = awardOf(p);
         JsonArray rl = new JsonArray();
-        foreach (JsonNode reward in rewardList(p))
-        {
-            rl.Add(reward);
-        }
+        rl.Add(rewardJson(GemsId, award[1]));
+        rl.Add(rewardJson(StarsId, award[0]));
         pn["rl"] = rl;
         pn["gl"] = rankArray(players.Values.Where(x => x.Group == p.Group), p);
-        pn["gff"] = rankArray(players.Values, null);
+        pn["gff"] = rankArray(players.Values.Where(x => x.Group == GroupCount), null);
         pn["rankList"] = new JsonArray();
         o["pn"] = pn;
 
@@ -727,6 +786,17 @@ internal class ServerWorld
             rf.Add(ao);
         }
         o["rf"] = rf;
+
+        refreshGifts(p);
+        JsonArray fgl = new JsonArray();
+        foreach (KeyValuePair<int, int> gift in p.GiftStock.OrderBy(x => x.Key))
+        {
+            JsonObject g = new JsonObject();
+            g["giftId"] = gift.Key;
+            g["giftNum"] = gift.Value;
+            fgl.Add(g);
+        }
+        o["fgl"] = fgl;
         return o;
     }
 
@@ -750,9 +820,69 @@ internal class ServerWorld
         return a;
     }
 
-    /// <summary>The rewards ("rl": {"a": item id, "b": count}) of the last finished rank week: no week has finished.</summary>
-    private static List<JsonNode> rewardList(ServerPlayer p)
+    /// <summary>Head image of a player: what it uploaded, else the client's default head (10 = HeadImage_XYY).</summary>
+    private static string iconOf(ServerPlayer p)
     {
-        return new List<JsonNode>();
+        return p.Icon ?? "10";
+    }
+
+    private static JsonObject rewardJson(string itemId, int count)
+    {
+        JsonObject o = new JsonObject();
+        o["a"] = itemId;
+        o["b"] = count;
+        return o;
+    }
+
+    private static string thisWeek()
+    {
+        DateTime now = GameServer.Now;
+        return ISOWeek.GetYear(now).ToString(CultureInfo.InvariantCulture) + "-W" + ISOWeek.GetWeekOfYear(now).ToString("00", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// The week's award {stars, gems} of the player's place in its group: the table the client shows for the group
+    /// (ScrollRankView.getAwardConfigByGroup): places 1-10 and 11-30 of groups 1-12, places 1-50 of the top group.
+    /// A player with no score this week has no place.
+    /// </summary>
+    private int[] awardOf(ServerPlayer p)
+    {
+        if (p.WeekScore <= 0)
+        {
+            return new int[2];
+        }
+        int place = players.Values.Where(x => x.Group == p.Group).OrderByDescending(x => x.WeekScore).ThenBy(x => x.Id).ToList().IndexOf(p) + 1;
+        if (p.Group == GroupCount)
+        {
+            if (place <= 10) return new[] { 5000, 25 };
+            if (place <= 20) return new[] { 4500, 20 };
+            if (place <= 30) return new[] { 4000, 20 };
+            if (place <= 50) return new[] { 3500, 20 };
+            return new int[2];
+        }
+        if (p.Group < 1 || p.Group > GroupAwards.Length || place > 30)
+        {
+            return new int[2];
+        }
+        int[] row = GroupAwards[p.Group - 1];
+        return place <= 10 ? new[] { row[0], row[1] } : new[] { row[2], row[3] };
+    }
+
+    /// <summary>
+    /// Friend gifts ("fgl"): each day the server hands every player one of each gift it may send to friends
+    /// (the five run items 3000003-3000007).
+    /// </summary>
+    private static void refreshGifts(ServerPlayer p)
+    {
+        string today = GameServer.Now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+        if (p.GiftDay == today)
+        {
+            return;
+        }
+        p.GiftDay = today;
+        for (int id = 3000003; id <= 3000007; id++)
+        {
+            p.GiftStock[id] = 1;
+        }
     }
 }

@@ -63,6 +63,13 @@ namespace UnityEngine
             s_RefsLoaded = true;
             var seen = new HashSet<string>();
             var queue = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+            // a project reference whose types the program never names is not in its metadata: take the assemblies beside it too
+            foreach (var dll in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+            {
+                var n = Path.GetFileNameWithoutExtension(dll);
+                if (n.StartsWith("System") || n.StartsWith("Microsoft") || n.StartsWith("xunit") || n.StartsWith("testhost")) continue;
+                try { queue.Enqueue(Assembly.Load(new AssemblyName(n))); } catch (Exception) { }
+            }
             while (queue.Count > 0)
             {
                 var a = queue.Dequeue();
@@ -201,7 +208,7 @@ namespace UnityEngine
             var type = FindType(typeName);
             if (type == null || !typeof(Component).IsAssignableFrom(type)) { Debug.LogError(ctx.File + ": unknown component type " + typeName + " on " + go.name); return; }
             Component c = fromPrefab || typeof(Transform).IsAssignableFrom(type) ? go.GetComponent(type) : null;
-            if (c == null) c = AddComponent(go, type);
+            if (c == null) { c = AddComponent(go, type); if (c != null) SerializedDefaults(c, 0); }
             if (c == null || fields.ValueKind != JsonValueKind.Object) return;
             foreach (var f in fields.EnumerateObject())
             {
@@ -209,6 +216,22 @@ namespace UnityEngine
                 var m = FindMember(c.GetType(), f.Name);
                 if (m == null) { Debug.LogWarning(ctx.File + ": " + typeName + " has no member " + f.Name); continue; }
                 ctx.Pending.Add(new Pending { Target = c, Member = m, Value = f.Value.Clone(), Owner = go });
+            }
+        }
+
+        // As Unity's deserialization: a serialized field of the game's own scripts is never null in a scene or prefab
+        // (string "", empty array or list, a new instance of a [Serializable] class) unless the file sets it.
+        static void SerializedDefaults(object o, int depth)
+        {
+            if (o.GetType().Assembly == typeof(Engine).Assembly || depth > 3) return;
+            foreach (var f in SerializedFields(o.GetType()))
+            {
+                var t = f.FieldType;
+                if (f.GetValue(o) != null || typeof(Object).IsAssignableFrom(t) || !IsSerializableType(t)) continue;
+                if (t == typeof(string)) f.SetValue(o, "");
+                else if (t.IsArray) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(t));
+                else if (t.IsClass && !t.IsAbstract && t.GetConstructor(System.Type.EmptyTypes) != null) { var v = Activator.CreateInstance(t); SerializedDefaults(v, depth + 1); f.SetValue(o, v); }
             }
         }
 

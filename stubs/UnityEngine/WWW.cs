@@ -17,6 +17,7 @@ namespace UnityEngine
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly string m_Url;
         volatile bool m_Done;
+        Task m_Task;
         string m_Error;
         byte[] m_Bytes = new byte[0];
         Dictionary<string, string> m_Headers = new Dictionary<string, string>();
@@ -65,7 +66,7 @@ namespace UnityEngine
             if (headers != null)
                 foreach (var h in headers)
                     if (!h.Key.Equals("Content-Type", StringComparison.OrdinalIgnoreCase)) req.Headers.TryAddWithoutValidation(h.Key, h.Value);
-            Task.Run(async () =>
+            m_Task = Task.Run(async () =>
             {
                 try
                 {
@@ -91,8 +92,12 @@ namespace UnityEngine
             m_Done = true;
         }
 
-        public override bool keepWaiting { get { return !m_Done; } }
-        public bool isDone { get { return m_Done; } }
+        // Frames run faster than real time here: a request in flight is waited for (in real time) when the game first
+        // looks at it, so that an answer from the (local) server arrives within a frame instead of after a game-time timeout.
+        void Settle() { if (!m_Done && m_Task != null) try { m_Task.Wait(TimeSpan.FromSeconds(31)); } catch (Exception) { } }
+
+        public override bool keepWaiting { get { Settle(); return !m_Done; } }
+        public bool isDone { get { Settle(); return m_Done; } }
         public string error { get { return m_Done ? m_Error : null; } }
         public string url { get { return m_Url; } }
         public float progress { get { return m_Done ? 1f : 0f; } }

@@ -86,5 +86,6 @@ public class PetIconPrefab : BaseScrollPrefabView {
         if (!isBeiBao) {
             PlayChangeBeiBao();
         }
+        GetComponentInParent<PetView>().ChangePet(_model, index);
     }
 }

@@ -71,7 +71,7 @@ public class PetView : BaseScrollView {
     }
 
     public void ChangePet(params object[] arges) {
-        if (parentRoleView.nowUiType == RoleView.ItemType.PET) {
+        if (parentRoleView.nowUiType != RoleView.ItemType.PET) {
             return;
         }
         nowPet = (DKPet)arges[0];
@@ -149,11 +149,13 @@ public class PetView : BaseScrollView {
             case 8:
             buttonText.text = "已选用";
             unlockType = 7;
+            parentRoleView.DispatchEvent(RoleEventName.SetNowSelectPet, nowPet);
             parentRoleView.OnClose();
             break;
             case 9:
             break;
             case 10:
+            parentRoleView.DispatchEvent(RoleEventName.UnlockPet, nowPet.id);
             break;
             default:
             break;

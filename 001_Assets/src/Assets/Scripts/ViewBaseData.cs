@@ -334,6 +334,9 @@ public class ViewBaseData : MonoBehaviour, IDutyChain,ViewBaseDataRemote
         model.localPosition = Vector3.zero;
         model.localRotation = Quaternion.identity;
         model.localScale = Vector3.one;
+        Mode3DInfo info = model.GetComponent<Mode3DInfo>();
+        info.ModeId = id;
+        heroModeList.Add(info);
 
         return model.gameObject;
     }
@@ -673,6 +676,8 @@ public class ViewBaseData : MonoBehaviour, IDutyChain,ViewBaseDataRemote
 
     public void TryPlayOverPopRoleView()
     {
+        if (nowIsTryPlayShowPop != 0)
+            ShowRoleCallBack();
     }
     void ShowRoleCallBack()
     {

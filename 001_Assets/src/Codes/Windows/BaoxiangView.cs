@@ -75,13 +75,18 @@ public class BaoxiangView : UIBaseWindow
     }
     public override void InitWindowOnEnable()
     {
-        if (ShowArgs != null && ShowArgs.Length > 0)
+        if (ShowArgs != null && ShowArgs.Length > 0 && ShowArgs[0] is openBoxMessage)
         {
             message = (openBoxMessage)ShowArgs[0];
         }
         else
         {
             message = new openBoxMessage();
+            Queue<BoxTypeEnum> boxes = (ShowArgs != null && ShowArgs.Length > 0) ? ShowArgs[0] as Queue<BoxTypeEnum> : null;
+            while (boxes != null && boxes.Count > 0)
+            {
+                GameSession.OpenBoxQueue.Enqueue(boxes.Dequeue());
+            }
         }
         base.InitWindowOnEnable();
         getNextBoxFromQue();

@@ -44,6 +44,7 @@ public class PKWaitView : UIBaseWindow
        Destroy(c2.gameObject);
        if (PKRobat.GetInstance() != null)
        {
+           _state = PKRobat.GetInstance().state;
            PKRobat.GetInstance().SetRobatClothID();
            StartCoroutine(StartReadyGame());
        }

@@ -14,6 +14,7 @@ public class NetWorkProxy : MonoBehaviour, NetWorkProxyRemote {
 
     // Use this for initialization
     void Start() {
+        Login();
     }
 
     // Update is called once per frame
@@ -25,6 +26,7 @@ public class NetWorkProxy : MonoBehaviour, NetWorkProxyRemote {
         loginP.DoLogin();
         loginP.RequestAndroidRecharge();
         loginP.RequestAndroidRules();
+        loginP.RequestHuodongRank();
     }
 
     public void ParaseOk(LoginProxy login) {

@@ -157,6 +157,7 @@ public class PetController : BaseController
 
         if (BaseView.IsShow<RoleView>())
         {
+            Facade.getInstance().GetModule<RoleController>().GetView<RoleView>().petView.ChangePetUnlockInfo();
         }
         GlobalEvent.Dispatch(GlobalEventName.ShowUnlockShowView, false, nowPet);
     }
@@ -180,6 +181,7 @@ public class PetController : BaseController
 
             if (BaseView.IsShow<RoleView>())
             {
+                Facade.getInstance().GetModule<RoleController>().GetView<RoleView>().petView.ChangePetUnlockInfo();
             }
 
             GlobalEvent.Dispatch(GlobalEventName.ShowUnlockShowView, false, nowP);

@@ -71,19 +71,16 @@ public class BaseScrollView : BaseView
             Debug.LogError(name + " list " + index + " has no item template");
             return;
         }
+        // 先复制够条目（从还没填数据的模板复制），再逐个填数据
+        for (int i = root.childCount; i < count; i++)
+        {
+            Transform copy = (Transform)Instantiate(root.GetChild(0));
+            copy.SetParent(root);
+            copy.localScale = Vector3.one;
+        }
         for (int i = 0; i < count; i++)
         {
-            Transform item;
-            if (i < root.childCount)
-            {
-                item = root.GetChild(i);
-            }
-            else
-            {
-                item = (Transform)Instantiate(root.GetChild(0));
-                item.SetParent(root);
-                item.localScale = Vector3.one;
-            }
+            Transform item = root.GetChild(i);
             item.gameObject.SetActive(true);
             BaseScrollPrefabView prefabView = item.GetComponent<BaseScrollPrefabView>();
             prefabView.SetModel(list[i]);

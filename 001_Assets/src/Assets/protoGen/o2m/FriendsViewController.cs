@@ -13,7 +13,7 @@ public class FriendsViewController : BaseController
 						FriendsView_Close,
 			}
 
-			public FriendsViewController():base(typeof(FriendsView),FriendsView.FriendsView_Show, FriendsView.FriendsView_Close) {}
+			public FriendsViewController():base(typeof(global::FriendsView),FriendsView.FriendsView_Show, FriendsView.FriendsView_Close) {}
 
 
 

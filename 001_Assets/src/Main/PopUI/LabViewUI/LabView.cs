@@ -90,6 +90,11 @@ public class LabView : UIBaseWindow ,LabViewRemote {
         openInventionDesStubView = "001";
         this.drawStarPriceValue = 500;
         DrawStarprice.text = drawStarPriceValue.ToString();
+        SkillUI[] skillUIs = UpgradeStubView.GetComponentsInChildren<SkillUI>(true);
+        for (int i = 0; i < skillUIs.Length && i < UpgradeGameSkillSet.ContentList.Count; i++)
+        {
+            skillUIs[i].SetModel(UpgradeGameSkillSet.ContentList[i]);
+        }
     }
 
     public override void InitWindowOnEnable()

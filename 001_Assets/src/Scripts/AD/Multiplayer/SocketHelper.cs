@@ -69,6 +69,13 @@ public class SocketHelper
     private SocketHelper()
     {
         socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        //the PK server's address may be set as "host:port" in GAME_PK_SERVER
+        string server = Environment.GetEnvironmentVariable("GAME_PK_SERVER");
+        if (!string.IsNullOrEmpty(server))
+        {
+            ip = server.Substring(0, server.LastIndexOf(':'));
+            port = int.Parse(server.Substring(server.LastIndexOf(':') + 1));
+        }
         IPAddress ip_ = IPAddress.Parse(ip);
         IPEndPoint point = new IPEndPoint(ip_, port);
         IAsyncResult result = socket.BeginConnect(point, new AsyncCallback(ConnectCallback), socket);

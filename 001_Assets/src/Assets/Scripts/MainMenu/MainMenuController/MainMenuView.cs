@@ -77,6 +77,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
     public GameObject egameAbout;
 
     public GameObject quanGuoZuiQiangBtn;
+    public GameObject luckDrawButton;
 
 
 
@@ -163,6 +164,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
 		EventTriggerListener.Get(headImageButton.gameObject).onClick += OpenHeadImageEvent;
 		EventTriggerListener.Get(newPlayerButton.gameObject).onClick += OpenNewPlayerEvent;
 		EventTriggerListener.Get(quanGuoZuiQiangBtn.gameObject).onClick += OpenQuanGuoZuiQiangEvent;
+		EventTriggerListener.Get(luckDrawButton).onClick += OpenLuckDrawEvent;
 		
 
         EventTriggerListener.Get(myyButton.gameObject).onClick += OpenMyyEvent;
@@ -316,6 +318,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
         {
             StopAudioAndAni();
             AccountManager.getInstance().AccountBtn("签到");
+            ShowSignCallBack();
         }
         else
         {//没有网络连接
@@ -513,6 +516,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
         {
             StopAudioAndAni();
             friendRedPoint.SetActive(false);
+            ShowFriendCallBack();
         }
         else
         {//没有网络连接
@@ -707,5 +711,10 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
 	void OpenQuanGuoZuiQiangEvent(GameObject go)
 	{
 		UIPopManager.ShowWindow(WindowID.WindowID_QuanGuoZuiQiang);
+	}
+
+	void OpenLuckDrawEvent(GameObject go)
+	{
+		UIPopManager.ShowWindow(WindowID.WindowID_xingyunzhuanpan);
 	}
 }

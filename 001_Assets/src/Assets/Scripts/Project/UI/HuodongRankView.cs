@@ -12,6 +12,10 @@ public class HuodongRankView : MonoBehaviour
         {
             huodongRankPlayerSet = value;
             Debug.Log(huodongRankPlayerSet);
+            if (DKSocialPlayer.PlayerSelf.RanksSet != null)
+            {
+                DKSocialPlayer.PlayerSelf.RanksSet.ExtraRankplayers = value;
+            }
         }
     }
 

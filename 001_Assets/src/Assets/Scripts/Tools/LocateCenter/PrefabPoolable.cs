@@ -44,7 +44,8 @@ public class PrefabPoolable : PrefabPoolableRemote, lanrivio.PrefabPoolableRemot
             {
                 item.isFree = false;
                 item.instance.transform.SetParent(root, false);
-                item.instance.SetActive(true);
+                // 与新生成的一样：预设的根是隐藏的，复用的也隐藏，由调用者设好数据后再显示
+                item.instance.SetActive(prefab.activeSelf);
                 return item.instance;
             }
         }

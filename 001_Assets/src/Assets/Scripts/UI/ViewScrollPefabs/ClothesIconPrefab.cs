@@ -31,6 +31,7 @@ public class ClothesIconPrefab : BaseScrollPrefabView
 		{
 			return;
 		}
+		base.GetComponentInParent<HeroView>().ChangeClothesIcon(this._model);
 		base.DoClick();
 		this.selectedBg.SetActive(true);
 		this.isNowClothes = true;

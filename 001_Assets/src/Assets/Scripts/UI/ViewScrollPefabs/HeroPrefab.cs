@@ -55,6 +55,7 @@ public class HeroPrefab : BaseScrollPrefabView, HeroPrefabRemote
 
 	public override void OnSelect()
 	{
+		base.GetComponentInParent<HeroView>().ChangeHero(this._model, this.index, this);
 	}
 
 	public void PlayAudioAndAnimation()

@@ -197,6 +197,7 @@ public class ClothesController : BaseController
 		}
 		if (BaseView.IsShow<RoleView>(new object[0]))
 		{
+			Facade.getInstance().GetModule<RoleController>().GetView<RoleView>().heroView.ChangeClothesUnlockInfo();
 		}
 		GlobalEvent.Dispatch(GlobalEventName.ShowUnlockShowView, new object[]
 		{
@@ -221,6 +222,7 @@ public class ClothesController : BaseController
 			EncryptedPlayerPrefs.SetInt("xyy2_Clothes_Headxyy2_Clothes_IsTrial" + id, 1);
 			if (BaseView.IsShow<RoleView>(new object[0]))
 			{
+				Facade.getInstance().GetModule<RoleController>().GetView<RoleView>().heroView.ChangeClothesUnlockInfo();
 			}
 			GlobalEvent.Dispatch(GlobalEventName.ShowUnlockShowView, new object[]
 			{

@@ -62,6 +62,12 @@ public class RankPlayerUI : MonoBehaviour, ExtraRankPlayerUIRemote, RankPlayerUI
 
     private void doShowPlayerInfo(GameObject go)
     {
+        MessageBoxInfo box = new MessageBoxInfo();
+        box.title = "好友请求";
+        box.content = "添加" + player.NickName + "为好友吗";
+        box.btns = "返回|添加好友";
+        box.callback = callbackset;
+        UIPopManager.ShowWindow(WindowID.WindowID_AlertBoxViewPop, box);
     }
 
     private void callbackset(int aaa, params object[] p)

@@ -93,7 +93,12 @@ public class RankView : UIBaseWindow, TimeCountDown.TimeCountEvent, RankViewRemo
 
     public static RankView GetInstance()
     {
-
+        if (instance == null)
+        {
+            // cups and rank entries are made by the rank window: make it (hidden) when it is not there
+            UIPopManager.ShowWindow(WindowID.WindowID_RankView);
+            UIPopManager.HidWindowById(WindowID.WindowID_RankView);
+        }
         return instance;
     }
 

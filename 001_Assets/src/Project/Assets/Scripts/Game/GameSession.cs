@@ -896,7 +896,7 @@ public static class GameSession
 	{
 		if (i == 0)
 		{
-			RechargeAndBuy.BuyItemByDuanDai(4002004);
+			RechargeAndBuy.BuyItemByDuanDai(4002002);
 		}
 	}
 	private static void alertCallBackOpenShopRecharge(int type, params object[] arges)

@@ -75,8 +75,9 @@ public class RoleView : BaseScrollView
         CheckTryPlayButton();
     }
 
-    public void OnClose()
+    public override void OnClose()
     {
+        base.OnClose();
         UIPopManager.HidWindowById(WindowID.WindowID_MoneyView);
     }
 

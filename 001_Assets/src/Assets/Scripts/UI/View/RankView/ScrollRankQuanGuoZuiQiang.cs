@@ -126,7 +126,8 @@ public class ScrollRankQuanGuoZuiQiang : MonoBehaviour
         t.localPosition = Vector3.zero;
         t.SetSiblingIndex(prefabRoot.transform.childCount);
         RankPlayerUIRemote r = a.GetComponent<RankPlayerUI>();
-        r.SetPlayerRank(rank, RankView.RankViewType.BestRank, null, true);
+        r.SetExtraPlayerRank(DKSocialPlayer.PlayerSelf.RanksSet.ExtraRankplayers[(int)rank - 1]);
+        r.UpdateExtraRank();
         a.SetActive(true);
     }
 

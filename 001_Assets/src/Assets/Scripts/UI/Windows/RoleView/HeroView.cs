@@ -212,6 +212,10 @@ public class HeroView : BaseScrollView
 
 	public void UpdateHeroUnlockInfo()
 	{
+		if (this.nowClothes == null)
+		{
+			return;
+		}
 		this.ChangeTryPlayUI();
 		this.nowSelectHeroPrefab.UpdateUI();
 		if (this.unlockPriceImage.enabled)
@@ -245,6 +249,7 @@ public class HeroView : BaseScrollView
 			this.hero.nowClothesId = this.nowClothes.id;
 			this.buttonText.text = "已选用";
 			this.unlockType = 1;
+			this.parentRoleView.DispatchEvent(RoleEventName.SetNowSelectHero, this.hero);
 			this.parentRoleView.OnClose();
 			break;
 		case 3:
@@ -257,9 +262,14 @@ public class HeroView : BaseScrollView
 			{
 				GlobalEvent.Dispatch(GlobalEventName.ShowMYYBag, new object[0]);
 			}
+			else
+			{
+				this.parentRoleView.DispatchEvent(RoleEventName.UnlockClothes, this.nowClothes.id);
+			}
 			return;
 		}
 		case 6:
+			this.parentRoleView.DispatchEvent(RoleEventName.UnlockClothes, this.moren.id);
 			break;
 		case 7:
 			UIPopManager.ShowWindow(WindowID.WindowID_AlertBoxViewPop, new object[]

@@ -14,6 +14,9 @@ public class SignInController : BaseController {
     protected override void OnShow(params object[] args)
     {
         base.OnShow(args);
+        view.AddEvent(SignInEventName.SaveSignInPrize, SaveSignInPrize);
+        view.AddEvent(SignInEventName.ChangeTodaySignIn, ChangeTodaySignIn);
+        view.AddEvent(SignInEventName.ChangeSignInDays, ChangeSignInDays);
     }
 
     public void SaveSignInPrize(params object[] args)

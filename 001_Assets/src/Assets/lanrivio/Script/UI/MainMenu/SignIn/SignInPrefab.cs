@@ -36,6 +36,7 @@ public class SignInPrefab : BaseScrollPrefabView {
 			if(model.IsTodaySignIn == 1){
 				haveSignImage.gameObject.SetActive (true);
 			}
+			GetComponentInParent<SignInView> ().AddEvent (SignInEventName.ChanageTodayPrefabInfo, ChangeSignPrefabInfo);
 		}
 		daysText.text = days;
 		if (isFirst) {

@@ -61,6 +61,18 @@ public class SignInView : BaseScrollView {
 				args = new object[] { "你点击了确定!", "你点击了取消!" },
 				callback = back
 			});
+		} else {
+			if (model.Today == 7) {
+				SaveSevenDayPrize ();
+			} else {
+				DispatchEvent (SignInEventName.SaveSignInPrize);
+			}
+			DispatchEvent (SignInEventName.ChangeTodaySignIn, 1);
+			DispatchEvent (SignInEventName.ChangeSignInDays, 1);
+			DispatchEvent (SignInEventName.ChanageTodayPrefabInfo);
+			ChangeBaseInfo ();
+			UpdateSevenDay ();
+			ShowNextView ();
 		}
 	}
 
