@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,6 +22,9 @@ public static class GameRun
         Environment.SetEnvironmentVariable("GAME_QUIET", "1");
         Debug.writeToStderr = false;
         Engine.Reset();
+        // a new start of the program: the game's event bus and open-view list begin empty
+        typeof(GlobalEvent).GetField("_inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new GlobalEvent());
+        ((System.Collections.IList)typeof(BaseView).GetField("showViews", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         Engine.LoadScene("PlayScene");
         Until(() => Find("EnterMenuBtn") != null, 30);
     }

@@ -674,6 +674,7 @@ namespace UnityEngine
 
         internal static bool IsSerializableType(Type t)
         {
+            if (t == typeof(object)) return false; // Unity never serializes object fields (System.Object carries [Serializable] in .NET)
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal)) return true;
             if (typeof(Object).IsAssignableFrom(t)) return true;
             if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract || t.IsPointer) return false;

@@ -16,6 +16,7 @@ public class BaseController
     private Type viewType;
     private bool hasWindowId;
     private WindowID windowId;
+    private UIBaseWindow window;
 
     public BaseController()
     {
@@ -65,6 +66,10 @@ public class BaseController
         {
             UIPopManager.ShowWindow(windowId, args);
         }
+        else if (GetWindow() != null)
+        {
+            window.ShowWindow(args);
+        }
     }
 
     protected virtual void OnClose(params object[] args)
@@ -79,6 +84,10 @@ public class BaseController
         else if (UIPopManager.showWindows != null && FindWindowId(false) && UIPopManager.showWindows.ContainsKey(windowId))
         {
             UIPopManager.HidWindowById(windowId);
+        }
+        else if (window != null && window.gameObject.activeSelf)
+        {
+            window.HideWindow();
         }
     }
 
@@ -120,7 +129,26 @@ public class BaseController
                 return true;
             }
         }
-        Debug.LogWarning("no window for " + viewName);
         return false;
+    }
+
+    /// <summary>
+    /// UILoader 的窗口表里没有的界面窗口（LabView、各礼包界面）：和 BaseView 一样从 Prefabs/界面名 生成，放在 UI 根下
+    /// </summary>
+    private UIBaseWindow GetWindow()
+    {
+        if (window == null)
+        {
+            GameObject prefab = Resources.Load<GameObject>("Prefabs/" + viewName);
+            if (prefab == null)
+            {
+                Debug.LogWarning("no window for " + viewName);
+                return null;
+            }
+            GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
+            go.transform.SetParent(GameObject.Find(UILoader.uiRoot).transform, false);
+            window = go.GetComponent<UIBaseWindow>();
+        }
+        return window;
     }
 }
