@@ -10,6 +10,7 @@ public enum GlobalEventName
     CloseMoneyView,
 
     ShowAlertBox,
+    CloseAlertBox,
 
     ShowUserView,
     CloseUserView,

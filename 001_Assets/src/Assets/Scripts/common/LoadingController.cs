@@ -52,6 +52,7 @@ public class LoadingController : MonoBehaviour, LoadingControllerRemote, IAndroi
     public void InitControllersLocal()
     {
         Facade.getInstance().AddModule<AlertBoxController>();  //初始化生成消息提示框
+        Facade.getInstance().AddModule<MoneyViewController>(); //货币栏
         Facade.getInstance().AddModule<RoleController>();      //玩家角色相关
         Facade.getInstance().AddModule<ClothesController>();   //服装相关
         Facade.getInstance().AddModule<PetController>();       //伙伴相关

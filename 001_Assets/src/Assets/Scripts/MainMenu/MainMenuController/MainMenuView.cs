@@ -15,6 +15,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
     public GameObject settingButton;
 	public GameObject rankButton;
     public GameObject activityButton;
+    public GameObject taskButton;
 	public MyButton labButton;
     public GameObject UpgradeBtn;
     public GameObject fyyBtn;
@@ -161,6 +162,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
 		EventTriggerListener.Get(startGameButton.gameObject).onClick += StartGameEvent;
 
         EventTriggerListener.Get(signInButton.gameObject).onClick += OpenSignInEvent;
+        EventTriggerListener.Get(taskButton).onClick += OpenTaskEvent;
 		EventTriggerListener.Get(headImageButton.gameObject).onClick += OpenHeadImageEvent;
 		EventTriggerListener.Get(newPlayerButton.gameObject).onClick += OpenNewPlayerEvent;
 		EventTriggerListener.Get(quanGuoZuiQiangBtn.gameObject).onClick += OpenQuanGuoZuiQiangEvent;
@@ -301,6 +303,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
 	{
 		StopAudioAndAni();
         AccountManager.getInstance().AccountBtn("玩家信息");
+		ShowHeadImageBack();
 	}
 
 	void ShowHeadImageBack()
@@ -364,6 +367,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
         if (NetWorkProxy.instance.ParaseData)
         {
             StopAudioAndAni();
+            ShowActivityCallBack();
         }
         else
         {//没有网络连接
@@ -415,6 +419,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
 
 
         AccountManager.getInstance().AccountBtn("任务");
+        ShowTaskCallBack();
 	}
 
 	void ShowTaskCallBack()
