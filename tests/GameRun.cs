@@ -22,8 +22,10 @@ public static class GameRun
         Environment.SetEnvironmentVariable("GAME_QUIET", "1");
         Debug.writeToStderr = false;
         Engine.Reset();
-        // a new start of the program: the game's event bus and open-view list begin empty
+        // a new start of the program: the game's event bus, its HeroLoader tables and open-view list begin empty
         typeof(GlobalEvent).GetField("_inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new GlobalEvent());
+        foreach (FieldInfo table in typeof(HeroLoader).GetFields(BindingFlags.Public | BindingFlags.Static))
+            if (table.GetValue(null) is System.Collections.IList) ((System.Collections.IList)table.GetValue(null)).Clear();
         ((System.Collections.IList)typeof(BaseView).GetField("showViews", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         Engine.LoadScene("PlayScene");
         Until(() => Find("EnterMenuBtn") != null, 30);

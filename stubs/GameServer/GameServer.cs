@@ -93,6 +93,35 @@ public static class GameServer
     }
 
     /// <summary>
+    /// Operator side: a pop-up rule for the clients of a version (the "ver" they send to user.getVersionData): at the
+    /// moment named by rule (a PopRulesEnum name of the client, e.g. "entergame_everytime") the first of popIds (new-pop
+    /// ids of the client's HeroLoader.newPopIconList) that may show opens. Setting a rule again replaces it.
+    /// </summary>
+    public static void SetPopRule(string version, string rule, params int[] popIds)
+    {
+        ServerWorld w = world;
+        if (w == null)
+        {
+            throw new InvalidOperationException("GameServer is not running");
+        }
+        w.SetPopRule(version, rule, popIds);
+    }
+
+    /// <summary>
+    /// Operator side: puts an activity in the login answer ("uu") of every player, from startDate to endDate ("yyyy-MM-dd").
+    /// type 3 = an activity with a prize to claim, prize = "itemId:count,itemId:count"; other types are notices.
+    /// </summary>
+    public static void AddActivity(int id, string name, string desc, int type, string prize, string startDate, string endDate)
+    {
+        ServerWorld w = world;
+        if (w == null)
+        {
+            throw new InvalidOperationException("GameServer is not running");
+        }
+        w.AddActivity(id, name, desc, type, prize, startDate, endDate);
+    }
+
+    /// <summary>
     /// Operator side: makes a gift code redeemable at user.getCDKey. prize is what the server hands out,
     /// "itemId:count,itemId:count".
     /// </summary>

@@ -1,6 +1,6 @@
 // Stand-in for the game's HTTP server: the endpoints the game's LoginProxy and UploadProxy call, answered from
 // what each request carries and from the players kept in memory. No operator data is preset: no province rules,
-// no recharge offers on sale (unless SetChargeOffer is called), no pop-up rules, no gift codes (unless AddCDKey is
+// no recharge offers on sale (unless SetChargeOffer is called), no pop-up rules (unless SetPopRule is called), no activities (unless AddActivity is called), no gift codes (unless AddCDKey is
 // called). Its own rules: the week's award of a place in a group (as the client's table shows it), one of each friend gift a day to send, and the
 // nationwide rank of the week's best scores.
 using System;
@@ -37,6 +37,10 @@ internal class ServerWorld
     private readonly Dictionary<int, ServerPlayer> players = new Dictionary<int, ServerPlayer>();
     private readonly List<FriendApply> applies = new List<FriendApply>();
     private readonly Dictionary<string, string> cdKeys = new Dictionary<string, string>(StringComparer.Ordinal);
+    /// <summary>Activities (AddActivity), as the login answer's "uu" carries them.</summary>
+    private readonly List<JsonObject> activities = new List<JsonObject>();
+    /// <summary>Pop-up rules (SetPopRule): client version -> rule name -> pop ids, in the order they were set.</summary>
+    private readonly Dictionary<string, List<KeyValuePair<string, int[]>>> popRules = new Dictionary<string, List<KeyValuePair<string, int[]>>>(StringComparer.Ordinal);
     /// <summary>Recharge offers on sale (SetChargeOffer): id -> (version, offer as the client reads it).</summary>
     private readonly Dictionary<int, KeyValuePair<int, JsonObject>> chargeOffers = new Dictionary<int, KeyValuePair<int, JsonObject>>();
     private int nextPlayerId = 1;
@@ -52,6 +56,41 @@ internal class ServerWorld
         lock (sync)
         {
             chargeOffers[id] = new KeyValuePair<int, JsonObject>(version, offer);
+        }
+    }
+
+    public void SetPopRule(string version, string rule, int[] popIds)
+    {
+        lock (sync)
+        {
+            List<KeyValuePair<string, int[]>> rules;
+            if (!popRules.TryGetValue(version, out rules))
+            {
+                rules = new List<KeyValuePair<string, int[]>>();
+                popRules[version] = rules;
+            }
+            rules.RemoveAll(x => x.Key == rule);
+            rules.Add(new KeyValuePair<string, int[]>(rule, (int[])popIds.Clone()));
+        }
+    }
+
+    public void AddActivity(int id, string name, string desc, int type, string prize, string startDate, string endDate)
+    {
+        JsonArray ag = new JsonArray();
+        foreach (string item in (prize ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            string[] idAndCount = item.Split(':');
+            ag.Add(new JsonObject { ["a"] = idAndCount[0].Trim(), ["b"] = idAndCount[1].Trim() });
+        }
+        JsonObject activity = new JsonObject
+        {
+            ["id"] = id, ["n"] = name, ["a"] = "all", ["b"] = startDate + " 00:00:00", ["c"] = endDate + " 23:59:59",
+            ["d"] = type, ["e"] = desc, ["ag"] = ag
+        };
+        lock (sync)
+        {
+            activities.RemoveAll(x => (int)x["id"] == id);
+            activities.Add(activity);
         }
     }
 
@@ -304,14 +343,32 @@ internal class ServerWorld
         return ok(newer);
     }
 
-    /// <summary>user.getVersionData: ver = the client version; the pop-up rules of that version. None are set.</summary>
+    /// <summary>
+    /// user.getVersionData: ver = the client version; the pop-up rules set for that version (SetPopRule; none unless set),
+    /// as the client's PopRulesManager reads them: [{"rule": "entergame_everytime", "pops": [4001020, ...]}, ...].
+    /// </summary>
     private JsonObject versionData(Request r)
     {
-        if (r.Field("ver") == null)
+        string version = r.Field("ver");
+        if (version == null)
         {
             return fail();
         }
-        return ok(new JsonArray());
+        JsonArray list = new JsonArray();
+        List<KeyValuePair<string, int[]>> rules;
+        if (popRules.TryGetValue(version, out rules))
+        {
+            foreach (KeyValuePair<string, int[]> rule in rules)
+            {
+                JsonArray pops = new JsonArray();
+                foreach (int id in rule.Value)
+                {
+                    pops.Add(id);
+                }
+                list.Add(new JsonObject { ["rule"] = rule.Key, ["pops"] = pops });
+            }
+        }
+        return ok(list);
     }
 
     /// <summary>
@@ -733,6 +790,15 @@ internal class ServerWorld
     {
         JsonObject o = playerJson(p);
         o["dd"] = GameServer.Now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+        if (activities.Count > 0)
+        {
+            JsonArray uu = new JsonArray();
+            foreach (JsonObject activity in activities)
+            {
+                uu.Add(activity.DeepClone());
+            }
+            o["uu"] = uu;
+        }
 
         JsonObject pn = new JsonObject();
         pn["s"] = p.WeekScore;

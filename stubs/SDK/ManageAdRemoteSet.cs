@@ -1,5 +1,5 @@
 // Stand-in for the ad SDK (interstitial "chaping" ads) that the game reaches through ManageAdRemoteSet.ChoosenOne.
-// There is no ad network here: no ad is ever shown, and a caller's callback is told so (false).
+// There is no ad network here: no ad is ever ready or shown, and a caller's callback is told so (false).
 using System;
 
 public class ManageAdRemoteSet
@@ -8,6 +8,18 @@ public class ManageAdRemoteSet
 
     private ManageAdRemoteSet()
     {
+    }
+
+    /// <summary>
+    /// Asks the ad network for an interstitial; onRequested(true) means one is ready for PlayAd. There is no ad network
+    /// here, so onRequested (if given) gets false at once.
+    /// </summary>
+    public void RequestAd(Action<bool> onRequested)
+    {
+        if (onRequested != null)
+        {
+            onRequested(false);
+        }
     }
 
     /// <summary>Shows an interstitial ad; here there is no ad to show, so onAdClosed (if given) gets false at once.</summary>

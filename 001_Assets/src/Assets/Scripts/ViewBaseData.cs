@@ -525,6 +525,9 @@ public class ViewBaseData : MonoBehaviour, IDutyChain,ViewBaseDataRemote
                     break;
                 case 2:
                     break;
+                case 4:
+                    ManageAdRemoteSet.ChoosenOne.RequestAd(chapingRequestHandler);
+                    break;
                 default:
                     TryPlayOverPopRoleView();
                     break;

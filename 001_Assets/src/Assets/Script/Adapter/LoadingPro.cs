@@ -70,6 +70,7 @@ public class LoadingPro : MonoBehaviour {
         StartCoroutine("prograssIEnum");
         StartCoroutine("updatePrograss");
         StartCoroutine(addEnterMenuEvent());
+        ManageAdRemoteSet.ChoosenOne.RequestAd(chapingRequesthandle);
     }
 
     IEnumerator addEnterMenuEvent() {

@@ -17,6 +17,8 @@ public class BaseController
     private bool hasWindowId;
     private WindowID windowId;
     private UIBaseWindow window;
+    /// <summary>界面既不是 BaseView 也不是窗口（如 UserInfoView）时，显示、隐藏它的物体</summary>
+    private Component plainView;
 
     public BaseController()
     {
@@ -70,6 +72,10 @@ public class BaseController
         {
             window.ShowWindow(args);
         }
+        else if (plainView != null)
+        {
+            plainView.gameObject.SetActive(true);
+        }
     }
 
     protected virtual void OnClose(params object[] args)
@@ -88,6 +94,10 @@ public class BaseController
         else if (window != null && window.gameObject.activeSelf)
         {
             window.HideWindow();
+        }
+        else if (plainView != null && plainView.gameObject.activeSelf)
+        {
+            plainView.gameObject.SetActive(false);
         }
     }
 
@@ -137,7 +147,7 @@ public class BaseController
     /// </summary>
     private UIBaseWindow GetWindow()
     {
-        if (window == null)
+        if (window == null && plainView == null)
         {
             GameObject prefab = Resources.Load<GameObject>("Prefabs/" + viewName);
             if (prefab == null)
@@ -148,6 +158,10 @@ public class BaseController
             GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
             go.transform.SetParent(GameObject.Find(UILoader.uiRoot).transform, false);
             window = go.GetComponent<UIBaseWindow>();
+            if (window == null)
+            {
+                plainView = go.GetComponent(viewType);
+            }
         }
         return window;
     }

@@ -43,6 +43,8 @@ public class PhotoInfoUI : MonoBehaviour {
     bool isFreephoto = false;
     int priceType = 0;
     void Awake() {
+        EventTriggerListener.Get(SelectImageBtn).onClick += doselectPhoto;
+        UpdateUI();
     }
 
     void OnDestory() {
@@ -58,6 +60,8 @@ public class PhotoInfoUI : MonoBehaviour {
     void doChangePhoto() {
         DKSocialPlayer.PlayerSelf.HeadImage = Headeunum.ToString();
         UploadProxy.GetInstance().DoUpdateUI(((int)Headeunum).ToString());
+        MainMenuView.GetInstance().ChangePhoto();
+        if (UserInfoView.instance != null) { UserInfoView.instance.ChangePhoto(); UserInfoView.instance.CloseChangePhotoStub(); }
     }
     void noticeBuyPhoto()
     {
@@ -66,7 +70,7 @@ public class PhotoInfoUI : MonoBehaviour {
     }
     string getDes()
     {
-        if (PriceModel.Diamond.Equals((int)priceType))
+        if (PriceModel.Diamond.Equals(priceType.ToString()))
         {
             return "宝石";
         }

@@ -23,6 +23,7 @@ public class BuyHaoJiaoView : BaseView {
         base.Start();
         EventTriggerListener.Get(buyButton.gameObject).onClick += this.BuyHandler;
         EventTriggerListener.Get(closeBlackBtn).onClick += this.CloseHandler;
+        shownext = ShowNextView;
     }
 
     private void CloseHandler(GameObject go)

@@ -95,6 +95,7 @@ public class LoadingController : MonoBehaviour, LoadingControllerRemote, IAndroi
         Facade.getInstance().AddModule<BuyItemController>();      //购买道具相关
         Facade.getInstance().AddModule<ShopController>();         //商店界面相关
         Facade.getInstance().AddModule<ActivityController>();     //活动界面相关
+        Facade.getInstance().AddModule<ActivityDetailController>(); //活动详情界面相关
         Facade.getInstance().AddModule<SignInController>();       //签到界面相关
         Facade.getInstance().AddModule<TaskController>();         //任务相关
         Facade.getInstance().AddModule<TaskTipsController>();     //任务进度提示

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Hooks on the run's task events once the game has loaded, and keeps from them how often the player has
-/// called the pet (the whistle: double click or the pet button), so the HUD can remind a new player to double click.
+/// Hooks on the run's task events once the game has loaded: keeps from them how often the player has
+/// called the pet (the whistle: double click or the pet button), so the HUD can remind a new player to double click,
+/// and hands the 羊牌 picked up to the daily task (TaskController).
 /// </summary>
 public class SetTaskDelegateUtil
 {
@@ -44,6 +45,11 @@ public class SetTaskDelegateUtil
         if (type == lanrivio.TaskType.TASK_UsePetTimes && count > 0)
         {
             PlayerPrefs.SetInt(UseShaoziCountKey, PlayerPrefs.GetInt(UseShaoziCountKey, 0) + count);
+        }
+        else if (type == lanrivio.TaskType.TASK_YangPaiCount && count > 0)
+        {
+            // the daily task (TaskModel.dailyTask: 羊牌 picked up in runs)
+            Facade.getInstance().GetModule<TaskController>().AddTaskEvent((int)TaskEnum.TypeTwo.GetYP, (int)TaskEnum.TypeThree.NONE, count);
         }
     }
 

@@ -102,6 +102,7 @@ public class SettlementPop : UIBaseWindow
 					UIPopManager.HidAllWindow ();
 					UIPopManager.ShowWindow (WindowID.WindowID_MainMenuView);
 					GameSession.AfterBackHome (2);
+					GlobalEvent.Dispatch (GlobalEventName.ShowMileageBoxView);
 				}
 	}
 	

@@ -18,6 +18,7 @@ public class ActivityView : UIBaseWindow {
 				go.ShowDesc();
 			}
 		}
+		GlobalEvent.Dispatch(GlobalEventName.ShowActivityDetailView, Facade.getInstance().GetModuleModel<ActivityController,ActivityModel>().GetList<DKActivity>()[id]);
 	}
 
     public override void InitWindowOnStart()

@@ -20,6 +20,9 @@ public class TaskView : UIBaseWindow {
 	{
 		base.InitWindowOnEnable ();
 		UIPopManager.ShowWindow (WindowID.WindowID_MoneyView);
+		DailyTaskView dailyTaskView = GetComponentInChildren<DailyTaskView> ();
+		dailyTaskView.InitDailyUI ();
+		dailyTaskView.UpdateUI ();
     }
 	#region 实现方法
 	/// <summary>

@@ -297,6 +297,8 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
 	{
 		UIPopManager.HidWindowById(WindowID.WindowID_MainMenuView);
         AccountManager.getInstance().AccountBtn("开始游戏");
+		GameSession.InitUseItemData();
+		lanrivio.PlayerSession.GetInstance().ClickStartGame();
 	}
 
 	void OpenHeadImageEvent(GameObject go)

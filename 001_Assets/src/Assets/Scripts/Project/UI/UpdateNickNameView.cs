@@ -97,6 +97,7 @@ public class UpdateNickNameView : UIBaseWindow
     void BuyOK()
     {
         UploadProxy.GetInstance().DoUploadName(inputText.text);
+        if (UserInfoView.instance != null) UserInfoView.instance.UpdateNickName();
         UIPopManager.ShowWindow(WindowID.WindowID_AlertBoxViewPop, new object[] { new MessageBoxInfo() { btns = "确定", content = "修改成功！" } });
         GameSession.GetPlayerInfo().playerName = inputText.text;
         GameSession.SavePlayerInfoData(GameSession.GetPlayerInfo());

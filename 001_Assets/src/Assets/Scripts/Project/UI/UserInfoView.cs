@@ -71,7 +71,7 @@ public class UserInfoView : MonoBehaviour {
             return;
         }
         if (!object.ReferenceEquals(playerInfo, DKSocialPlayer.PlayerSelf)) return;
-        updateNickView.SetActive(true);
+        UIPopManager.ShowWindow(WindowID.WindowID_UpdateNickNameView);
     }
     public void ChangePhoto() {
         GameObject photo = MainMenuView.GetInstance().GetPhotoPrefab(playerInfo.HeadImage2Enum());

@@ -297,6 +297,10 @@ public static class GameSession
 		{
 			PlayerSession.GetInstance().ReleaseSummonTrue();
 		}
+		else
+		{
+			GlobalEvent.Dispatch(GlobalEventName.ShowBuyHaoJiao_G);
+		}
 	}
 	public static void UseItemInGame(List<int> _itemIdList)
 	{
