@@ -91,15 +91,18 @@ public static class Program
         }
     }
 
-    /// <summary>An active object by its path from a root ("UI_Main/MainMenuView/StartBtn"), or by the end of its path.</summary>
+    /// <summary>An active object by its path from a root ("UI_Main/MainMenuView/StartBtn"), or by the end of its path;
+    /// "path#2" is the second active object that matches (rows copied from one prefab share a name).</summary>
     static GameObject Resolve(string path)
     {
-        GameObject found = GameObject.Find(path);
-        if (found != null && found.activeInHierarchy) return found;
+        int nth = 1;
+        int hash = path.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(path.Substring(hash + 1), out nth)) path = path.Substring(0, hash);
+        else nth = 1;
         foreach (GameObject root in Engine.Roots())
         {
             foreach (Transform t in root.GetComponentsInChildren<Transform>())
-                if (t.gameObject.activeInHierarchy && (PathOf(t) == path || PathOf(t).EndsWith("/" + path))) return t.gameObject;
+                if (t.gameObject.activeInHierarchy && (PathOf(t) == path || PathOf(t).EndsWith("/" + path)) && --nth == 0) return t.gameObject;
         }
         return null;
     }

@@ -158,15 +158,16 @@ public class ShopTests
             .Distinct().Select(GameSession.GetItemCount).ToArray();
     }
 
-    // Job 24: the lab MVC view (SkillView's lab button dispatches its event): the star draw pays 500 stars and opens its box;
-    // a power-up rises one level for its stars, is refused when they are short, and "one key" goes to billing (unpaid
-    // nothing, paid up to the top level).
+    // Job 24: the lab MVC view, from the skill view's lab button (the role view opens the skill view with a hero or a pet):
+    // the star draw pays 500 stars and opens its box; a power-up rises one level for its stars, is refused when they are
+    // short, and "one key" goes to billing (unpaid nothing, paid up to the top level).
     [Fact]
     public void LabViewDrawsAndUpgradesPowerUps()
     {
         GameRun.EnterMenu();
-        GlobalEvent.Dispatch(LabViewController.LabViewEnum.ShowLabView);
+        GlobalEvent.Dispatch(GlobalEventName.ShowSkillView, false, Facade.getInstance().GetModule<PetController>().getModelById(7000001));
         Engine.Tick(GameRun.Step);
+        GameRun.Click("SkillView(Clone)/LabBtn");
         Assert.Equal("500", GameRun.TextOf("LabView(Clone)/InventionStubView/DrawStarBtn/Price"));
         GameRun.Click("LabView(Clone)/InventionStubView/DrawStarBtn");
         Assert.Equal(500, GameSession.GetItemCount(Stars));

@@ -80,8 +80,7 @@ public class SignInTests
     {
         string dir = GameRun.NewDataDir();
         GameRun.EnterMenu(dir);
-        GameRun.Click("MainMenuView(Clone)/TaskButton");
-        Engine.Run(1, GameRun.Step);
+        OpenTaskWindow();
         lanrivio.PlayerSession.GetInstance().AddTaskCount(lanrivio.TaskType.TASK_JumpTimes, 1);
         lanrivio.PlayerSession.GetInstance().AddTaskCount(lanrivio.TaskType.TASK_JumpTimes, 1);
         TaskIconPrefab[] tasks = GameRun.Find("PlayerInfoPop(Clone)/Tasks/List").GetComponentsInChildren<TaskIconPrefab>();
@@ -110,6 +109,49 @@ public class SignInTests
     {
         GameRun.Click("PlayerInfoPop(Clone)/Tasks/List/Task(Clone)/JumpBtn");
         GameRun.Click("AlertBoxViewPop(Clone)/Btn1");
+        Engine.Run(1, GameRun.Step);
+    }
+
+    // The daily task and growth tasks in the task window: five 羊牌 picked up in runs finish the daily task, whose day
+    // prize comes once when the window opens; the next day (server date) the streak moves to day 2. A growth task is
+    // skipped for stars.
+    [Fact]
+    public void DailyTaskStreakGivesTheDayPrizeOnceAndGrowthTaskIsSkipped()
+    {
+        string dir = GameRun.NewDataDir();
+        try
+        {
+            GameRun.EnterMenu(dir);
+            for (int i = 0; i < 5; i++) lanrivio.PlayerSession.GetInstance().AddTaskCount(lanrivio.TaskType.TASK_YangPaiCount, 1);
+            Engine.Tick(GameRun.Step);
+            Assert.Equal("5/5", GameRun.TextOf("TaskDailyTipView(Clone)/Text"));
+            int stars = GameSession.GetItemCount(Stars);
+            OpenTaskWindow();
+            Assert.Equal(stars + 1000, GameSession.GetItemCount(Stars));
+            GameRun.Click("PlayerInfoPop(Clone)/CloseBtn");
+            OpenTaskWindow();
+            Assert.Equal(stars + 1000, GameSession.GetItemCount(Stars));
+
+            GameRun.Click("PlayerInfoPop(Clone)/Growth/List/Task/JumpBtn");
+            GameRun.Click("AlertBoxViewPop(Clone)/Btn1");
+            Assert.Equal(stars + 900, GameSession.GetItemCount(Stars));
+            Assert.Equal("已达成", GameRun.TextOf("PlayerInfoPop(Clone)/Growth/List/Task/JumpBtn/Text"));
+
+            GameServer.DayOffset = 1;
+            GameRun.EnterMenu(dir);
+            OpenTaskWindow();
+            Assert.Equal("已领取", GameRun.TextOf("PlayerInfoPop(Clone)/Daily/Day1/DayText"));
+            Assert.Equal("今天", GameRun.TextOf("PlayerInfoPop(Clone)/Daily/Day2/DayText"));
+        }
+        finally
+        {
+            GameServer.DayOffset = 0;
+        }
+    }
+
+    static void OpenTaskWindow()
+    {
+        GameRun.Click("MainMenuView(Clone)/TaskButton");
         Engine.Run(1, GameRun.Step);
     }
 

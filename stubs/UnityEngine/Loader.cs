@@ -212,7 +212,7 @@ namespace UnityEngine
             if (c == null || fields.ValueKind != JsonValueKind.Object) return;
             foreach (var f in fields.EnumerateObject())
             {
-                if (f.Name == "type") continue;
+                if (f.Name == "type" && f.Value.ValueKind == JsonValueKind.String && f.Value.GetString() == typeName) continue; // the array form's type name
                 var m = FindMember(c.GetType(), f.Name);
                 if (m == null) { Debug.LogWarning(ctx.File + ": " + typeName + " has no member " + f.Name); continue; }
                 ctx.Pending.Add(new Pending { Target = c, Member = m, Value = f.Value.Clone(), Owner = go });

@@ -345,6 +345,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
     void OpenGiftCode(GameObject go)
     {
         StopAudioAndAni();
+        GlobalEvent.Dispatch(GlobalEventName.ShowGameSetting, GameSettingView.SHOW_IOS_GIFT_CODE);
     }
 	void OpenBagEvent(GameObject go)
 	{
@@ -709,6 +710,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
 
 	void OpenGameSetting(GameObject go)
 	{
+		openSettingForInputTele();
 	}
 	void openSettingForInputTele()
 	{

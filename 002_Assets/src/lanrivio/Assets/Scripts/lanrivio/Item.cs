@@ -141,7 +141,7 @@ namespace lanrivio {
 		}
 		
 		void FixedUpdate () {
-			if(bUseNow){
+			if(bUseNow && !bGetItem){
 				//通知物品，玩家现在的位置信息
 				tPlayerPosition = playerController.GetPlayerPositon();
 				playerRunSpeed = playerController.GetRealSpeed();

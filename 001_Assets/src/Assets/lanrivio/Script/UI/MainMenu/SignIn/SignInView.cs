@@ -46,6 +46,8 @@ public class SignInView : BaseScrollView {
 		
 	public void OnClose()
 	{
+		GlobalEvent.Dispatch(GlobalEventName.CloseSignInView);
+		GlobalEvent.Dispatch(GlobalEventName.CloseMoneyView);
 	}
 
 	void ShowNextView()
