@@ -11,7 +11,8 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    const float Step = 1f / 30f;
+    // the game asks for 60 frames a second (InGameScript.Start: Application.targetFrameRate = 60)
+    const float Step = 1f / 60f;
 
     public static int Main(string[] args)
     {

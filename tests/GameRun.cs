@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class GameRun
 {
-    public const float Step = 1f / 30f;
+    public const float Step = 1f / 60f;
 
     /// <summary>Loads PlayScene with a fresh data folder (or the given one) and waits until loading completes.</summary>
     public static void Load(string dataDir = null)

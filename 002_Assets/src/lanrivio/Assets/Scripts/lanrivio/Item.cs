@@ -141,7 +141,7 @@ namespace lanrivio {
 		}
 		
 		void FixedUpdate () {
-			if(bUseNow && !bGetItem){
+			if(bUseNow){
 				//通知物品，玩家现在的位置信息
 				tPlayerPosition = playerController.GetPlayerPositon();
 				playerRunSpeed = playerController.GetRealSpeed();
