@@ -12,9 +12,12 @@ public class InRunTests
     static void StartRun(string dataDir = null, bool guideDone = true)
     {
         // The game runs once a process: a HUD of an earlier start in this test process (not ended by a settlement) is
-        // still on the game's static settlement event.
+        // still on the game's static settlement event, and a box it won still waits in the static queue.
         GameSession.RefreshEnterSettlementPop = null;
+        GameSession.openBoxQueueFromGame.Clear();
         GameRun.EnterMenu(dataDir);
+        GameRun.Click("MainMenuView(Clone)/StartGameButton");
+        MenuTests.SkipGuide();
         if (guideDone) PlayerSession.GetInstance().FinishGuideTile();
         Random.InitState(13);
         GameRun.Click("MainMenuView(Clone)/StartGameButton");

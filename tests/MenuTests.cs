@@ -12,6 +12,17 @@ public class MenuTests
         Engine.Tick(GameRun.Step);
     }
 
+    // On a first start the new-player guide runs: its skip button ends it and gives a box, opened and closed as a player
+    // would, which leads back to the main menu (for tests that start runs on a fresh save).
+    internal static void SkipGuide()
+    {
+        GameRun.Until(() => GameRun.Find("NewGuideView(Clone)/SkipBtn") != null, 1);
+        GameRun.Click("NewGuideView(Clone)/SkipBtn");
+        GameRun.Click("BaoxiangView_S(Clone)/OpenBaoxiangBtn");
+        GameRun.Until(() => GameRun.Find("BaoxiangView_S(Clone)/OpenBaoxiangBtn") != null, 5);
+        GameRun.Click("BaoxiangView_S(Clone)/OpenBaoxiangBtn");
+    }
+
     // Job 10: the main menu shows the save's level, the player's head photo and the red points of what is still to do;
     // the head button opens the player's info.
     [Fact]
@@ -129,6 +140,29 @@ public class MenuTests
         GameRun.Click(Menu + "HeadImageButton");
         Assert.Equal("小明", GameRun.TextOf("UserInfoView(Clone)/Name"));
         Assert.Equal(PhotoInfoUI.HeadImageEnum.HeadImage_MYY, DKSocialPlayer.PlayerSelf.HeadImage2Enum());
+    }
+
+    // Job 35: the first start runs the new-player guide: its words ask for each move and the run waits for it; the skip
+    // button marks the guide finished, and after its box the next start is a normal run.
+    [Fact]
+    public void FirstStartRunsTheGuideUntilSkipped()
+    {
+        GameRun.EnterMenu();
+        GameRun.Click(Menu + "StartGameButton");
+        GameRun.Until(() => GameRun.Find("NewGuideView(Clone)/DialogRoot/DialogText") != null
+            && GameRun.TextOf("NewGuideView(Clone)/DialogRoot/DialogText").Contains("向右滑动"), 5);
+        Assert.True(lanrivio.InGameScript.GetInstance().IsGamePaused());
+        Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
+        Engine.Swipe(centre, centre + Vector2.right * (Screen.height / 4f));
+        Engine.Run(0.5f, GameRun.Step);
+        Assert.Equal(0.7f, lanrivio.PlayerController.GetInstance().GetPlayerPositon().x, 2);
+        Assert.False(NewGuideView.IsNewGameGuideFinish());
+
+        SkipGuide();
+        Assert.True(NewGuideView.IsNewGameGuideFinish());
+        GameRun.Click(Menu + "StartGameButton");
+        GameRun.Until(() => GameRun.Find("UI_Main/GameMain_S(Clone)") != null, 5);
+        Assert.Null(GameRun.Find("NewGuideView(Clone)"));
     }
 
     // Job 36: a pop-up rule of the server opens its new pop when the main menu is entered; the login reward is claimed

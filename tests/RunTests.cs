@@ -11,6 +11,8 @@ public class RunTests
     static PlayerController StartRun(bool guideDone = false)
     {
         GameRun.EnterMenu();
+        GameRun.Click("MainMenuView(Clone)/StartGameButton");
+        MenuTests.SkipGuide();
         if (guideDone) PlayerSession.GetInstance().FinishGuideTile();
         Random.InitState(13); // the same road every time: where the award stone shows, which dungeon comes
         GameRun.Click("MainMenuView(Clone)/StartGameButton");

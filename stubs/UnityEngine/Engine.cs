@@ -1,4 +1,4 @@
-// Stand-in for Unity's player loop: life cycle, frame loop, coroutines, Invoke, SendMessage, Destroy and Instantiate.
+// Stand-in for Unity's player loop: life cycle, frame loop, coroutines, Invoke, Destroy and Instantiate.
 // Engine.Tick/Reset (and the input helpers in EventSystems.cs) are the stand-in-only entry points the host and tests call.
 using System;
 using System.Collections;
@@ -169,24 +169,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void SendMessage(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-        {
-            bool found = false;
-            if (go != null && go.activeInHierarchy)
-                foreach (var c in go.m_Components.ToArray())
-                {
-                    var mb = c as MonoBehaviour;
-                    if (mb == null || mb.m_Destroyed) continue;
-                    var m = FindMethod(mb.GetType(), name, 1);
-                    if (m == null) continue;
-                    found = true;
-                    var ps = m.GetParameters();
-                    Safe(() => m.Invoke(mb, ps.Length == 0 ? null : new[] { hasValue ? value : (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) }));
-                }
-            if (!found && options == SendMessageOptions.RequireReceiver && go != null)
-                Debug.LogError("SendMessage " + name + " has no receiver!");
-        }
-
         // ---------------------------------------------------------------- objects and components
         internal static void Register(GameObject go)
         {
@@ -199,29 +181,12 @@ namespace UnityEngine
             foreach (var g in s_Objects.ToArray()) if (!g.m_Destroyed) yield return g;
         }
 
-        internal static int RootIndex(Transform t)
-        {
-            int i = 0;
-            foreach (var g in s_Objects) { if (g.m_Destroyed || g.m_Transform.m_Parent != null) continue; if (g.m_Transform == t) return i; i++; }
-            return 0;
-        }
-
         /// <summary>Stand-in only: the scene's root objects (alive, active or not), in creation order.</summary>
         public static GameObject[] Roots()
         {
             var l = new List<GameObject>();
             foreach (var g in s_Objects) if (!g.m_Destroyed && g.m_Transform.m_Parent == null) l.Add(g);
             return l.ToArray();
-        }
-
-        internal static IEnumerable<Object> FindObjects(Type type, bool first)
-        {
-            foreach (var g in LiveObjects())
-            {
-                if (!g.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(g)) { yield return g; if (first) yield break; continue; }
-                foreach (var c in g.m_Components.ToArray()) if (type.IsInstanceOfType(c)) { yield return c; if (first) yield break; }
-            }
         }
 
         internal static GameObject FindByPath(string path)
@@ -565,12 +530,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour mb, string name)
         {
             foreach (var i in s_Invokes) if (i.Owner == mb && (name == null || i.Name == name)) i.Dead = true;
-        }
-
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            foreach (var i in s_Invokes) if (!i.Dead && i.Owner == mb && (name == null || i.Name == name)) return true;
-            return false;
         }
 
         static void RunInvokes()

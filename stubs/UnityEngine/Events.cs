@@ -5,13 +5,7 @@ using System.Reflection;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
-    public enum UnityEventCallState { Off = 0, EditorAndRuntime = 1, RuntimeOnly = 2 }
-    public enum PersistentListenerMode { EventDefined, Void, Object, Int, Float, String, Bool }
+    public enum UnityEventCallState { Off = 0, RuntimeOnly = 2 }
 
     [Serializable]
     public class PersistentCall
@@ -33,16 +27,7 @@ namespace UnityEngine.Events
         {
             m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = method, m_HasArgument = hasArg, m_Argument = arg });
         }
-        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
-        public Object GetPersistentTarget(int index) { return m_PersistentCalls[index].m_Target; }
-        public string GetPersistentMethodName(int index) { return m_PersistentCalls[index].m_MethodName; }
-        public void SetPersistentListenerState(int index, UnityEventCallState state) { m_PersistentCalls[index].m_CallState = state; }
-        public void RemoveAllListeners() { m_Listeners.Clear(); }
         public override string ToString() { return base.ToString() + " " + GetType().FullName; }
-        public static MethodInfo GetValidMethodInfo(object obj, string functionName, Type[] argumentTypes) { return obj.GetType().GetMethod(functionName, argumentTypes); }
-
-        protected void AddDelegate(Delegate d) { if (d != null) m_Listeners.Add(d); }
-        protected void RemoveDelegate(Delegate d) { int i = m_Listeners.IndexOf(d); if (i >= 0) m_Listeners.RemoveAt(i); }
 
         protected void InvokeAll(object[] args)
         {
@@ -68,40 +53,12 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public UnityEvent() { }
-        public void AddListener(UnityAction call) { AddDelegate(call); }
-        public void RemoveListener(UnityAction call) { RemoveDelegate(call); }
         public void Invoke() { InvokeAll(new object[0]); }
     }
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
         public UnityEvent() { }
-        public void AddListener(UnityAction<T0> call) { AddDelegate(call); }
-        public void RemoveListener(UnityAction<T0> call) { RemoveDelegate(call); }
         public void Invoke(T0 arg0) { InvokeAll(new object[] { arg0 }); }
-    }
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public UnityEvent() { }
-        public void AddListener(UnityAction<T0, T1> call) { AddDelegate(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { RemoveDelegate(call); }
-        public void Invoke(T0 arg0, T1 arg1) { InvokeAll(new object[] { arg0, arg1 }); }
-    }
-    [Serializable]
-    public class UnityEvent<T0, T1, T2> : UnityEventBase
-    {
-        public UnityEvent() { }
-        public void AddListener(UnityAction<T0, T1, T2> call) { AddDelegate(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveDelegate(call); }
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2) { InvokeAll(new object[] { arg0, arg1, arg2 }); }
-    }
-    [Serializable]
-    public class UnityEvent<T0, T1, T2, T3> : UnityEventBase
-    {
-        public UnityEvent() { }
-        public void AddListener(UnityAction<T0, T1, T2, T3> call) { AddDelegate(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2, T3> call) { RemoveDelegate(call); }
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3) { InvokeAll(new object[] { arg0, arg1, arg2, arg3 }); }
     }
 }

@@ -526,12 +526,7 @@ namespace UnityEngine
             if (type == typeof(Object) || type == typeof(TextAsset)) return LoadText(path);
             return Placeholder(path, type);
         }
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-        public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { m_Asset = Load(path, type), m_Done = true }; }
 
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
         // Everything under the folder: prefab descriptions, text files, and for art types a placeholder per file of any other kind.
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
@@ -555,11 +550,6 @@ namespace UnityEngine
             return result.ToArray();
         }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { m_Done = true }; }
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static T GetBuiltinResource<T>(string path) where T : Object { return (T)Placeholder(path, typeof(T)); }
-        public static Object GetBuiltinResource(Type type, string path) { return Placeholder(path, type); }
-        public static Object[] FindObjectsOfTypeAll(Type type) { return Object.FindObjectsOfType(type); }
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Object.FindObjectsOfType<T>(); }
         internal static void ClearCache() { s_Cache.Clear(); }
     }
 }

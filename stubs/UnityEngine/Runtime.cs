@@ -14,20 +14,12 @@ namespace UnityEngine
         static float s_Scale = 1f, s_Fixed = 0.02f, s_Max = 1f / 3f;
         public static float time { get { return s_InFixed ? s_FixedTime : s_Time; } }
         public static float deltaTime { get { return s_InFixed ? s_Fixed : s_Delta; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float unscaledTime { get { return s_Unscaled; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDelta; } }
-        public static float fixedTime { get { return s_FixedTime; } }
-        public static float fixedUnscaledDeltaTime { get { return s_Fixed; } }
         public static float fixedDeltaTime { get { return s_Fixed; } set { s_Fixed = Math.Max(0.0001f, value); } }
-        public static float maximumDeltaTime { get { return s_Max; } set { s_Max = value; } }
         public static float timeScale { get { return s_Scale; } set { s_Scale = Math.Max(0f, value); } }
-        public static float realtimeSinceStartup { get { return s_Unscaled; } }
         public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoad; } }
         public static int frameCount { get { return s_Frame; } }
-        public static int renderedFrameCount { get { return s_Frame; } }
-        public static int captureFramerate { get; set; }
-        public static bool inFixedTimeStep { get { return s_InFixed; } }
 
         internal static void BeginFrame(float dt)
         {
@@ -39,17 +31,14 @@ namespace UnityEngine
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
     public struct Touch
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
         public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
         public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
-        public float pressure { get; set; }
     }
 
     public static class Input
@@ -63,43 +52,14 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get { return s_Mouse; } }
         public static Vector2 mouseScrollDelta { get; private set; }
-        public static bool mousePresent { get { return true; } }
-        public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
-        public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
-        public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
         public static bool GetMouseButton(int button) { return button >= 0 && button < 7 && s_MHeld[button]; }
         public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 7 && s_MDown[button]; }
         public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 7 && s_MUp[button]; }
-        public static bool anyKey { get { return s_Held.Count > 0 || s_MHeld[0] || s_MHeld[1] || s_MHeld[2]; } }
-        public static bool anyKeyDown { get { return s_Down.Count > 0 || s_MDown[0] || s_MDown[1] || s_MDown[2]; } }
-        public static string inputString { get { return s_String; } }
-        public static int touchCount { get { return s_Touches.Count; } }
-        public static Touch[] touches { get { return s_Touches.ToArray(); } }
-        public static Touch GetTouch(int index) { return s_Touches[index]; }
-        public static bool touchSupported { get { return true; } }
-        public static bool multiTouchEnabled { get; set; }
-        public static bool simulateMouseWithTouches { get; set; }
-        public static Vector3 acceleration { get; private set; }
-        public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Portrait; } }
-        public static float GetAxis(string axisName) { float v; return s_Axes.TryGetValue(axisName, out v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-        public static bool GetButton(string buttonName) { return GetAxis(buttonName) != 0 || (buttonName == "Fire1" && s_MHeld[0]); }
-        public static bool GetButtonDown(string buttonName) { return buttonName == "Fire1" && s_MDown[0]; }
-        public static bool GetButtonUp(string buttonName) { return buttonName == "Fire1" && s_MUp[0]; }
-        public static void ResetInputAxes() { s_Axes.Clear(); }
 
         // ---- stand-in only: the host and the tests set the input; edges ("down"/"up") last one frame (cleared after Engine.Tick).
-        /// <summary>Stand-in only: key pressed this frame and released on the next (GetKeyDown now, GetKeyUp next frame).</summary>
+        /// <summary>Stand-in only: key pressed this frame and released on the next (GetKeyDown now).</summary>
         public static void SetKeyDown(KeyCode key) { s_Down.Add(key); s_Held.Add(key); s_Tapped.Add(key); }
-        /// <summary>Stand-in only: holds (true) or releases (false) a key, with its down/up edge this frame.</summary>
-        public static void SetKey(KeyCode key, bool pressed)
-        {
-            if (pressed && s_Held.Add(key)) s_Down.Add(key);
-            if (!pressed && s_Held.Remove(key)) s_Up.Add(key);
-        }
         /// <summary>Stand-in only: the pointer's screen position (pixels, origin bottom-left).</summary>
         public static void SetMousePosition(Vector3 position) { s_Mouse = position; }
         /// <summary>Stand-in only: presses a mouse button (held until SetMouseButtonUp).</summary>
@@ -108,11 +68,6 @@ namespace UnityEngine
         public static void SetMouseButtonUp(int button) { if (s_MHeld[button]) { s_MHeld[button] = false; s_MUp[button] = true; } }
         /// <summary>Stand-in only: the touches of the coming frame (Began/Moved become Stationary, Ended/Canceled vanish after it).</summary>
         public static void SetTouches(params Touch[] touches) { s_Touches = new List<Touch>(touches); }
-        /// <summary>Stand-in only: value of a virtual axis or button ("Horizontal", "Vertical", "Fire1" ...).</summary>
-        public static void SetAxis(string axisName, float value) { s_Axes[axisName] = value; }
-        /// <summary>Stand-in only: text typed this frame.</summary>
-        public static void SetInputString(string s) { s_String = s ?? ""; }
-        public static void SetAcceleration(Vector3 a) { acceleration = a; }
 
         internal static void EndFrame()
         {
@@ -135,13 +90,6 @@ namespace UnityEngine
             for (int i = 0; i < 7; i++) s_MHeld[i] = s_MDown[i] = s_MUp[i] = false;
             s_Mouse = Vector3.zero; s_String = "";
         }
-        static KeyCode KeyFromName(string name)
-        {
-            switch (name) { case "up": return KeyCode.UpArrow; case "down": return KeyCode.DownArrow; case "left": return KeyCode.LeftArrow; case "right": return KeyCode.RightArrow; case "space": return KeyCode.Space; case "escape": return KeyCode.Escape; case "return": case "enter": return KeyCode.Return; }
-            KeyCode k;
-            if (name != null && name.Length == 1 && char.IsDigit(name[0])) return KeyCode.Alpha0 + (name[0] - '0');
-            return Enum.TryParse(name, true, out k) ? k : KeyCode.None;
-        }
     }
 
     public enum KeyCode
@@ -160,37 +108,22 @@ namespace UnityEngine
         Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6, JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3
     }
 
-    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4, AutoRotation = 5 }
-    public struct Resolution { public int width { get; set; } public int height { get; set; } public int refreshRate { get; set; } }
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
-
     public static class Screen
     {
         static int s_W = 720, s_H = 1280;
         public static int width { get { return s_W; } }
         public static int height { get { return s_H; } }
-        public static float dpi { get { return 320f; } }
         public static bool fullScreen { get; set; }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        public static bool autorotateToPortrait { get; set; }
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; }
-        public static bool autorotateToLandscapeRight { get; set; }
-        public static int sleepTimeout { get; set; }
-        public static bool showCursor { get; set; }
-        public static Resolution currentResolution { get { return new Resolution { width = s_W, height = s_H, refreshRate = 60 }; } }
-        public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
         public static void SetResolution(int width, int height, bool fullscreen) { s_W = width; s_H = height; fullScreen = fullscreen; }
-        public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) { SetResolution(width, height, fullscreen); }
         internal static void ResetState() { s_W = 720; s_H = 1280; }
     }
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8,
-        XBOX360 = 10, PS3 = 9, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, WSAPlayerX86 = 18
+        OSXEditor = 0, WindowsEditor = 7,
+        LinuxPlayer = 13
     }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork = 2 }
 
     public static class Application
     {
@@ -221,42 +154,18 @@ namespace UnityEngine
                 return p;
             }
         }
-        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-        public static string temporaryCachePath { get { var p = Path.Combine(persistentDataPath, "cache"); Directory.CreateDirectory(p); return p; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static bool isFocused { get { return true; } }
-        public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
-        public static string version { get { return "1.0"; } }
-        public static string unityVersion { get { return "5.6.0f3"; } }
-        public static string bundleIdentifier { get { return "com.pleasantgoat.runner"; } }
-        public static string identifier { get { return bundleIdentifier; } }
-        public static string productName { get { return "PleasantGoatRunner"; } }
-        public static string companyName { get { return "lanrivio"; } }
-        public static bool genuine { get { return true; } }
         public static NetworkReachability internetReachability
         {
             get { return string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER")) ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; }
         }
         public static void Quit() { Engine.Quit(); }
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
         public static int loadedLevel { get; internal set; }
         public static string loadedLevelName { get; internal set; } = "";
-        public static int levelCount { get { return 1; } }
-        public static bool isLoadingLevel { get { return Engine.s_PendingLoad != null; } }
         public static void LoadLevel(string name) { Engine.LoadLevel(name, null); }
-        public static void LoadLevel(int index) { Engine.LoadLevel(null, index); }
-        public static AsyncOperation LoadLevelAsync(string name) { var op = new AsyncOperation(); Engine.LoadLevel(name, null, op); return op; }
-        public static AsyncOperation LoadLevelAsync(int index) { var op = new AsyncOperation(); Engine.LoadLevel(null, index, op); return op; }
-        public static void LoadLevelAdditive(string name) { Engine.LoadLevel(name, null, null, true); }
-        public static void ExternalCall(string functionName, params object[] args) { }
-        public static void CaptureScreenshot(string filename) { }
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
-        public static void RegisterLogCallback(LogCallback handler) { logMessageReceived += handler; }
         internal static void RaiseLog(string condition, string stack, LogType type) { var h = logMessageReceived; if (h != null) h(condition, stack, type); }
         internal static void ResetState() { s_DataPath = null; loadedLevel = 0; loadedLevelName = ""; }
     }
@@ -310,17 +219,13 @@ namespace UnityEngine
         }
         static void Set(string key, object value) { Values[key] = value; Write(); }
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { if (Values.Remove(key)) Write(); }
-        public static void DeleteAll() { Values.Clear(); Write(); }
         public static void Save() { Values.GetHashCode(); if (s_Values != null) Write(); }
         internal static void ClearCache() { s_Values = null; s_File = null; }
     }
@@ -338,18 +243,6 @@ namespace UnityEngine
                 }
             }
         }
-        public static string deviceModel { get { return "PC"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-        public static int systemMemorySize { get { return 4096; } }
-        public static int graphicsMemorySize { get { return 1024; } }
-        public static int processorCount { get { return Environment.ProcessorCount; } }
-        public static string processorType { get { return "x86_64"; } }
-        public static string graphicsDeviceName { get { return "None"; } }
-        public static int graphicsShaderLevel { get { return 30; } }
-        public static bool supportsShadows { get { return false; } }
-        public static bool supportsVibration { get { return false; } }
-        public static int maxTextureSize { get { return 4096; } }
     }
 
 
@@ -358,10 +251,7 @@ namespace UnityEngine
     {
         int m_Mask;
         static readonly List<string> s_Names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
-        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < s_Names.Count ? s_Names[layer] : ""; }
         // Layers beyond Unity's built-in ones get the next free user slot (8..31) the first time their name is asked for.
         public static int NameToLayer(string layerName)
         {

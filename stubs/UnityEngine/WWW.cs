@@ -2,7 +2,6 @@
 // The setting GAME_SERVER (e.g. http://127.0.0.1:8765) replaces scheme, host and port of every http(s) URL;
 // without it a request fails at once, as with no network. file:// URLs read the local file.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
@@ -21,19 +20,15 @@ namespace UnityEngine
         string m_Error;
         byte[] m_Bytes = new byte[0];
         Dictionary<string, string> m_Headers = new Dictionary<string, string>();
-        Texture2D m_Texture;
 
         public WWW(string url) : this(url, (byte[])null, (Dictionary<string, string>)null) { }
         public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }) { }
-        public WWW(string url, byte[] postData, Hashtable headers) : this(url, postData, ToDict(headers)) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             m_Url = url;
             try { Start(postData, headers); }
             catch (Exception e) { Finish(null, e.Message); }
         }
-        static Dictionary<string, string> ToDict(Hashtable h) { var d = new Dictionary<string, string>(); if (h != null) foreach (DictionaryEntry e in h) d[e.Key.ToString()] = e.Value.ToString(); return d; }
 
         /// <summary>The address a URL is really sent to (GAME_SERVER's scheme, host and port), or null without GAME_SERVER.</summary>
         public static string RedirectUrl(string url)
@@ -99,11 +94,6 @@ namespace UnityEngine
         public override bool keepWaiting { get { Settle(); return !m_Done; } }
         public bool isDone { get { Settle(); return m_Done; } }
         public string error { get { return m_Done ? m_Error : null; } }
-        public string url { get { return m_Url; } }
-        public float progress { get { return m_Done ? 1f : 0f; } }
-        public float uploadProgress { get { return m_Done ? 1f : 0f; } }
-        public int bytesDownloaded { get { return m_Done ? m_Bytes.Length : 0; } }
-        public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
         public string text
         {
             get
@@ -113,21 +103,11 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
             }
         }
-        public Dictionary<string, string> responseHeaders { get { return m_Headers; } }
-        public Texture2D texture { get { return m_Texture ?? (m_Texture = new Texture2D(8, 8) { name = Path.GetFileNameWithoutExtension(m_Url ?? "") }); } }
-        public Texture2D textureNonReadable { get { return texture; } }
-        public AudioClip audioClip { get { return GetAudioClip(); } }
-        public AudioClip GetAudioClip() { return AudioClip.Create(Path.GetFileNameWithoutExtension(m_Url ?? ""), 0, 1, 44100, false); }
-        public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(); }
-        public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(); }
-        public void LoadImageIntoTexture(Texture2D tex) { }
         public void Dispose() { }
 
         public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
         public static string EscapeURL(string s, Encoding e) { return s == null ? null : WebUtility.UrlEncode(s); }
         public static string UnEscapeURL(string s) { return s == null ? null : WebUtility.UrlDecode(s); }
-        public static string UnEscapeURL(string s, Encoding e) { return UnEscapeURL(s); }
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
     }
 
     public class WWWForm
@@ -141,13 +121,6 @@ namespace UnityEngine
 
         public void AddField(string fieldName, string value) { AddField(fieldName, value, Encoding.UTF8); }
         public void AddField(string fieldName, string value, Encoding e) { m_Names.Add(fieldName); m_Data.Add(e.GetBytes(value ?? "")); m_Files.Add(null); m_Types.Add("text/plain; charset=\"utf-8\""); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public void AddBinaryData(string fieldName, byte[] contents) { AddBinaryData(fieldName, contents, null, null); }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddBinaryData(fieldName, contents, fileName, null); }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-        {
-            m_Multipart = true; m_Names.Add(fieldName); m_Data.Add(contents); m_Files.Add(fileName ?? fieldName + ".dat"); m_Types.Add(mimeType ?? "application/octet-stream");
-        }
         public Dictionary<string, string> headers
         {
             get { return new Dictionary<string, string> { { "Content-Type", m_Multipart ? "multipart/form-data; boundary=\"" + m_Boundary + "\"" : "application/x-www-form-urlencoded" } }; }

@@ -10,7 +10,7 @@ public class BaoxiangView : UIBaseWindow
 {
     public delegate void DoAfterClose();
     private static BaoxiangView instance;
-    private DoAfterClose afterClose;
+    public DoAfterClose afterClose;
     [Space(10)]
     public GameObject OpenBaoxiangBtn;
     public Text OpenBaoxiangBtnText;
@@ -86,6 +86,12 @@ public class BaoxiangView : UIBaseWindow
             while (boxes != null && boxes.Count > 0)
             {
                 GameSession.OpenBoxQueue.Enqueue(boxes.Dequeue());
+            }
+            Queue<DKPro.DKLuckDraw> draws = (ShowArgs != null && ShowArgs.Length > 1) ? ShowArgs[1] as Queue<DKPro.DKLuckDraw> : null;
+            if (draws != null && draws.Count > 0)
+            {
+                string[] prize = draws.Dequeue().DrawString.Split(',');
+                message.prize = new SaveItemCount(int.Parse(prize[0]), int.Parse(prize[1]));
             }
         }
         base.InitWindowOnEnable();

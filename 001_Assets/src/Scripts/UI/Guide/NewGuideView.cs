@@ -363,6 +363,7 @@ public class NewGuideView : BaseView,GuideSetRemote,NewGuideViewRemote
 		luckShow.Enqueue (dkld);
 		wings.Enqueue (BoxTypeEnum.StarBox);			
 		UIPopManager.ShowWindow (WindowID.WindowID_OpenBoxPop, new object[]{wings,luckShow});
+		BaoxiangView.GetInstance ().afterClose = home;
 		gameObject.SetActive (false);
 	}
 	

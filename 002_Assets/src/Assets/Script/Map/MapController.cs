@@ -1417,6 +1417,8 @@ public class MapController : MonoBehaviour
                 InGameScript.GetInstance().SetFuBenItemConfigPlanId(2000);
             }
         }
+        InitParameter();
+        ReStartCreateMapTile();
         ViewGuideScene(true);
         GameAssetPool.GetInstance().CreateFuBenSky(1,"Map/HuoShan/HuoShan_Sky",new Vector3(0,0,0));
         CameraController.GetInstance().SetFuBenFog(1);

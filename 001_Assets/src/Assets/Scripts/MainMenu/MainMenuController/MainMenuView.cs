@@ -297,6 +297,12 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
 	{
 		UIPopManager.HidWindowById(WindowID.WindowID_MainMenuView);
         AccountManager.getInstance().AccountBtn("开始游戏");
+		if (!NewGuideView.IsNewGameGuideFinish())
+		{
+			lanrivio.MapController.GetInstance().SceneGuideTrue();
+			GlobalEvent.Dispatch(NewGuideViewController.NewGuideViewEnum.NewGuideView_Show);
+			return;
+		}
 		GameSession.InitUseItemData();
 		lanrivio.PlayerSession.GetInstance().ClickStartGame();
 	}

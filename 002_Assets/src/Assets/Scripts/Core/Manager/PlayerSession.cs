@@ -1817,6 +1817,7 @@ namespace lanrivio
 
         public void SceneGuideRun()
         {
+            BStartViewGuideUI = true;
             CameraController.GetInstance().SceneGuideRun();
         }
 
