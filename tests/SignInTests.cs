@@ -176,6 +176,14 @@ public class SignInTests
         Assert.Equal("0", GameRun.TextOf("MileageBoxView(Clone)/CountText"));
         Assert.Equal(1, mileage.NowMileageLevel);
         Assert.Equal(0, mileage.NowMileageDistance);
+
+        // its box (a DistanceBox of Data/LabDraw: 500 stars) opens in the open-box window and gives its prize once
+        int stars = GameSession.GetItemCount(Stars);
+        Assert.Equal("距离宝箱", GameRun.TextOf("BaoxiangView_S(Clone)/BaoxiangTittle"));
+        GameRun.Click("BaoxiangView_S(Clone)/OpenBaoxiangBtn");
+        Engine.Run(3, GameRun.Step);
+        GameRun.Click("BaoxiangView_S(Clone)/OpenBaoxiangBtn");
+        Assert.Equal(stars + 500, GameSession.GetItemCount(Stars));
     }
 
     // An activity with a prize, put on the server by its operator: from the main menu's activity list, its details give

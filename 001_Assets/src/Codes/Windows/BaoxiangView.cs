@@ -258,6 +258,12 @@ public class BaoxiangView : UIBaseWindow
             priceItem = message.prize;
             message.prize = null;
         }
+        else if (HeroLoader.GetOpenBoxIconByBoxType(nowBoxType) == null)
+        {
+            // a lab box (DistanceBox, TasksBox): drawn from its rows of Data/LabDraw
+            string[] prize = LabViewModel.OpenBox(LabBoxes().FilterUselessDKLuckDrawSet(nowBoxType)).DrawString.Split(',');
+            priceItem = new SaveItemCount(int.Parse(prize[0]), int.Parse(prize[1]));
+        }
         else
         {
             priceItem = HeroLoader.LuckDrawPrizeByBoxType(nowBoxType);
@@ -463,7 +469,8 @@ public class BaoxiangView : UIBaseWindow
 
             return;
         }
-        BaoxiangTittle.text = HeroLoader.GetOpenBoxIconByBoxType(boxtype).boxName;
+        OpenBoxIcon boxIcon = HeroLoader.GetOpenBoxIconByBoxType(boxtype);
+        BaoxiangTittle.text = boxIcon != null ? boxIcon.boxName : LabBoxes().ProduceBox(boxtype).GetBoxTittle();
         if (message.desc != null)
         {
             descText.text = message.desc;
@@ -477,6 +484,8 @@ public class BaoxiangView : UIBaseWindow
         itemCount.gameObject.SetActive(false);
         switch (boxtype)
         {
+            case BoxTypeEnum.DistanceBox: // no model of their own; both give stars
+            case BoxTypeEnum.TasksBox:
             case BoxTypeEnum.StarBox:
                 fi<Vector3, Vector3, Vector3> vc = new fi<Vector3, Vector3, Vector3>(
                                                            new Vector3(0f, -154f, -800f),
@@ -533,6 +542,11 @@ public class BaoxiangView : UIBaseWindow
         yield return null;
         ani_AutoRotate_Id = Animator.StringToHash("AutoRotate");
         animator.SetBool(ani_AutoRotate_Id, true);
+    }
+
+    private LabViewModelRemote LabBoxes()
+    {
+        return Facade.getInstance().GetModuleModel<LabViewController, LabViewModel>();
     }
 
     private void fastSetTransform(GameObject target, Vector3 pos, Vector3 rotation, Vector3 scale)
