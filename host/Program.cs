@@ -100,17 +100,7 @@ public static class Program
         int hash = path.LastIndexOf('#');
         if (hash > 0 && int.TryParse(path.Substring(hash + 1), out nth)) path = path.Substring(0, hash);
         else nth = 1;
-        foreach (GameObject root in Engine.Roots())
-        {
-            foreach (Transform t in root.GetComponentsInChildren<Transform>())
-                if (t.gameObject.activeInHierarchy && (PathOf(t) == path || PathOf(t).EndsWith("/" + path)) && --nth == 0) return t.gameObject;
-        }
-        return null;
-    }
-
-    static string PathOf(Transform t)
-    {
-        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+        return Engine.FindActive(path, nth);
     }
 
     static void Show(Transform t, int depth)

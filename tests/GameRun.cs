@@ -59,10 +59,7 @@ public static class GameRun
     /// <summary>An active object by the end of its path, as the host's commands find it.</summary>
     public static GameObject Find(string path)
     {
-        foreach (GameObject root in Engine.Roots())
-            foreach (Transform t in root.GetComponentsInChildren<Transform>())
-                if (t.gameObject.activeInHierarchy && (PathOf(t) == path || PathOf(t).EndsWith("/" + path))) return t.gameObject;
-        return null;
+        return Engine.FindActive(path);
     }
 
     public static void Click(string path)
@@ -75,10 +72,5 @@ public static class GameRun
     public static string TextOf(string path)
     {
         return Find(path).GetComponent<Text>().text;
-    }
-
-    static string PathOf(Transform t)
-    {
-        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
     }
 }

@@ -202,6 +202,23 @@ internal class ServerWorld
         return o;
     }
 
+    /// <summary>The JSON object a form field holds, or null when the field is missing or not a JSON object.</summary>
+    private static JsonObject parseObject(string json)
+    {
+        if (json == null)
+        {
+            return null;
+        }
+        try
+        {
+            return JsonNode.Parse(json) as JsonObject;
+        }
+        catch (JsonException)
+        {
+            return null;
+        }
+    }
+
     private static JsonObject fail(string code = null)
     {
         JsonObject o = new JsonObject();
@@ -417,20 +434,7 @@ internal class ServerWorld
     /// <summary>user.update.info: data = {"id","ws","a","q"[,"accoutType"]}: the week score, name and clothes.</summary>
     private JsonObject updateInfo(Request r)
     {
-        string data = r.Field("data");
-        if (data == null)
-        {
-            return fail();
-        }
-        JsonObject o;
-        try
-        {
-            o = JsonNode.Parse(data) as JsonObject;
-        }
-        catch (JsonException)
-        {
-            return fail();
-        }
+        JsonObject o = parseObject(r.Field("data"));
         if (o == null)
         {
             return fail();
@@ -579,19 +583,7 @@ internal class ServerWorld
     private JsonObject buyWare(Request r)
     {
         string record = r.Field("buyRecord");
-        if (record == null)
-        {
-            return fail();
-        }
-        JsonObject o;
-        try
-        {
-            o = JsonNode.Parse(record) as JsonObject;
-        }
-        catch (JsonException)
-        {
-            return fail();
-        }
+        JsonObject o = parseObject(record);
         ServerPlayer p = o == null ? null : find(text(o, "userId"));
         if (p == null || p.DeviceId != r.DeviceId)
         {
@@ -635,15 +627,7 @@ internal class ServerWorld
         string userText = null;
         if (data.TrimStart().StartsWith("{", StringComparison.Ordinal))
         {
-            JsonObject o;
-            try
-            {
-                o = JsonNode.Parse(data) as JsonObject;
-            }
-            catch (JsonException)
-            {
-                return fail();
-            }
+            JsonObject o = parseObject(data);
             if (o == null)
             {
                 return fail();
@@ -736,20 +720,7 @@ internal class ServerWorld
     /// <summary>gift.confirm: giftId = {"userid_from","userid_to"}: the receiver takes the gift a friend sent.</summary>
     private JsonObject giftConfirm(Request r)
     {
-        string data = r.Field("giftId");
-        if (data == null)
-        {
-            return fail();
-        }
-        JsonObject o;
-        try
-        {
-            o = JsonNode.Parse(data) as JsonObject;
-        }
-        catch (JsonException)
-        {
-            return fail();
-        }
+        JsonObject o = parseObject(r.Field("giftId"));
         ServerPlayer from = o == null ? null : find(text(o, "userid_from"));
         ServerPlayer to = o == null ? null : find(text(o, "userid_to"));
         if (from == null || to == null || to.DeviceId != r.DeviceId || !to.GiftsFrom.Remove(from.Id))

@@ -189,6 +189,21 @@ namespace UnityEngine
             return l.ToArray();
         }
 
+        /// <summary>Stand-in only: the nth active object (1 = the first, scene order) whose path from its root is the given
+        /// path or ends with "/" + path; what the host's commands and the tests click and read.</summary>
+        public static GameObject FindActive(string path, int nth = 1)
+        {
+            foreach (var root in Roots())
+                foreach (var t in root.GetComponentsInChildren<Transform>())
+                {
+                    string full = PathOf(t);
+                    if (t.gameObject.activeInHierarchy && (full == path || full.EndsWith("/" + path)) && --nth == 0) return t.gameObject;
+                }
+            return null;
+        }
+
+        static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
         internal static GameObject FindByPath(string path)
         {
             if (string.IsNullOrEmpty(path)) return null;
