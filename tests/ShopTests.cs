@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -84,6 +86,34 @@ public class ShopTests
         Assert.True(GameSession.IsLockClothesById(2000501));
         Assert.Null(GameRun.Find("new_MYYBagView(Clone)"));
         Assert.False(GameSession.IsAllowShowBag(4001001));
+    }
+
+    // Job 14, the province rule (user.provincerule, from the server's data file): using the view it names, the shop button
+    // (view 6), pops its bag window; billing answers unpaid and nothing is given.
+    [Fact]
+    public void ProvinceRulePopsItsBagWhenTheShopOpens()
+    {
+        string dir = GameRun.NewDataDir();
+        string data = Path.Combine(dir, "server.json");
+        File.WriteAllText(data, "{\"provinceRules\": [{\"id\": 1, \"name\": \"\", \"desc\": \"\", \"provinceName\": \"\", \"startTime\": \"\", " +
+            "\"endTime\": \"\", \"showTimeType\": 1, \"type\": 2, \"giftId\": \"4001002:1\", \"showUI\": \"6\", \"showUIRate\": \"100\"}]}");
+        Environment.SetEnvironmentVariable("GAME_SERVER_DATA", data);
+        GameServer.Stop();
+        try
+        {
+            GameRun.Load(dir);
+            GameRun.EnterMenu(dir);
+            GameRun.Click("MainMenuView(Clone)/ShopButton");
+            int bells = GameSession.GetItemCount(Bells);
+            GameRun.Click("new_DaoJuBagView(Clone)/BuyBtn");
+            Assert.NotNull(GameRun.Find("new_DaoJuBagView(Clone)"));
+            Assert.Equal(bells, GameSession.GetItemCount(Bells));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_DATA", null);
+            GameServer.Stop();
+        }
     }
 
     // Job 14, the MVC bags: MYYBagView shows its price and, paid, gives the goods of Data/RechargeBag. The main menu's bag

@@ -18,7 +18,10 @@ public static class GameServer
     private static ServerWorld world;
     private static string baseUrl;
 
-    /// <summary>Starts the server on 127.0.0.1 (on a free port when port is 0) and returns its base URL.</summary>
+    /// <summary>
+    /// Starts the server on 127.0.0.1 (on a free port when port is 0) and returns its base URL. The setting GAME_SERVER_DATA
+    /// names a JSON file of operator data that it loads first (ServerWorld.Load).
+    /// </summary>
     public static string Start(int port = 0)
     {
         lock (gate)
@@ -47,6 +50,11 @@ public static class GameServer
             }
             listener = l;
             world = new ServerWorld();
+            string data = Environment.GetEnvironmentVariable("GAME_SERVER_DATA");
+            if (!string.IsNullOrEmpty(data))
+            {
+                world.Load(File.ReadAllText(data));
+            }
             ServerWorld w = world;
             Task.Run(() => acceptLoop(l, w));
             return baseUrl;

@@ -1,7 +1,7 @@
 // Stand-in for the game's HTTP server: the endpoints the game's LoginProxy and UploadProxy call, answered from
-// what each request carries and from the players kept in memory. No operator data is preset: no province rules,
-// no recharge offers on sale (unless SetChargeOffer is called), no pop-up rules (unless SetPopRule is called), no activities (unless AddActivity is called), no gift codes (unless AddCDKey is
-// called). Its own rules: the week's award of a place in a group (as the client's table shows it), one of each friend gift a day to send, and the
+// what each request carries and from the players kept in memory. No operator data is preset: province rules, the
+// back-home rule list, recharge offers on sale, pop-up rules, activities and gift codes come only from the operator's data
+// file (Load) and from SetChargeOffer, SetPopRule, AddActivity and AddCDKey. Its own rules: the week's award of a place in a group (as the client's table shows it), one of each friend gift a day to send, and the
 // nationwide rank of the week's best scores.
 using System;
 using System.Collections.Generic;
@@ -43,6 +43,10 @@ internal class ServerWorld
     private readonly Dictionary<string, List<KeyValuePair<string, int[]>>> popRules = new Dictionary<string, List<KeyValuePair<string, int[]>>>(StringComparer.Ordinal);
     /// <summary>Recharge offers on sale (SetChargeOffer): id -> (version, offer as the client reads it).</summary>
     private readonly Dictionary<int, KeyValuePair<int, JsonObject>> chargeOffers = new Dictionary<int, KeyValuePair<int, JsonObject>>();
+    /// <summary>Province bag rules (Load), as user.provincerule answers them.</summary>
+    private JsonArray provinceRules = new JsonArray();
+    /// <summary>The back-home rule list of the login answer ("popUp", e.g. "1,2,4"); null = none sent.</summary>
+    private string popUp;
     private int nextPlayerId = 1;
     private int nextApplyId = 1;
 
@@ -99,6 +103,37 @@ internal class ServerWorld
         lock (sync)
         {
             cdKeys[code] = prize;
+        }
+    }
+
+    /// <summary>
+    /// Operator data from a JSON file: {"activities": [{"id","name","desc","type","prize","startDate","endDate"}],
+    /// "cdKeys": {"code": "prize"}, "popRules": [{"version","rule","pops"}], "chargeOffers": [{"id","version","type",
+    /// "items","desc1","desc2","discount","startTime","endTime"}], "provinceRules": [...], "popUp": "1,2,4"}; each part may be left out.
+    /// </summary>
+    public void Load(string json)
+    {
+        JsonObject d = JsonNode.Parse(json).AsObject();
+        foreach (JsonNode a in (d["activities"] as JsonArray) ?? new JsonArray())
+        {
+            AddActivity((int)a["id"], (string)a["name"], (string)a["desc"], (int)a["type"], (string)a["prize"], (string)a["startDate"], (string)a["endDate"]);
+        }
+        foreach (KeyValuePair<string, JsonNode> code in (d["cdKeys"] as JsonObject) ?? new JsonObject())
+        {
+            AddCDKey(code.Key, (string)code.Value);
+        }
+        foreach (JsonNode p in (d["popRules"] as JsonArray) ?? new JsonArray())
+        {
+            SetPopRule((string)p["version"], (string)p["rule"], p["pops"].AsArray().Select(x => (int)x).ToArray());
+        }
+        foreach (JsonNode c in (d["chargeOffers"] as JsonArray) ?? new JsonArray())
+        {
+            SetChargeOffer((int)c["id"], (int)c["version"], (int)c["type"], (string)c["items"], (string)c["desc1"], (string)c["desc2"], (int)c["discount"], (string)c["startTime"], (string)c["endTime"]);
+        }
+        lock (sync)
+        {
+            provinceRules = (d["provinceRules"] as JsonArray) ?? new JsonArray();
+            popUp = (string)d["popUp"];
         }
     }
 
@@ -315,16 +350,20 @@ internal class ServerWorld
         return ok(selfJson(p));
     }
 
-    // ---------------------------------------------------------------- operator data (none preset)
+    // ---------------------------------------------------------------- operator data (none preset but what Load gives)
 
-    /// <summary>user.provincerule: the bag rules of the player's province; none are set, so an empty list.</summary>
+    /// <summary>
+    /// user.provincerule: the bag rules of the player's province (Load; none unless loaded), as the client's
+    /// RulesAndroid.GenerateRule reads them: {"id","name","desc","provinceName","startTime","endTime","showTimeType",
+    /// "timeInterval","type" (1 bag buttons, 2 pop-up),"giftId" ("bagId:weight,..."),"showUI" (view ids),"showUIRate"}.
+    /// </summary>
     private JsonObject provinceRule(Request r)
     {
         if (caller(r) == null)
         {
             return fail();
         }
-        return ok(new JsonArray());
+        return ok(provinceRules.DeepClone());
     }
 
     /// <summary>
@@ -761,6 +800,10 @@ internal class ServerWorld
     {
         JsonObject o = playerJson(p);
         o["dd"] = GameServer.Now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+        if (popUp != null)
+        {
+            o["popUp"] = popUp;
+        }
         if (activities.Count > 0)
         {
             JsonArray uu = new JsonArray();

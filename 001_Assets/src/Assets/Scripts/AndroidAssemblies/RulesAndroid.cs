@@ -656,6 +656,7 @@ public class RulesAndroidSet : IPopBagRule, IShowBagRule, RulesAndroidSetRemote
 
     public void PopABagView(int viewid = 0)
     {
+        getViewPopRule(viewid).PopABagView();
     }
 
 
