@@ -169,6 +169,26 @@ public class InRunTests
         Assert.Equal(score, DKSocialPlayer.PlayerSelf.WeekTopScore);
     }
 
+    // Issue 23: a settlement with a box (one picked up in the run) goes home through the box window, which shows the
+    // mileage window with the run's distance added once.
+    [Fact]
+    public void SettlementWithABoxGoesHomeThroughTheMileageWindow()
+    {
+        StartRun();
+        RunIntoAHurdle();
+        GameSession.AddBaoXiangFromGame(lanrivio.BoxTypeEnum.JUNIOR);
+        GameRun.Click("RelivePop(Clone)/CloseBtn");
+        Engine.Run(1.5f, GameRun.Step);
+        GameRun.Click("SettlementPop(Clone)/OpenBoxBtn");
+        GameRun.Click("BaoxiangView_S(Clone)/OpenBaoxiangBtn");
+        Engine.Run(3, GameRun.Step);
+        GameRun.Click("BaoxiangView_S(Clone)/OpenBaoxiangBtn");
+
+        Assert.NotNull(GameRun.Find("MileageBoxView(Clone)"));
+        Assert.Equal((int)PlayerSession.GetInstance().GetPlayerTotalRunDistance,
+            Facade.getInstance().GetModuleModel<MileageBoxController, MileageBoxModel>().NowMileageDistance);
+    }
+
     // Job 53: the run starts with the level's tasks on show; at the settlement the tasks left are skipped for stars, and
     // the last one raises the level: the level-up window shows the new level and its score bonus.
     [Fact]

@@ -134,6 +134,7 @@ public class MenuTests
         Assert.Equal(gems - 50, GameSession.GetItemCount(Gems));
         Transform photoRoot = GameRun.Find(Menu + "HeadImageButton/PhotoRoot").transform;
         Assert.Equal("6_MYY(Clone)", photoRoot.GetChild(photoRoot.childCount - 1).name);
+        Assert.Equal(1, photoRoot.childCount);
 
         Engine.Run(1);
         GameRun.EnterMenu(dir);

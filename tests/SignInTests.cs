@@ -74,7 +74,8 @@ public class SignInTests
     }
 
     // Level tasks in the player info window (the main menu's task button): progress from the run's jumps, a skip refused
-    // when short of stars, then the other two skipped by paying: the level rises, is sent to the server and shown.
+    // when short of stars, then the other two skipped by paying: the level rises, is sent to the server and shown; after a
+    // restart the new level's tasks are open.
     [Fact]
     public void LevelTasksProgressSkipByPayingAndLevelUp()
     {
@@ -103,6 +104,8 @@ public class SignInTests
 
         GameRun.EnterMenu(dir);
         Assert.Equal(2, DKSocialPlayer.PlayerSelf.Level);
+        OpenTaskWindow();
+        Assert.NotNull(GameRun.Find("PlayerInfoPop(Clone)/Tasks/List/Task(Clone)/JumpBtn"));
     }
 
     static void SkipFirstTask()
@@ -149,6 +152,28 @@ public class SignInTests
         }
     }
 
+    // Issue 23: the growth box moves on only once the group is done: the next group's tasks, and the menu's level rises.
+    [Fact]
+    public void FinishedGrowthGroupBoxBringsTheNextGroup()
+    {
+        GameRun.EnterMenu();
+        OpenTaskWindow();
+        GameRun.Click("PlayerInfoPop(Clone)/Growth/Box");
+        Assert.Equal("Lv.1", GameRun.TextOf("MainMenuView(Clone)/NowLevelText"));
+        foreach (TaskPrefab task in GameRun.Find("PlayerInfoPop(Clone)/Growth/List").GetComponentsInChildren<TaskPrefab>())
+        {
+            Engine.Click(task.jumpButtonText.transform.parent.gameObject);
+            Engine.Tick(GameRun.Step);
+            GameRun.Click("AlertBoxViewPop(Clone)/Btn1");
+        }
+        string firstTask = GameRun.TextOf("PlayerInfoPop(Clone)/Growth/List/Task/Desc");
+
+        GameRun.Click("PlayerInfoPop(Clone)/Growth/Box");
+        Assert.Equal("Lv.2", GameRun.TextOf("MainMenuView(Clone)/NowLevelText"));
+        Assert.NotEqual(firstTask, GameRun.TextOf("PlayerInfoPop(Clone)/Growth/List/Task/Desc"));
+        Assert.Equal("跳过", GameRun.TextOf("PlayerInfoPop(Clone)/Growth/List/Task/JumpBtn/Text"));
+    }
+
     static void OpenTaskWindow()
     {
         GameRun.Click("MainMenuView(Clone)/TaskButton");
@@ -156,7 +181,8 @@ public class SignInTests
     }
 
     // The mileage box after runs (shown as the settlement's way back to the menu shows it): the runs' distances add up
-    // towards the threshold (2940 m), the view counts the metres left, and the box opens once it is reached.
+    // towards the threshold (2940 m), the view counts the metres left, and the box opens once it is reached; after the box
+    // window the view leads home again.
     [Fact]
     public void MileageBoxAddsUpRunDistancesAndOpensItsBox()
     {
@@ -184,6 +210,8 @@ public class SignInTests
         Engine.Run(3, GameRun.Step);
         GameRun.Click("BaoxiangView_S(Clone)/OpenBaoxiangBtn");
         Assert.Equal(stars + 500, GameSession.GetItemCount(Stars));
+        GameRun.Click("MileageBoxView(Clone)/HomeBtn");
+        Assert.Null(GameRun.Find("MileageBoxView(Clone)"));
     }
 
     // An activity with a prize, put on the server by its operator: from the main menu's activity list, its details give

@@ -182,6 +182,7 @@ public class BaoxiangView : UIBaseWindow
             UIPopManager.HidAllWindow();
             UIPopManager.ShowWindow(WindowID.WindowID_MainMenuView);
             GameSession.AfterBackHome(2);
+            if (!BaseView.IsShow<MileageBoxView>()) GlobalEvent.Dispatch(GlobalEventName.ShowMileageBoxView);
         }
     }
 

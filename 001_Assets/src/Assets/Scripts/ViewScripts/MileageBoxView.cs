@@ -270,6 +270,7 @@ public class MileageBoxView : BaseView
         Queue<BoxTypeEnum> boxTypes = new Queue<BoxTypeEnum>();
         boxTypes.Enqueue(BoxTypeEnum.DistanceBox);
         UIPopManager.ShowWindow(WindowID.WindowID_OpenBoxPop, boxTypes);
+        BaoxiangView.GetInstance().afterClose = () => homebutton.gameObject.SetActive(true);
         baoxiangAinmation.StopUITwenner();
         baoxiangAinmation.transform.localScale = Vector3.one;
     }

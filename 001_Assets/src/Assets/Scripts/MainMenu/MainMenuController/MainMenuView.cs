@@ -561,6 +561,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
 		}
 
 		string path = GetPhotoPrefabPath(DKSocialPlayer.PlayerSelf.HeadImage2Enum());
+		foreach (Transform old in PhotoRoot.transform) Destroy(old.gameObject);
 
 		GameObject o = pRemote.CreatePrefab(path);
 		o.transform.localPosition = Vector3.zero;

@@ -543,8 +543,8 @@ public static class GameSession
 			}
 		}
 		GetPlayerInfo().level++;
-		SavePlayerInfoData(GetPlayerInfo());
 		InitTaskLevelDataByLevel(GetPlayerInfo().level);
+		SavePlayerInfoData(GetPlayerInfo());
 		if (RefreshTaskLevelUpgrade != null)
 		{
 			RefreshTaskLevelUpgrade(GetPlayerInfo().level);

@@ -45,6 +45,10 @@ public class GrothTaskView : BaseScrollView
 
     void OpenBoxEvent(GameObject go)
     {
-       
+        finishedTaskCount = Facade.getInstance().GetModule<TaskController>().getFinishGrothTaskCount();
+        if (finishedTaskCount == 0 || finishedTaskCount < _list.Count) return;
+        Facade.getInstance().GetModule<TaskController>().NextGrothTask();
+        this.UpdateList(0);
+        MainMenuView.GetInstance().nowLevelText.text = "Lv." + baseModel.NowGrothLevel;
     }
 }
