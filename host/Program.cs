@@ -1,7 +1,7 @@
 // The start: plays Unity's part. Reads the settings, starts the stand-in game server unless GAME_SERVER is set
-// (and the stand-in PK socket server unless GAME_PK_SERVER is set),
+// (and the stand-in PK socket server unless GAME_PK_SERVER is set) and prints the address of each it started,
 // loads PlayScene through the Unity stand-in, then runs frames and takes typed commands, one a line:
-//   wait <seconds> | click <object path> | swipe left|right|up|down | key <KeyCode> | type <object path> <text>
+//   wait <seconds> | click <object path> | swipe left|right|up|down | tap | doubletap | key <KeyCode> | type <object path> <text>
 //   show | log | quit
 using System;
 using System.Collections.Generic;
@@ -20,13 +20,19 @@ public static class Program
         if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_DATA_DIR")))
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.GetFullPath("save"));
         if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER")))
+        {
             Environment.SetEnvironmentVariable("GAME_SERVER", GameServer.Start());
+            Console.WriteLine("GAME_SERVER=" + Environment.GetEnvironmentVariable("GAME_SERVER"));
+        }
         if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_PK_SERVER")))
+        {
             Environment.SetEnvironmentVariable("GAME_PK_SERVER", PKServer.Start());
+            Console.WriteLine("GAME_PK_SERVER=" + Environment.GetEnvironmentVariable("GAME_PK_SERVER"));
+        }
 
         Engine.LoadScene("PlayScene");
         Engine.Run(0.5f, Step);
-        Console.WriteLine("PlayScene loaded; commands: wait, click, swipe, key, type, show, log, quit");
+        Console.WriteLine("PlayScene loaded; commands: wait, click, swipe, tap, doubletap, key, type, show, log, quit");
 
         string line;
         while ((line = Console.ReadLine()) != null && !Engine.QuitRequested)
@@ -66,6 +72,12 @@ public static class Program
                 Vector2 way = arg == "left" ? Vector2.left : arg == "right" ? Vector2.right : arg == "up" ? Vector2.up : arg == "down" ? Vector2.down : Vector2.zero;
                 if (way == Vector2.zero) { Console.WriteLine("swipe left|right|up|down"); return true; }
                 Engine.Swipe(centre, centre + way * (Screen.height / 4f));
+                return true;
+            case "tap":
+            case "doubletap":
+                Vector2 point = new Vector2(Screen.width / 2f, Screen.height / 2f);
+                Engine.Tap(point);
+                if (command == "doubletap") Engine.Tap(point);
                 return true;
             case "key":
                 Input.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));

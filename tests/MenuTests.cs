@@ -142,24 +142,33 @@ public class MenuTests
         Assert.Equal(PhotoInfoUI.HeadImageEnum.HeadImage_MYY, DKSocialPlayer.PlayerSelf.HeadImage2Enum());
     }
 
-    // Job 35: the first start runs the new-player guide: its words ask for each move and the run waits for it; the skip
-    // button marks the guide finished, and after its box the next start is a normal run.
+    // Job 35: the first start runs the new-player guide: its words ask for each move and the run waits for it; played to
+    // the temple, its box marks the guide finished, and the next start is a normal run.
     [Fact]
-    public void FirstStartRunsTheGuideUntilSkipped()
+    public void FirstStartRunsTheGuideToItsEnd()
     {
         GameRun.EnterMenu();
         GameRun.Click(Menu + "StartGameButton");
         GameRun.Until(() => GameRun.Find("NewGuideView(Clone)/DialogRoot/DialogText") != null
             && GameRun.TextOf("NewGuideView(Clone)/DialogRoot/DialogText").Contains("向右滑动"), 5);
-        Assert.True(lanrivio.InGameScript.GetInstance().IsGamePaused());
         Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
-        Engine.Swipe(centre, centre + Vector2.right * (Screen.height / 4f));
-        Engine.Run(0.5f, GameRun.Step);
-        Assert.Equal(0.7f, lanrivio.PlayerController.GetInstance().GetPlayerPositon().x, 2);
+        // the guide's moves in order: swipes, a double tap (the pet changes), a tap (its attack), a jump
+        foreach (char move in "RLLRDDUUUUURL2TU")
+        {
+            GameRun.Until(() => lanrivio.InGameScript.GetInstance().IsGamePaused(), 30);
+            if (move == '2') Engine.Tap(centre);
+            if (move == '2' || move == 'T') Engine.Tap(centre);
+            else Engine.Swipe(centre, centre + (move == 'R' ? Vector2.right : move == 'L' ? Vector2.left : move == 'U' ? Vector2.up : Vector2.down) * (Screen.height / 4f));
+            GameRun.Until(() => !lanrivio.InGameScript.GetInstance().IsGamePaused(), 1);
+        }
         Assert.False(NewGuideView.IsNewGameGuideFinish());
 
-        SkipGuide();
+        GameRun.Until(() => GameRun.Find("BaoxiangView_S(Clone)/OpenBaoxiangBtn") != null, 60);
         Assert.True(NewGuideView.IsNewGameGuideFinish());
+        Engine.Tick(GameRun.Step);
+        GameRun.Click("BaoxiangView_S(Clone)/OpenBaoxiangBtn");
+        GameRun.Until(() => GameRun.Find("BaoxiangView_S(Clone)/OpenBaoxiangBtn") != null, 5);
+        GameRun.Click("BaoxiangView_S(Clone)/OpenBaoxiangBtn");
         GameRun.Click(Menu + "StartGameButton");
         GameRun.Until(() => GameRun.Find("UI_Main/GameMain_S(Clone)") != null, 5);
         Assert.Null(GameRun.Find("NewGuideView(Clone)"));

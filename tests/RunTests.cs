@@ -128,7 +128,8 @@ public class RunTests
         Assert.True(PlayerSession.GetInstance().GetPlayerTotalRunDistance > 80);
     }
 
-    // Job 44: the HUD pet icon spends one horn and summons the pet: its bag on the hero's back, its shield, its time.
+    // Job 44: the HUD pet icon spends one horn and summons the pet: its bag on the hero's back, its shield, its time;
+    // a tap on the screen sends the pet's attack.
     [Fact]
     public void PetIconSummonsThePetForAHorn()
     {
@@ -142,6 +143,10 @@ public class RunTests
         Assert.True(SkillController.GetInstance().GetSummonRelease());
         Assert.True(SkillController.GetInstance().GetHuDunReleaseStatus());
         Assert.NotNull(GameRun.Find("PlayerRotation/Hero/XYY(Clone)/BeiBaoParent/xixi_beibao(Clone)"));
+        Engine.Run(SummonController.GetInstance().cdTime + 0.5f, GameRun.Step); // the summon's own first attack, then its cool-down
+        Assert.Equal(1, SummonController.GetAttackCount());
+        Engine.Tap(new Vector2(Screen.width / 2f, Screen.height / 2f));
+        Assert.Equal(2, SummonController.GetAttackCount());
 
         GameRun.Until(() => !SkillController.GetInstance().GetSummonRelease(), HeroLoader.GetPetIconByPetId(GameSession.CurSelectPetId).life + 1);
         Assert.Null(GameRun.Find("BeiBaoParent/xixi_beibao(Clone)"));

@@ -221,6 +221,12 @@ namespace UnityEngine
             Tick(dt);
         }
 
+        /// <summary>Stand-in only: a tap at one screen point: button down, one frame held without moving, button up.</summary>
+        public static void Tap(Vector2 at)
+        {
+            Swipe(at, at, 1);
+        }
+
         /// <summary>Stand-in only: types text into the InputField on the object (or its first child that has one):
         /// the field gets focus, its text becomes the given text (onValueChanged), then editing ends (onEndEdit).</summary>
         public static bool Type(GameObject go, string text)
