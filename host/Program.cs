@@ -114,6 +114,8 @@ public static class Program
         if (t.GetComponent<Button>() != null) line.Append(" [button]");
         Toggle toggle = t.GetComponent<Toggle>();
         if (toggle != null) line.Append(toggle.isOn ? " [on]" : " [off]");
+        Slider slider = t.GetComponent<Slider>();
+        if (slider != null) line.Append(" [").Append((int)(slider.value * 100)).Append("%]");
         Console.WriteLine(line.ToString());
         for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), depth + 1);
     }

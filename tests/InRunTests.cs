@@ -193,6 +193,22 @@ public class InRunTests
         Assert.Equal("得分加成:2倍", GameRun.TextOf("UpgradeLevelPop(Clone)/BonusText"));
     }
 
+    // Issue 21: as the run nears 500 m a map line begins with box ground; its box, reached, gives its prize (score, gems or
+    // a box for the settlement) and the box progress starts again toward 1000 m.
+    [Fact]
+    public void BoxGroundNear500MetresGivesItsPrize()
+    {
+        StartRun();
+        PlayerSession session = PlayerSession.GetInstance();
+        GameRun.Until(() => session.RealBoxTilePos > 0, 60);
+        Assert.InRange(session.RealBoxTilePos, 350, 500);
+
+        GameRun.Until(() => session.StartBoxTilePos == 500, 30);
+
+        Assert.Equal(1000, session.NextBoxPos);
+        Assert.True(session.GetScore() + GameSession.CollectDiamandCount + GameSession.openBoxQueueFromGame.Count > 0);
+    }
+
     // Issue 16: with no ad to be had (the loading's interstitial request answers none), a run that dies reaches the revive
     // and the settlement; the ad revive grants nothing; analytics records the run's events.
     [Fact]

@@ -777,9 +777,12 @@ public class MapController : MonoBehaviour
                     }
                     if (iCurrentMapTileLineIndex == 0 && (mapTileLineArry[i].line[0] == boxTileId_01 || mapTileLineArry[i].line[0] == boxTileId_02))
                     {
+                        if (GetMapTotalDistance() + 25 * mapTileLineArry[i].line.Length > playerSession.NextBoxPos)
+                            playerSession.SetIsAllowCreateBoxTile();
                         bool isAllow=playerSession.IsAllowCreateBoxTile();
                         if (isAllow)
                         {
+                            playerSession.RealBoxTilePos = (int)GetMapTotalDistance() - 25;
                             iCurrentMapTileLineIndex++;
                             if (UnityEngine.Random.Range(0, 2) == 0)
                                 mapId = boxTileId_01;

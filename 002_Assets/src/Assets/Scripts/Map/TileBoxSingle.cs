@@ -5,6 +5,28 @@ namespace lanrivio
 	class TileBoxSingle : MonoBehaviour
 	{
 		public TileBoxTypeEnum tileBoxType;
+		private bool bGetBox = false;
+
+		void OnEnable()
+		{
+			tileBoxType = PlayerSession.GetInstance().GetBoxTypeFromQueue();
+			bGetBox = false;
+		}
+
+		void FixedUpdate()
+		{
+			PlayerController player = PlayerController.GetInstance();
+			if (!bGetBox && Mathf.Abs(transform.position.z - player.GetPlayerPositon().z) < (0.2f + player.GetRealSpeed())
+				&& Mathf.Abs(transform.position.x - player.GetPlayerPositon().x) < 1f) {
+				bGetBox = true;
+				GetBox();
+				PlayerSession session = PlayerSession.GetInstance();
+				session.EnterGetBoxTile();
+				session.StartBoxTilePos = session.NextBoxPos;
+				session.NextBoxPos += 500;
+				session.RealBoxTilePos = 0;
+			}
+		}
 
 		public void GetBox()
 		{

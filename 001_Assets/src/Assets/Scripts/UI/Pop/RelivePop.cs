@@ -108,7 +108,7 @@ public class RelivePop : UIBaseWindow
             int dis = PlayerSession.GetInstance().RealBoxTilePos;
             if (dis <= 0)
             {
-                dis = UnityEngine.Random.Range(400, 700) + (int)PlayerSession.GetInstance().GetPlayerDistance();
+                dis = PlayerSession.GetInstance().NextBoxPos;
             }
             //距离宝箱XXXXX米
             nextPlayerText.text = "距离宝箱" + Mathf.Abs((int)(dis - PlayerSession.GetInstance().GetPlayerDistance())) + "米";

@@ -1529,6 +1529,7 @@ namespace lanrivio
             startBoxTilePos = 0;
             
             nextBoxPos = 500;
+            realBoxTilePos = 0;
         }
 
         bool bStartMapStepCameraPointDected = false;
@@ -1920,7 +1921,6 @@ namespace lanrivio
             }
             else
             {
-                iCreateTimes = 0;
                 return false;
             }
         }
