@@ -7,7 +7,7 @@ using UnityEngine.UI;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Starts the game as the host does: a fresh data folder, the stand-in server, PlayScene, loading, then the main menu.
+/// Starts the game as the host does: a fresh data folder, the stand-in servers, PlayScene, loading, then the main menu.
 /// </summary>
 public static class GameRun
 {
@@ -19,6 +19,7 @@ public static class GameRun
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir ?? NewDataDir());
         if (GameServer.BaseUrl == null) GameServer.Start();
         Environment.SetEnvironmentVariable("GAME_SERVER", GameServer.BaseUrl);
+        if (PKServer.Address == null) Environment.SetEnvironmentVariable("GAME_PK_SERVER", PKServer.Start());
         Environment.SetEnvironmentVariable("GAME_QUIET", "1");
         Debug.writeToStderr = false;
         Engine.Reset();

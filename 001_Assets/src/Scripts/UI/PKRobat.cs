@@ -122,6 +122,7 @@ public class PKRobat : MonoBehaviour
         lastPlayerDis = lanrivio.PlayerSession.GetInstance().GetPlayerDistance();
         isRunning = true;
         UIPopManager.HidWindowById(WindowID.WindowID_MainMenuView);
+        GameSession.InitUseItemData();
         lanrivio.PlayerSession.GetInstance().ClickStartGame();
     }
 

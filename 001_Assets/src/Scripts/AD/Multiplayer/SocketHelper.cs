@@ -255,6 +255,12 @@ public class SocketHelper
                 username = (string)jd["username"];
                 msg = "用户" + userid + username + score_ + " 他的比赛" + flag + ((flag == 2) ? "还在继续！" : "已经结束");
                 break;
+            case requestTop:
+                for (int i = 0; i < jd["list"].Count; i++)
+                {
+                    msg += (i + 1) + "." + (string)jd["list"][i]["username"] + " " + (int)jd["list"][i]["score"] + "米\n";
+                }
+                break;
             default:
                 break;
         }

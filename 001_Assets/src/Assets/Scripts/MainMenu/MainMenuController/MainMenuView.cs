@@ -79,6 +79,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
 
     public GameObject quanGuoZuiQiangBtn;
     public GameObject luckDrawButton;
+    public GameObject pkButton;
 
 
 
@@ -167,6 +168,7 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
 		EventTriggerListener.Get(newPlayerButton.gameObject).onClick += OpenNewPlayerEvent;
 		EventTriggerListener.Get(quanGuoZuiQiangBtn.gameObject).onClick += OpenQuanGuoZuiQiangEvent;
 		EventTriggerListener.Get(luckDrawButton).onClick += OpenLuckDrawEvent;
+		EventTriggerListener.Get(pkButton).onClick += OpenPKEvent;
 		
 
         EventTriggerListener.Get(myyButton.gameObject).onClick += OpenMyyEvent;
@@ -731,5 +733,10 @@ public class MainMenuView : UIBaseWindow,MainMenuViewRemote
 	void OpenLuckDrawEvent(GameObject go)
 	{
 		UIPopManager.ShowWindow(WindowID.WindowID_xingyunzhuanpan);
+	}
+
+	void OpenPKEvent(GameObject go)
+	{
+		UIPopManager.ShowWindow(WindowID.WindowID_PKSelectView);
 	}
 }
