@@ -189,6 +189,38 @@ public class InRunTests
             Facade.getInstance().GetModuleModel<MileageBoxController, MileageBoxModel>().NowMileageDistance);
     }
 
+    // Issue 26: a run's own jump, score and stars count for the growth tasks at its end (the mileage window); the next
+    // run counts only its own, a one-run task keeps the best run, and the jumps of two runs finish their task.
+    [Fact]
+    public void RunEventsCountForTheGrowthTasksOncePerRun()
+    {
+        StartRun();
+        var tasks = Facade.getInstance().GetModule<TaskController>().inProgressGrowthTask;
+        int best = 0, won = 0;
+        for (int run = 0; run < 2; run++)
+        {
+            Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
+            Engine.Run(1, GameRun.Step);
+            Engine.Swipe(centre, centre + Vector2.up * (Screen.height / 4f));
+            RunIntoAHurdle();
+            best = System.Math.Max(best, GameSession.GetScore());
+            GameRun.Click("RelivePop(Clone)/CloseBtn");
+            Engine.Run(1.5f, GameRun.Step);
+            won += int.Parse(GameRun.TextOf("SettlementPop(Clone)/StarCountText"));
+            GameRun.Click("SettlementPop(Clone)/BackToMainBtn");
+
+            Assert.NotNull(GameRun.Find("MileageBoxView(Clone)"));
+            Assert.Equal(best, tasks[0].progress);                        // 单局得分500分: the best run
+            Assert.Equal(won, tasks[1].progress);                         // 累计获得星星50个
+            Assert.Equal(run + 1, tasks[2].progress);                     // 累计跳跃2次: one jump a run
+            GameRun.Click("MileageBoxView(Clone)/HomeBtn");
+            Engine.Run(1, GameRun.Step);
+            GameRun.Click("MainMenuView(Clone)/StartGameButton");
+            GameRun.Until(() => GameRun.Find("UI_Main/GameMain_S(Clone)") != null, 5);
+        }
+        Assert.Equal(-1, tasks[2].statue);
+    }
+
     // Job 53: the run starts with the level's tasks on show; at the settlement the tasks left are skipped for stars, and
     // the last one raises the level: the level-up window shows the new level and its score bonus.
     [Fact]

@@ -135,6 +135,7 @@ public class MenuTests
         Transform photoRoot = GameRun.Find(Menu + "HeadImageButton/PhotoRoot").transform;
         Assert.Equal("6_MYY(Clone)", photoRoot.GetChild(photoRoot.childCount - 1).name);
         Assert.Equal(1, photoRoot.childCount);
+        Assert.Equal(2, GameRun.Find("UserInfoView(Clone)/PhotoBtn").transform.childCount); // its red point and one photo
 
         Engine.Run(1);
         GameRun.EnterMenu(dir);

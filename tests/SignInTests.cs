@@ -74,7 +74,7 @@ public class SignInTests
     }
 
     // Level tasks in the player info window (the main menu's task button): progress from the run's jumps, a skip refused
-    // when short of stars, then the other two skipped by paying: the level rises, is sent to the server and shown; after a
+    // when short of stars, then the other two skipped by paying (a skip is kept over a restart): the level rises, is sent to the server and shown; after a
     // restart the new level's tasks are open.
     [Fact]
     public void LevelTasksProgressSkipByPayingAndLevelUp()
@@ -97,6 +97,10 @@ public class SignInTests
 
         GameSession.ProductItemCount(new SaveItemCount(Stars, 250));
         SkipFirstTask();
+        GameRun.EnterMenu(dir);
+        OpenTaskWindow();
+        Assert.Equal(200, GameSession.GetItemCount(Stars));
+        Assert.False(GameRun.Find("PlayerInfoPop(Clone)/Tasks/List").GetComponentsInChildren<TaskIconPrefab>()[0].jumpBtn.activeSelf);
         SkipFirstTask();
         Assert.Equal(0, GameSession.GetItemCount(Stars));
         Assert.Equal("Lv.2", GameRun.TextOf("PlayerInfoPop(Clone)/HeroInfo/Level"));

@@ -296,6 +296,8 @@ public class MileageBoxView : BaseView
 
     void TaskWhenOver()
     {
+        meiWeiFenCount = deFenCount = GameSession.selfScore;
+        xingxingCount = GameSession.selfStar;
         Facade.getInstance().GetModule<TaskController>().AddTaskEvent(1, 0, meiWeiFenCount);
         Facade.getInstance().GetModule<TaskController>().AddTaskEvent(2, 0, deFenCount);
         Facade.getInstance().GetModule<TaskController>().AddTaskEvent(18, 0, xingxingCount);

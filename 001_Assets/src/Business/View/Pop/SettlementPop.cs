@@ -55,6 +55,8 @@ public class SettlementPop : UIBaseWindow
 		}
 		GameSession.SavePlayerScore (curScore);
 		starCount = GameSession.GetStar ();
+		GameSession.selfScore = curScore;
+		GameSession.selfStar = starCount;
 		diamandCount = GameSession.CollectDiamandCount;
 		List<SaveItemCount> tempList = new List<SaveItemCount> ();
 		tempList.Add (new SaveItemCount (3000002, diamandCount));

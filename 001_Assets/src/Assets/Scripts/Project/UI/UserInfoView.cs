@@ -21,6 +21,7 @@ public class UserInfoView : MonoBehaviour {
     [Space(30)]
     public static UserInfoView instance = null;
     DKSocialPlayer playerInfo;
+    GameObject photo;
     void Awake() {
         instance = this;   
     }
@@ -74,7 +75,8 @@ public class UserInfoView : MonoBehaviour {
         UIPopManager.ShowWindow(WindowID.WindowID_UpdateNickNameView);
     }
     public void ChangePhoto() {
-        GameObject photo = MainMenuView.GetInstance().GetPhotoPrefab(playerInfo.HeadImage2Enum());
+        if (photo != null) Destroy(photo);
+        photo = MainMenuView.GetInstance().GetPhotoPrefab(playerInfo.HeadImage2Enum());
         photo.transform.SetParent(PhotoBtn.transform);
         photo.transform.localPosition = Vector3.zero;
         photo.transform.localScale = Vector3.one;

@@ -1693,6 +1693,7 @@ public static class GameSession
 					}
 				}
 			}
+			XmlSaveGameData.Save();
 			IsFinishTaskLevel();
             RedPointEvent(PointTypeEnum.playerLevel, false);
 			return true;
@@ -2300,6 +2301,8 @@ public static class GameSession
 	#endregion
 	#region NewbieApproachSocity
 	public static int selfDistance = 0;
+	public static int selfScore = 0;
+	public static int selfStar = 0;
 	private static string DistanceForRobatStr = "DistanceForRobat_";
 	public static void SaveDistanceForRobat(int _saveDistance)
 	{

@@ -41,6 +41,7 @@ public class GrothTaskView : BaseScrollView
         {
             baseModel = Facade.getInstance().GetModule<TaskController>().GetModel<TaskModel>();
         }
+        this.UpdateList(0);
     }
 
     void OpenBoxEvent(GameObject go)
