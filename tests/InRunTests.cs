@@ -221,8 +221,8 @@ public class InRunTests
         Assert.Equal(-1, tasks[2].statue);
     }
 
-    // Job 53: the run starts with the level's tasks on show; at the settlement the tasks left are skipped for stars, and
-    // the last one raises the level: the level-up window shows the new level and its score bonus.
+    // Job 53: the run starts with the level's tasks on show; at the settlement its stars count once for 累计获得星星, the tasks
+    // left are skipped for stars, and the last one raises the level: the level-up window shows the new level and its score bonus.
     [Fact]
     public void RunStartShowsTheTasksAndSkippingThemLevelsUp()
     {
@@ -230,6 +230,9 @@ public class InRunTests
         Assert.StartsWith("任务1.单局得分(", GameRun.TextOf("StartGameTaskTipsPop(Clone)/MoveTrans/Task(Clone)/DescText"));
         RunIntoAHurdle();
         GameRun.Click("RelivePop(Clone)/CloseBtn");
+        int stars = int.Parse(GameRun.TextOf("SettlementPop(Clone)/StarCountText"));
+        Assert.NotEqual(0, stars);
+        Assert.Equal(stars, GameSession.GetSaveTaskProgressInfoByTaskId(9001802).haveCount);   // 累计获得星星: the run once
 
         while (GameSession.GetPlayerInfo().level == 1)
         {

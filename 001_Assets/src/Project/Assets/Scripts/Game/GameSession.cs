@@ -1614,7 +1614,6 @@ public static class GameSession
 			}
 			else
 			{
-				saveTaskProgress.haveCount += saveTaskProgress.tempCount;
 				saveTaskProgress.tempCount = 0;
 			}
 
