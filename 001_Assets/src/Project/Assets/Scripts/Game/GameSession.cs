@@ -1606,18 +1606,7 @@ public static class GameSession
 	/// </summary>
 	public static void SaveTaskProgressAfterSettlement()
 	{
-		foreach (SaveTaskProgressInfo saveTaskProgress in XmlSaveGameData.gameData.saveTaskProgressInfoList)
-		{
-			if (saveTaskProgress.once == 1)
-			{
-				saveTaskProgress.tempCount = 0;
-			}
-			else
-			{
-				saveTaskProgress.tempCount = 0;
-			}
-
-		}
+		ResetTaskTempProgressAfterSettlement();
 		XmlSaveGameData.Save();
 	}
 
