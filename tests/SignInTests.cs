@@ -71,6 +71,15 @@ public class SignInTests
         OpenSignInPop();
         Assert.Equal(HeroLoader.repeatSignBarIconList.Count, XmlSaveGameData.gameData.saveSignInfoList.Count);
         Assert.NotNull(GameRun.Find(TodaySignBtn));
+
+        // the whole list signed, the last day today: reopened, it shows every day, today's claimed
+        foreach (SaveSignInfo sign in XmlSaveGameData.gameData.saveSignInfoList) sign.isSign = 1;
+        XmlSaveGameData.gameData.lastSaveSignDay = System.DateTime.Now.Day;
+        GameRun.Click("SignInPop(Clone)/CloseBtn");
+        OpenSignInPop();
+        Engine.Run(1, GameRun.Step);
+        Assert.Equal(XmlSaveGameData.gameData.saveSignInfoList.Count, GameRun.Find("SignInPop(Clone)/ScrollRect/Content").GetComponentsInChildren<SignBarPrefab>().Length);
+        Assert.NotNull(GameRun.Find("SignInPop(Clone)/ScrollRect/Content/Bar(Clone)/GrayBtn"));
     }
 
     // Level tasks in the player info window (the main menu's task button): progress from the run's jumps, a skip refused

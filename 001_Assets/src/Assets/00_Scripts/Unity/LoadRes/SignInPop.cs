@@ -56,7 +56,7 @@ public class SignInPop : UIBaseWindow{
 			}
 		}
 		if (isSigned) {
-			showIndex--;
+			showIndex = (showIndex == -99 ? XmlSaveGameData.gameData.saveSignInfoList.Count : showIndex) - 1;
 		}
 		//已经签到完了，开始新循环
 		if (showIndex == -99 && currentday != lastSaveSignDay) {
