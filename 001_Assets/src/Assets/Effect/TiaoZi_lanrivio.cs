@@ -25,7 +25,7 @@ public class TiaoZi_lanrivio : MonoBehaviour
 	
 	private bool bUpdate;	//是否更新
 	
-	void Start ()
+	void Awake ()
 	{
         startPos = transform.localPosition;
 	}
@@ -78,9 +78,9 @@ public class TiaoZi_lanrivio : MonoBehaviour
             fadeSpeed *= fadeAccelera;
             float y = transform.localPosition.y + addPosY;
     		transform.localPosition = new Vector3(transform.localPosition.x, y, transform.localPosition.z);
+    		fColorA += Time.deltaTime * fadeSpeed;
     		for (int i = 0; i < scoreLength; ++i)
     		{
-    			fColorA += Time.deltaTime * fadeSpeed;
     			if (fColorA <= 1)
     			{
     				SetImageColorA(scoreImageList[i], fColorA);
