@@ -22,7 +22,7 @@ public class new_TiaoZi_lanrivio : MonoBehaviour
 	
 	private bool bUpdate;	//是否更新
 	
-	void Start ()
+	void Awake ()
 	{
         startPos = transform.localPosition;
 	}
