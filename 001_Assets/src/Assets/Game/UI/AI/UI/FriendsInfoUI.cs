@@ -47,6 +47,7 @@ public class FriendsInfoUI : MonoBehaviour ,FriendsInfoUIRemote {
 	{
 		if (string.IsNullOrEmpty(www.text))
 		{
+			getGiftFailure();
 			return;
 		}
 		string strDeviceID = NetConstants.GetDeviceID();
@@ -76,6 +77,7 @@ public class FriendsInfoUI : MonoBehaviour ,FriendsInfoUIRemote {
 
 	void getGiftFailure()
 	{
+		GetGiftBtn.GetComponent<Button>().interactable = true;
 		UIPopManager.ShowWindow(WindowID.WindowID_AlertBoxViewPop,new MessageBoxInfo()
 		{
 			btns = "确定",
