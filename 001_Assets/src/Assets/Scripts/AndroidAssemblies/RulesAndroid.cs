@@ -668,7 +668,7 @@ public class RulesAndroidSet : IPopBagRule, IShowBagRule, RulesAndroidSetRemote
     {
         get
         {
-            for (int i = ruleSet.Count - 1; i >= 0 && showUIRule == null; i--)
+            for (int i = 0; i < ruleSet.Count && showUIRule == null; i++)
             {
                 RulesAndroid rule = ruleSet[i];
                 if (rule.IsShowUIRule() && rule.IsWorking())
