@@ -88,7 +88,7 @@ public class ImagePool : MonoBehaviour {
     }
     public void PaiXu()
     {
-        myImages = myImages.OrderBy(s => s.imageSprite.name).ToList();
+        myImages = myImages.OrderBy(s => s.iconName).ToList();
     }
 
 }
