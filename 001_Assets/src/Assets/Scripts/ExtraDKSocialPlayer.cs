@@ -132,7 +132,7 @@ public class ExtraDKSocialPlayer
             {
                 Debug.LogError("error pase");
             }
-            return extraDKSocialPlayer;
+            return ExtraDKSocialPlayer.meaningless;
         }
     }
 
