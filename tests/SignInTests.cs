@@ -199,7 +199,8 @@ public class SignInTests
     [Fact]
     public void MileageBoxAddsUpRunDistancesAndOpensItsBox()
     {
-        GameRun.EnterMenu();
+        string dir = GameRun.NewDataDir();
+        GameRun.EnterMenu(dir);
         MileageBoxModel mileage = Facade.getInstance().GetModuleModel<MileageBoxController, MileageBoxModel>();
         lanrivio.PlayerSession.GetInstance().GetPlayerTotalRunDistance = 1000;
         GlobalEvent.Dispatch(GlobalEventName.ShowMileageBoxView);
@@ -225,6 +226,13 @@ public class SignInTests
         Assert.Equal(stars + 500, GameSession.GetItemCount(Stars));
         GameRun.Click("MileageBoxView(Clone)/HomeBtn");
         Assert.Null(GameRun.Find("MileageBoxView(Clone)"));
+
+        // a reached distance stays finished over a restart before its box opens
+        lanrivio.PlayerSession.GetInstance().GetPlayerTotalRunDistance = 6000;
+        GlobalEvent.Dispatch(GlobalEventName.ShowMileageBoxView);
+        Engine.Tick(GameRun.Step);
+        GameRun.EnterMenu(dir);
+        Assert.Equal(1, Facade.getInstance().GetModuleModel<MileageBoxController, MileageBoxModel>().NowMileageStatue);
     }
 
     // An activity with a prize, put on the server by its operator: from the main menu's activity list, its details give

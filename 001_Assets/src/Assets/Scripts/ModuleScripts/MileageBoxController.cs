@@ -36,7 +36,7 @@ public class MileageBoxController : BaseController
     public void CheckNowMileageIsFinsh()
     {
         GetModel<MileageBoxModel>().NowMileageStatue = 1;
-        EncryptedPlayerPrefs.SetInt("xyy2_Mileage_Headxyy2_Mileage_NowMileageDistance", GetModel<MileageBoxModel>().NowMileageDistance);
+        EncryptedPlayerPrefs.SetInt("xyy2_Mileage_Headxyy2_Mileage_NowMileageStatue", GetModel<MileageBoxModel>().NowMileageStatue);
     }
 
     public void OpenBoxFinish()
