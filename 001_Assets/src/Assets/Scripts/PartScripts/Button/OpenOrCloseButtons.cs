@@ -193,7 +193,7 @@ public class OpenOrCloseButtons : MonoBehaviour {
                 MainMenuButtonMove tempMove = outSideArray[i];
                 tempMove.isScale = false;
                 tempMove.isCanHide = false;
-                tempMove.InitPos(posList[i + inSideArray.Length - 1].from, posListOut[i]);
+                tempMove.InitPos(posList[i + inSideArray.Length].from, posListOut[i]);
                 tempMove.Move(false);
             }
         }
