@@ -39,7 +39,7 @@ public class ExtraRankMost : MonoBehaviour,ExtraRankMostRemote
     {
         ExtraDKSocialPlayer[] extraSet = DKSocialPlayer.PlayerSelf.RanksSet.ExtraRankplayers.ToArray();
         string userId = NetConstants.GetUserID();
-        for (int i = 0; i < extraSet.Length; i++)
+        for (int i = 0; i < extraSet.Length && i < extraPlayerSet.Length; i++)
         {
             if (extraSet[i].id == int.Parse(userId))
             {
