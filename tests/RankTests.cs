@@ -42,6 +42,11 @@ public class RankTests
         GameRun.EnterMenu(dir);
         GameRun.Click("MainMenuView(Clone)/RankButton");
         Assert.NotNull(GameRun.Find("GetAwardBtn/GrayText"));
+
+        // the week's best list builds its five places even when nobody is in the top group yet
+        GameRun.Click("RankView(Clone)/RankMostBtn");
+        Engine.Run(1, GameRun.Step);
+        Assert.Equal(5, GameRun.Find("RankMostStub/RankMostList").transform.childCount);
     }
 
     // The national rank: the list user.activityscorerank answers at login, best week score first.

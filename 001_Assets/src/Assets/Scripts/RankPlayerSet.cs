@@ -288,7 +288,11 @@ public class RankPlayerSet : RankPlayerSetRemote
 
     public DKSocialPlayer GetBestPlayer(RankEnum rank)
     {
-        if (RankEnum.None != rank)
+        if (rank > (RankEnum)BestRankplayers.Count)
+        {
+            return DKSocialPlayer.meaningless;
+        }
+        else if (RankEnum.None != rank)
 		{
 			return BestRankplayers[(int)rank - 1];
 		}
