@@ -138,6 +138,8 @@ public class ChangeHeroSelectModel : MonoBehaviour
     }
     void OnDisable()
     {
+        GameSession.RefreshCurSelectClothes -= ChangeHeroByClothesId_lanrivio;
+        GameSession.RefreshCurSelectPet -= ChangePetById_lanrivio;
         if (heroInfo != null)
         {
             heroInfo.StopHeroAudio();
