@@ -289,6 +289,7 @@ public class SelectHeroWindow : MonoBehaviour
                     {
                         foreach (Transform child in item.transform)
                         {
+                            if (child.name.StartsWith(tryPlayTips.name)) continue;
                             Destroy(child.gameObject);
                         }
                         if (GameSession.GetHeroRedPointByHeroId(saveHeroInfo.heroId))
