@@ -178,7 +178,16 @@ public class ScrollRankView : MonoBehaviour, IEndDragHandler,ScrollRanViewRemote
                 return dd3();
         }
 
-        return new int[][]{new int[2]};
+        return emptyAward();
+    }
+
+    private static int[][] emptyAward()
+    {
+        int count = Mathf.Max(DKSocialPlayer.PlayerSelf.RanksSet.Rankplayers.Count + 1, cfirstInitCount + 1);
+        int[][] results = new int[count][];
+        for (var i = 0; i < count; i++)
+            results[i] = new int[2];
+        return results;
     }
 
     private static int[][] np1()
