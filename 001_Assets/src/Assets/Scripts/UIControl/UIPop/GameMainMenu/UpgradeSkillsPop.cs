@@ -47,6 +47,11 @@ public class UpgradeSkillsPop : UIBaseWindow {
 	private void generateSkillsUI()
 	{
 		model.gameObject.SetActive (false);
+		foreach(Transform child in model.transform.parent)
+		{
+			if(child != model.transform && child.GetComponent<BasicItemSkillsPrefab>() != null)
+				Destroy(child.gameObject);
+		}
 		foreach(BasicItemIcon temp in HeroLoader.basicItemIconList)
 		{
 			BasicItemSkillsPrefab tempModel = Instantiate(model) as BasicItemSkillsPrefab;
