@@ -282,6 +282,7 @@ public class ShopTests
         GameRun.EnterMenu();
         Resources.Load<Xingyunzhuangpan>("UIMainMenu/Bag/xingyunzhuanpan").bTest = true;
         GameRun.Click("MainMenuView(Clone)/LuckDrawButton");
+        Engine.Run(1, GameRun.Step); // the wheel turns for a real prize only once the server has answered
         GameRun.Click("xingyunzhuanpan(Clone)/LuckdrawBtn");
         GameRun.Until(() => GameRun.Find("UpdateTel(Clone)") != null, 30);
         Assert.NotNull(GameRun.Find("PrizeTips/PrizeBoard/Icon/huafei50(Clone)"));

@@ -97,7 +97,7 @@ public class Xingyunzhuangpan : UIBaseWindow {
 		bAllowLuckDraw = GameSession.bAllowLuckDraw ();	
 		GameSession.RedPointEvent (PointTypeEnum.luckdraw, GameSession.bAllowLuckDraw ());
 						
-		if ((bAllowLuckDraw == true || bTest == false))
+		if ((bAllowLuckDraw == true || bTest == true))
 		{		
 			InitData();
 			btnGray.material = null;
@@ -214,6 +214,11 @@ public class Xingyunzhuangpan : UIBaseWindow {
 			if(prize == null)
 			{
 				InitData();
+			}
+			
+			if(bInitData == false)
+			{
+				return;
 			}
 			
 			if(bTest == false)
