@@ -455,7 +455,7 @@ public class ViewBaseData : MonoBehaviour, IDutyChain,ViewBaseDataRemote
 
     public void DestroyAllMianUI()
     {
-        for (int i = 0; i < heroModeList.Count; i++)
+        for (int i = heroModeList.Count - 1; i >= 0; i--)
         {
             if (heroModeList[i] != null && heroModeList[i].transform.parent == defaultParent)
             {
@@ -704,12 +704,15 @@ public class ViewBaseData : MonoBehaviour, IDutyChain,ViewBaseDataRemote
 
     IEnumerator DoDelayShowUI()
     {
-        yield return new WaitForSeconds(delayTime);
-        if (delayCallBack != null) {
-            delayCallBack(_arges);
+        float waitTime = delayTime;
+        DelayCallBack callBack = delayCallBack;
+        object[] callArges = _arges;
+        yield return new WaitForSeconds(waitTime);
+        if (callBack != null) {
+            callBack(callArges);
             delayCallBack = null;
             delayTime = 0;
         }
-        StopCoroutine("DoDelayShowUI");
+        yield break;
     }
 }
