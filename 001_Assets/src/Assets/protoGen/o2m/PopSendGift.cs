@@ -222,6 +222,8 @@ public class PopSendGift :MonoBehaviour,PopSendGiftRemote,PopViewOfFriends.PopVi
 		GiftBtn1.GetComponent<Button>().interactable = false;
 		GiftBtn2.GetComponent<Button>().interactable = false;
 		GiftBtn3.GetComponent<Button>().interactable = false;
+		GiftBtn4.GetComponent<Button>().interactable = false;
+		GiftBtn5.GetComponent<Button>().interactable = false;
 
 		ConfirmBtn.GetComponent<Button>().interactable = false;
 		((PopViewOfFriends)remote).CloseSendGiftBtn.GetComponent<Button>().interactable = false;
@@ -235,6 +237,8 @@ public class PopSendGift :MonoBehaviour,PopSendGiftRemote,PopViewOfFriends.PopVi
 
 		GiftBtn2.GetComponent<Button>().interactable = true;
 		GiftBtn3.GetComponent<Button>().interactable = true;
+		GiftBtn4.GetComponent<Button>().interactable = true;
+		GiftBtn5.GetComponent<Button>().interactable = true;
 
 		ConfirmBtn.GetComponent<Button>().interactable = true;
 		((PopViewOfFriends)remote).CloseSendGiftBtn.GetComponent<Button>().interactable = true;
