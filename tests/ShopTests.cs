@@ -160,7 +160,12 @@ public class ShopTests
         Assert.Equal(gems - 20, GameSession.GetItemCount(Gems));
         int fragments = GameSession.GetItemCount(3000104);
 
+        // a double tap on the open button opens the box once: one prize
+        int prizes = GameSession.ShowPrizeQueue.Count;
+        Engine.Click(GameRun.Find("BaoxiangView_S(Clone)/OpenBaoxiangBtn"));
         GameRun.Click("BaoxiangView_S(Clone)/OpenBaoxiangBtn");
+        Engine.Run(5, GameRun.Step);
+        Assert.Equal(prizes + 1, GameSession.ShowPrizeQueue.Count);
         GameRun.Until(() => GameRun.Find("BaoxiangView_S(Clone)/ItemCount") != null, 5);
         Assert.EndsWith(":15", GameRun.TextOf("BaoxiangView_S(Clone)/ItemCount"));
         Assert.Equal(fragments + 15, GameSession.GetItemCount(3000104));

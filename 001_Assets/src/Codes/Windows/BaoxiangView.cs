@@ -219,6 +219,7 @@ public class BaoxiangView : UIBaseWindow
         switch (openState)
         {
             case OpenBaoxiangEnum.openBaoxiang_ClickOpen:
+                openState = OpenBaoxiangEnum.openBaoxiang_NONE;
                 StartCoroutine(click2open());
                 break;
             case OpenBaoxiangEnum.openBaoxiang_ClickBack:
