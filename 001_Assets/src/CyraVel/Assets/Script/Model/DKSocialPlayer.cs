@@ -238,12 +238,12 @@ public class DKSocialPlayer : DKObject, IComparer<DKSocialPlayer>, DKSocialPlaye
 			object[] param = GetSaveObj();
 			ModelSaveUtil.Session2ModifyModel(ref param, stub);
 			playerSelf.sId = (string)param[0];
+			playerSelf.ui= (string)param[6];
 			playerSelf.Level = (int)param[1];
 			playerSelf.NickName =(string)param[2];
 			playerSelf.RegistTime =(string)param[3];
 			playerSelf.HistoryScore = (int)param[4];
 			playerSelf.WeekTopScore = (int)param[5];
-			playerSelf.ui= (string)param[6];
 		}
 		
 	}
@@ -921,6 +921,9 @@ public class DKSocialPlayer : DKObject, IComparer<DKSocialPlayer>, DKSocialPlaye
 		try {
 			if (data[wsMapkey] != null) {
 				player.ws = (int)data[wsMapkey];
+				if (player.nowStub != null) {
+					player.nowStub.score = player.ws;
+				}
 			}
 
 		} catch (Exception e) {
@@ -1098,7 +1101,7 @@ public class DKSocialPlayer : DKObject, IComparer<DKSocialPlayer>, DKSocialPlaye
 			}
 			else
 			{
-				int retval = x.WeekTopScore <= y.WeekTopScore ? 1 : -1;
+				int retval = y.WeekTopScore.CompareTo(x.WeekTopScore);
 				return retval;
 			}
 		}
