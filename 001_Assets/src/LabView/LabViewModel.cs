@@ -137,6 +137,10 @@ public class LabViewModel : BaseModel, XmlSetRemote, LabViewModelRemote {
         {
             return BoxTypeEnum.TasksBox;
         }
+        if (boxremote.GetType() == typeof(LevelupBox))
+        {
+            return BoxTypeEnum.LevelUpBox;
+        }
         return BoxTypeEnum.NONE;
     }
 
@@ -389,7 +393,7 @@ public class LabViewModel : BaseModel, XmlSetRemote, LabViewModelRemote {
         List<DKLuckDraw> set = new List<DKLuckDraw>();
         if (MyXMLUtil.GetModelByID<DKLuckDraw>(startindex, contentList, ref startdraw, out index))
         {
-            for (int i = index; i < contentList.Count && contentList[i].id < endindex; ++i)
+            for (int i = index; i < contentList.Count && contentList[i].id <= endindex; ++i)
             {
                 set.Add(contentList[i]);
             }
@@ -407,29 +411,31 @@ public class LabViewModel : BaseModel, XmlSetRemote, LabViewModelRemote {
             return;
         }
         List<DKLuckDraw> randomSet = new List<DKLuckDraw>();
+        List<DKLuckDraw> usefulSet = new List<DKLuckDraw>();
         for (int index = drawSet.Count - 1; index >= 0; --index)
         {
-            DKLuckDraw drawItem = contentList[index];
+            DKLuckDraw drawItem = drawSet[index];
             if (drawItem.DrawName.Equals("one"))
             {
                 randomSet.Add(drawItem);
             }
             else if (drawItem.IsPlayerDieForMe())
             {
-                drawSet.Add(drawItem);
+                usefulSet.Add(drawItem);
             }
         }
         for (int index = randomSet.Count - 1; index >= 0; --index)
         {
             if (!randomSet[index].IsPlayerDieForMe())
             {
-                drawSet.Add(randomSet[index].ReplaceWithEqualMoney());
+                usefulSet.Add(randomSet[index].ReplaceWithEqualMoney());
             }
             else
             {
-                drawSet.Add(randomSet[index]);
+                usefulSet.Add(randomSet[index]);
             }
         }
+        drawSet = usefulSet;
 
     }
 
