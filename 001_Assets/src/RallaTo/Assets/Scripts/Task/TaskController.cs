@@ -203,7 +203,7 @@ public class TaskController : BaseController
         }
         else
         {
-            inProgressGrowthTask = null;
+            inProgressGrowthTask.Clear();
         }
     }
 
