@@ -80,6 +80,11 @@ public class SocketHelper
         IPEndPoint point = new IPEndPoint(ip_, port);
         IAsyncResult result = socket.BeginConnect(point, new AsyncCallback(ConnectCallback), socket);
         bool success = result.AsyncWaitHandle.WaitOne(5000, true);
+        if (success)
+        {
+            try { socket.EndConnect(result); }
+            catch (Exception) { success = false; }
+        }
         if (!success)
         {
             Closed();
@@ -89,8 +94,8 @@ public class SocketHelper
         {
             Thread thread = new Thread(new ThreadStart(ReceiveSorket));
             thread.IsBackground = true;
-            thread.Start();
             isConnected = true;
+            thread.Start();
         }
     }
 
@@ -116,6 +121,7 @@ public class SocketHelper
     public ReceiveMsg receiveMsg;
     void ReceiveSorket()
     {
+        Socket socket = this.socket;
         while (true)
         {
             if (!socket.Connected)
@@ -127,7 +133,7 @@ public class SocketHelper
             try
             {
                 byte[] buffer = new byte[4];
-                int len = socket.Receive(buffer);
+                int len = ReceiveAll(socket, buffer) ? buffer.Length : 0;
                 // 说明没有收到客户端发来的数据
                 if (len <= 0)
                 {
@@ -143,7 +149,7 @@ public class SocketHelper
                 int lenMsg = BitConverter.ToInt32(lenData, 0);
                 Debug.Log("Receive msg length->" + lenMsg);
                 buffer = new byte[lenMsg];
-                len = socket.Receive(buffer);
+                len = ReceiveAll(socket, buffer) ? buffer.Length : 0;
                 if (len <= 0)
                 {
                     socket.Close();
@@ -169,6 +175,19 @@ public class SocketHelper
                 break;
             }
         }
+        isConnected = false;
+    }
+
+    private static bool ReceiveAll(Socket s, byte[] buffer)
+    {
+        int offset = 0;
+        while (offset < buffer.Length)
+        {
+            int n = s.Receive(buffer, offset, buffer.Length - offset, SocketFlags.None);
+            if (n <= 0) return false;
+            offset += n;
+        }
+        return true;
     }
 
     public void Closed()
