@@ -81,11 +81,11 @@ public class LoopScrollViewController : MonoBehaviour {
         curIndex -= moveCount;
         if (curIndex> loopItemObject.Length-1)
         {
-            curIndex = 0;
+            curIndex %= loopItemObject.Length;
         }
         else if (curIndex < 0)
         {
-            curIndex = loopItemObject.Length-1;
+            curIndex = (curIndex % loopItemObject.Length + loopItemObject.Length) % loopItemObject.Length;
         }
         Move(moveCount);
         isCanChange = true;
@@ -146,7 +146,7 @@ public class LoopScrollViewController : MonoBehaviour {
             Debug.Log("右");
         }
         Debug.Log(touchfirst.x - touchsecond.x);
-        int movecount = (int)((touchfirst.x - touchsecond.x) * 0.01);
+        int movecount = (int)((touchsecond.x - touchfirst.x) * 0.01);
         if (movecount > 2)
         {
             movecount = 2;
