@@ -603,7 +603,6 @@ namespace lanrivio
 
         public void StopJiaSuSuDuXianEffect()
         {
-            if (bStopEffect) return;
             if (PlayerController.GetInstance().GetBInAwardMoment() || SkillController.GetInstance().GetWuDiReleaseStatus()) return;
             if (wuDiSuDuXianEffect != null)
             {
@@ -616,7 +615,6 @@ namespace lanrivio
 
         public void StopWuDiSuDuXianEffectMust()
         {
-            if (bStopEffect) return;
             if (wuDiSuDuXianEffect != null)
             {
                 if (wuDiSuDuXianEffect.gameObject.activeSelf)
