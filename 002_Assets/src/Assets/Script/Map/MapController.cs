@@ -424,7 +424,7 @@ public class MapController : MonoBehaviour
 
         for (int i = 0; i < mapTileLineArry.Length; i++)
         {
-            if (mapTileLineArry[i].id == id)
+            if (mapTileLineArry[i].id == currentMapTileLineId)
             {
                 if(mapTileLineArry[i].type!=0)
                 {
