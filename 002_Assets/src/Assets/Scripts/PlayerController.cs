@@ -564,8 +564,8 @@ namespace lanrivio
         {
             fPreContactPointY -= y;
             fJump1StartHight -= y;
-            fJump2AirHight -= y;
-            fJump3AirHight -= y;
+            fJump2StartHight -= y;
+            fStartHight -= y;
             fJump4AirHight -= y;
         }
 
@@ -2146,7 +2146,7 @@ namespace lanrivio
                                 {
                                     if (Physics.Raycast(new Vector3(rayPoint.x + n * 0.7f, hight, rayPoint.z + m * 2.0f), Vector3.down, out hitInfo, 50, 1 << 9))
                                     {
-                                        if (hitInfo.collider.transform.name.Substring(0, 11) == "Terrain_lyr")
+                                        if (hitInfo.collider.transform.name.StartsWith("Terrain_lyr", System.StringComparison.Ordinal))
                                         {
                                             if (tempHight2 != 0)
                                             {
