@@ -202,15 +202,15 @@ namespace lanrivio
                 {
                     item = collision.transform.parent.GetComponent<Item>();
                 }
-                else if (collision.transform.parent.parent != null && (bool)collision.transform.parent.parent.GetComponent<Item>())
+                else if (collision.transform.parent != null && collision.transform.parent.parent != null && (bool)collision.transform.parent.parent.GetComponent<Item>())
                 {
                     item = collision.transform.parent.parent.GetComponent<Item>();
                 }
-                else if (collision.transform.parent.parent.parent != null && (bool)collision.transform.parent.parent.parent.GetComponent<Item>())
+                else if (collision.transform.parent != null && collision.transform.parent.parent != null && collision.transform.parent.parent.parent != null && (bool)collision.transform.parent.parent.parent.GetComponent<Item>())
                 {
                     item = collision.transform.parent.parent.parent.GetComponent<Item>();
                 }
-                else if (collision.transform.parent.parent.parent.parent != null && (bool)collision.transform.parent.parent.parent.parent.GetComponent<Item>())
+                else if (collision.transform.parent != null && collision.transform.parent.parent != null && collision.transform.parent.parent.parent != null && collision.transform.parent.parent.parent.parent != null && (bool)collision.transform.parent.parent.parent.parent.GetComponent<Item>())
                 {
                     item = collision.transform.parent.parent.parent.parent.GetComponent<Item>();
                 }
