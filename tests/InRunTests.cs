@@ -94,10 +94,17 @@ public class InRunTests
         Engine.Run(1, GameRun.Step);
         Assert.True(RunZ() > z + 3);
 
+        GameRun.Click("GameMain_S(Clone)/PetIcon");
         GameRun.Click("GameMain_S(Clone)/PauseBtn");
         GameRun.Click("PausePop(Clone)/Back2Main");
         Assert.NotNull(GameRun.Find("UI_Main/MainMenuView(Clone)/StartGameButton"));
         Assert.Null(GameRun.Find("GameMain_S(Clone)"));
+        // a pet summoned before going back to the menu is over: the pet shows again and the next run starts without it
+        Assert.True(SummonController.GetInstance().summonObject.activeSelf);
+        GameRun.Click("MainMenuView(Clone)/StartGameButton");
+        GameRun.Until(() => GameRun.Find("UI_Main/GameMain_S(Clone)") != null, 5);
+        Engine.Run(2, GameRun.Step);
+        Assert.False(SkillController.GetInstance().GetSummonRelease());
     }
 
     // Job 51: XYY has no revive skill: each death offers a revive for gems at the queue's next price (5, then 10, then 15);

@@ -72,6 +72,18 @@ namespace lanrivio
 			fHuDunRemainTime = 0f;
 			fWuDiRemainTime = 0f;
 			fCiTieRemainTime = 0f;
+			bMeiWeiJiangLinUpdateRelease = false;
+			bMeiWeiJiangLinPause = false;
+			fMeiWeiJiangLinRemainTime = 0f;
+			playerSession.SetMeiWeiReleaseState (false);
+			playerSession.SetMeiWeiRemainTime (0f);
+			if (bSummonUpdateRelease)
+				SummonController.GetInstance().SetSummonView(true);
+			bSummonUpdateRelease = false;
+			bSummonRelease = false;
+			bSummonPause = false;
+			playerSession.SetSummonReleaseState (false);
+			playerSession.SetSummonRemainTime (0f);
 		}
 
 
@@ -89,11 +101,11 @@ namespace lanrivio
 
 		public void StopSkill ()
 		{
-			if(bCiTieRelease)
+			if(bCiTieRelease || bCiTieUpdateRelease)
 				StopCiTieSkill ();
-			if(bHuDunRelease)
+			if(bHuDunRelease || bHuDunUpdateRelease)
 				StopHuDunSkill ();
-			if(bWuDiRelease)
+			if(bWuDiRelease || bWuDiUpdateRelease)
 				StopWuDiSkill ();
 		}
 
@@ -207,7 +219,7 @@ namespace lanrivio
 
 				if (bCiTiePause && !inGameScript.IsGamePaused ()) {
 					bCiTiePause = false;
-					fCiTiePauseTime = Time.time - fCiTiePauseStartTime;
+					fCiTiePauseTime += Time.time - fCiTiePauseStartTime;
 
 					bCiTieRelease = true;
 				}
@@ -236,7 +248,7 @@ namespace lanrivio
 
 				if (bHuDunPause && !inGameScript.IsGamePaused ()) {
 					bHuDunPause = false;
-					fHuDunPauseTime = Time.time - fHuDunPauseStartTime;
+					fHuDunPauseTime += Time.time - fHuDunPauseStartTime;
 
 					bHuDunRelease = true;
 				}
@@ -264,7 +276,7 @@ namespace lanrivio
 
 				if (bWuDiPause && !inGameScript.IsGamePaused ()) {
 					bWuDiPause = false;
-					fWuDiPauseTime = Time.time - fWuDiPauseStartTime;
+					fWuDiPauseTime += Time.time - fWuDiPauseStartTime;
 
 					bWuDiRelease = true;
 				}
@@ -291,7 +303,7 @@ namespace lanrivio
 
 				if (bMeiWeiJiangLinPause && !inGameScript.IsGamePaused ()) {
 					bMeiWeiJiangLinPause = false;
-					fMeiWeiJiangLinPauseTime = Time.time - fMeiWeiJiangLinPauseStartTime;
+					fMeiWeiJiangLinPauseTime += Time.time - fMeiWeiJiangLinPauseStartTime;
 
 					bMeiWeiJiangLinRelease = true;
 				}
@@ -322,7 +334,7 @@ namespace lanrivio
 
 				if (bSummonPause && !inGameScript.IsGamePaused ()) {
 					bSummonPause = false;
-					fSummonPauseTime = Time.time - fSummonPauseStartTime;
+					fSummonPauseTime += Time.time - fSummonPauseStartTime;
 
 					bSummonRelease = true;
 				}
