@@ -22,6 +22,7 @@ namespace lanrivio
 		private bool bSecondEnd = false;
 		private float fFirstUpHightValue = 0f;
 		private float fSecondUpHightValue = 0f;
+		private bool bGetStartHight = false;
 
         /**  
          * OnEnable Method
@@ -37,8 +38,12 @@ namespace lanrivio
 			fFirstUpHightValue = 0f;
 			fSecondUpHightValue = 0f;
 
-			firstStartHight = firstMoveObject.localPosition.y;
-			secondStartHight = secondMoveObject.localPosition.y;
+			if ( bGetStartHight == false)
+			{
+				bGetStartHight = true;
+				firstStartHight = firstMoveObject.localPosition.z;
+				secondStartHight = secondMoveObject.localPosition.z;
+			}
 
 			Reset();
 		}
