@@ -144,7 +144,7 @@ namespace lanrivio
 				{
 					tempKeepFlyTime += Time.deltaTime;
 					
-					if ( tempKeepFlyTime < fKeepFlyTime)
+					if ( tempKeepFlyTime > fKeepFlyTime)
 					{
 						iKeepFlayFlag = 2;
 					}
@@ -178,6 +178,9 @@ namespace lanrivio
 			tRollObject.localPosition = Vector3.zero;
 			tempPull = fPull;
 			tempHight = 0f;
+			tempKeepFlyTime = 0f;
+			tempDelayTime = 0f;
+			tempRollFlyHight = 0f;
 
 			bDelayTimeFlag = false;
 			iKeepFlayFlag = 0;
