@@ -30,6 +30,10 @@ namespace lanrivio
 			bTriggerMove = false;
 			bStartMove = false;
 			bSetCurrentLane = false;
+			fMoveX = 0f;
+			iCurrentMoveLane = 0;
+			for ( int i = 1; i < tMoveObjectList.Count; i++)
+				tMoveObjectList[i].parent = tMoveObjectList[0].parent;
 		}
 		
 		public void DoJumpJinBiViewCount()
@@ -59,7 +63,7 @@ namespace lanrivio
 					bSetCurrentLane = true;
 
 					if ( direction == LeftRightDirection.Left)
-						iDirection = 1;
+						iDirection = -1;
 					if ( direction == LeftRightDirection.Right)
 						iDirection = 1;
 				}
