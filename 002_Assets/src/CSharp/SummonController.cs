@@ -312,7 +312,7 @@ namespace lanrivio{
                 Item _item1=GetItem1();
                 if(_item1!=null&&_item1.GetBUseNow()&&_item1.transform.position.z>playerController.GetPlayerPositon().z){
                   	SendAttackItem(playerController.GetPlayerPositon()+new Vector3(0,0.2f,0),_item1.transform.position,playerController.GetRealSpeed()*3,attackType,_item1,1);
-                }else if(_item1==null){
+                }else{
                      SendAttackItem(playerController.GetPlayerPositon()+new Vector3(0,0.2f,0),playerController.GetPlayerPositon()+new Vector3(0,0.2f,60),playerController.GetRealSpeed()*3,SummonAttackType.LineOnce,null,1);
                 }
             }
