@@ -791,6 +791,7 @@ namespace lanrivio
                         fuBenSky.transform.position = pos;
                         fuBenSky.gameObject.SetActive(true);
                         fuBenSky.InitData();
+                        break;
                     }
                 }
 
