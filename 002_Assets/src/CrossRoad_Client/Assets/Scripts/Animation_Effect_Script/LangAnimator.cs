@@ -110,6 +110,7 @@ namespace lanrivio
 						}
 						else {
 							jiTuiLangAnimation["huxi"].speed = 0;
+							bTiaoZhengPlaying = false;
 						}
 					}
 				}
