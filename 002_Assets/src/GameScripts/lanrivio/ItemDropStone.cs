@@ -23,6 +23,7 @@ namespace lanrivio {
 			base.DoOnEnable();
 			bStartMove = false;
 			bDrop = false;
+			fDropSpeed = 0f;
 			storeStartPos = transform.position;
 			transform.position += new Vector3(0, 1000, 0);
 		}
