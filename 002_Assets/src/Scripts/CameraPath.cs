@@ -100,7 +100,7 @@ namespace lanrivio
             float precision = 0.000001f;
 
             float distance = 0f;
-            float distGap = 1f;
+            float distGap = PathLength(pts) / (arrayCount - 3);
 
             Vector3 previous = pts[1];
             Vector3 interP = previous;
@@ -114,7 +114,7 @@ namespace lanrivio
             {
                 interP = this.Interp(pts, t);
                 distance += Vector3.Distance(interP, previous);
-                if (distance >= distGap)
+                if (distance >= distGap && newPathIndex < arrayCount - 3)
                 {
                     newPath[newPathIndex] = interP;
                     distance = 0f;
