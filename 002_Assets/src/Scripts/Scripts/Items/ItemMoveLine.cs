@@ -71,7 +71,7 @@ namespace lanrivio
             {
                 _position = Interp(pts, t);
                 totalLength += Vector3.Distance(_position, lastPosition);
-                if (totalLength >= distanceSampler)
+                if (totalLength >= distanceSampler && index < arrayCount - 3)
                 {
                     arrayVaules[index] = _position;
                     totalLength = 0;
