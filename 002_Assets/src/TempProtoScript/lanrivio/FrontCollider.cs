@@ -92,15 +92,15 @@ namespace lanrivio
             {
                 item = collision.transform.parent.GetComponent<Item>();
             }
-            else if (collision.transform.parent.parent != null && collision.transform.parent.parent.GetComponent<Item>() != null)
+            else if (collision.transform.parent != null && collision.transform.parent.parent != null && collision.transform.parent.parent.GetComponent<Item>() != null)
             {
                 item = collision.transform.parent.parent.GetComponent<Item>();
             }
-            else if (collision.transform.parent.parent.parent != null && collision.transform.parent.parent.parent.GetComponent<Item>() != null)
+            else if (collision.transform.parent != null && collision.transform.parent.parent != null && collision.transform.parent.parent.parent != null && collision.transform.parent.parent.parent.GetComponent<Item>() != null)
             {
                 item = collision.transform.parent.parent.parent.GetComponent<Item>();
             }
-            else if (collision.transform.parent.parent.parent.parent != null && collision.transform.parent.parent.parent.parent.GetComponent<Item>() != null)
+            else if (collision.transform.parent != null && collision.transform.parent.parent != null && collision.transform.parent.parent.parent != null && collision.transform.parent.parent.parent.parent != null && collision.transform.parent.parent.parent.parent.GetComponent<Item>() != null)
             {
                 item = collision.transform.parent.parent.parent.parent.GetComponent<Item>();
             }
