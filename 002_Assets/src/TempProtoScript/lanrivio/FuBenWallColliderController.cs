@@ -9,6 +9,7 @@ namespace lanrivio
 
 		// Use this for initialization
 		void OnEnable () {
+			bDetected = false;
 			if (tWallColliderList != null) {
 				for (int i = 0; i < tWallColliderList.Count; i++) {
 					tWallColliderList [i].gameObject.SetActive (false);
