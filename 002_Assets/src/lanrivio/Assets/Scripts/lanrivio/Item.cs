@@ -134,6 +134,7 @@ namespace lanrivio {
 		
 		public virtual void DoOnEnable(){
 			bGetItem = false;//OnEnable设置为false，奇怪就是OnDisable无法做到，所以啊，如果不走OnDisable，但是走了OnEnable怎么破
+			bDiaoLuo = false;
 			//如果组内的就重置位置信息
 			if(bInGroup){
 				this.transform.localPosition = keepPosition;
