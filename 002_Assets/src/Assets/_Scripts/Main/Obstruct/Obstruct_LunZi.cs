@@ -37,7 +37,7 @@ namespace lanrivio
 					iRaycastHitInfo = 1 << 9;
 
 					if ( Physics.Raycast( transform.position + new Vector3( i * 0.05f, 0.05f, 0f), Vector3.down, out hitInfo, 0.1f, iRaycastHitInfo ) &&
-					    hitInfo.collider.transform.name.Substring( 0, 11) == "Terrain_lyr")
+					    hitInfo.collider.transform.name.StartsWith("Terrain_lyr", System.StringComparison.Ordinal))
 					{
 						fMax_X = hitInfo.point.x;
 					}
@@ -50,7 +50,7 @@ namespace lanrivio
 					iRaycastHitInfo = 1 << 9;
 
 					if ( Physics.Raycast( transform.position + new Vector3( -i * 0.05f, 0.05f, 0f), Vector3.down, out hitInfo, 0.1f, iRaycastHitInfo ) &&
-					    hitInfo.collider.transform.name.Substring( 0, 11) == "Terrain_lyr")
+					    hitInfo.collider.transform.name.StartsWith("Terrain_lyr", System.StringComparison.Ordinal))
 					{
 						fMin_X = hitInfo.point.x;
 					}
