@@ -3,7 +3,7 @@
 /// </summary>
 public enum RankGroup
 {
-    Uturnedv,
+    None,
     Normal,
     Normal1,
     Normal2,

@@ -147,7 +147,7 @@ public class ScrollRankView : MonoBehaviour, IEndDragHandler,ScrollRanViewRemote
     {
         switch ((RankGroup)DKSocialPlayer.PlayerSelf.CurrentRank)
         {
-            case RankGroup.Uturnedv:
+            case RankGroup.None:
                 break;
             case RankGroup.Normal:
                 return np1();
