@@ -489,7 +489,7 @@ public class BaoxiangView : UIBaseWindow
             case BoxTypeEnum.DistanceBox: // no model of their own; both give stars
             case BoxTypeEnum.TasksBox:
             case BoxTypeEnum.StarBox:
-                fi<Vector3, Vector3, Vector3> vc = new fi<Vector3, Vector3, Vector3>(
+                PosRotScale<Vector3, Vector3, Vector3> vc = new PosRotScale<Vector3, Vector3, Vector3>(
                                                            new Vector3(0f, -154f, -800f),
                                                            new Vector3(285f, 18f, 194f),
                                                            new Vector3(500, 500, 500));
@@ -497,7 +497,7 @@ public class BaoxiangView : UIBaseWindow
                 fastSetTransform(box, vc.pos, vc.rot, vc.scale);
                 break;
             case BoxTypeEnum.DiamondBox:
-                fi<Vector3, Vector3, Vector3> vcd = new fi<Vector3, Vector3, Vector3>(
+                PosRotScale<Vector3, Vector3, Vector3> vcd = new PosRotScale<Vector3, Vector3, Vector3>(
                                                           new Vector3(0f, -154f, -800f),
                                                            new Vector3(285f, 18f, 194f),
                                                             new Vector3(500, 500, 500));
@@ -505,7 +505,7 @@ public class BaoxiangView : UIBaseWindow
                 fastSetTransform(box, vcd.pos, vcd.rot, vcd.scale);
                 break;
             case BoxTypeEnum.RandomFreshBox:
-                fj<Vector3, Vector3, Vector3> vcf = new fj<Vector3, Vector3, Vector3>(
+                PositionRotationScale<Vector3, Vector3, Vector3> vcf = new PositionRotationScale<Vector3, Vector3, Vector3>(
                                                            new Vector3(70f, -40f, -800f),
                                                            new Vector3(285f, 18f, 194f),
                                                            new Vector3(650f, 650f, 650f));
@@ -513,7 +513,7 @@ public class BaoxiangView : UIBaseWindow
                 fastSetTransform(box, vcf.position, vcf.rotation, vcf.scale);
                 break;
             case BoxTypeEnum.RandomJuniorBox:
-                fk<Vector3, Vector3, Vector3> vck = new fk<Vector3, Vector3, Vector3>(
+                PosRotationScale<Vector3, Vector3, Vector3> vck = new PosRotationScale<Vector3, Vector3, Vector3>(
                                                            new Vector3(30f, -90, -800f),
                                                            new Vector3(285f, 18f, 194f),
                                                            new Vector3(600f, 600f, 600f));
@@ -521,7 +521,7 @@ public class BaoxiangView : UIBaseWindow
                 fastSetTransform(box, vck.pos, vck.rotation, vck.scale);
                 break;
             case BoxTypeEnum.RandomSeniorBox:
-                fi<Vector3, Vector3, Vector3> vcl = new fi<Vector3, Vector3, Vector3>(
+                PosRotScale<Vector3, Vector3, Vector3> vcl = new PosRotScale<Vector3, Vector3, Vector3>(
                                                            new Vector3(30f, -90, -800f),
                                                            new Vector3(285f, 18f, 194f),
                                                          new Vector3(500f, 500f, 500f));

@@ -1,15 +1,15 @@
 /// <summary>
 /// Where a box model is placed in the box view: local position, rotation (euler angles) and scale.
 /// </summary>
-public class fk<TPos, TRotation, TScale>
+public class PositionRotationScale<TPosition, TRotation, TScale>
 {
-    public TPos pos;
+    public TPosition position;
     public TRotation rotation;
     public TScale scale;
 
-    public fk(TPos pos, TRotation rotation, TScale scale)
+    public PositionRotationScale(TPosition position, TRotation rotation, TScale scale)
     {
-        this.pos = pos;
+        this.position = position;
         this.rotation = rotation;
         this.scale = scale;
     }

@@ -1,13 +1,13 @@
 /// <summary>
 /// Where a box model is placed in the box view: local position, rotation (euler angles) and scale.
 /// </summary>
-public class fi<TPos, TRot, TScale>
+public class PosRotScale<TPos, TRot, TScale>
 {
     public TPos pos;
     public TRot rot;
     public TScale scale;
 
-    public fi(TPos pos, TRot rot, TScale scale)
+    public PosRotScale(TPos pos, TRot rot, TScale scale)
     {
         this.pos = pos;
         this.rot = rot;

@@ -1,15 +1,15 @@
 /// <summary>
 /// Where a box model is placed in the box view: local position, rotation (euler angles) and scale.
 /// </summary>
-public class fj<TPosition, TRotation, TScale>
+public class PosRotationScale<TPos, TRotation, TScale>
 {
-    public TPosition position;
+    public TPos pos;
     public TRotation rotation;
     public TScale scale;
 
-    public fj(TPosition position, TRotation rotation, TScale scale)
+    public PosRotationScale(TPos pos, TRotation rotation, TScale scale)
     {
-        this.position = position;
+        this.pos = pos;
         this.rotation = rotation;
         this.scale = scale;
     }
