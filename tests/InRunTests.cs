@@ -38,7 +38,7 @@ public class InRunTests
         return PlayerController.GetInstance().GetPlayerPositon().z;
     }
 
-    // Job 49: the power-up window opens its list (the run waits): an item bought for stars on confirming, one bought from
+    // The power-up window opens its list (the run waits): an item bought for stars on confirming, one bought from
     // the store rows for gems, a purchase refused when short; the chosen item is used at the start (milk: one more life).
     [Fact]
     public void PowerUpShopBuysItemsAndUsesTheChosenOnes()
@@ -74,7 +74,7 @@ public class InRunTests
         GameRun.Until(() => !InGameScript.GetInstance().IsGamePaused(), 3);
     }
 
-    // Job 50: the HUD's pause button stops the run; continue counts 3-2-1 and the hero runs on; back to the menu ends it.
+    // The HUD's pause button stops the run; continue counts 3-2-1 and the hero runs on; back to the menu ends it.
     [Fact]
     public void PauseStopsTheRunAndContinueCountsDown()
     {
@@ -107,7 +107,7 @@ public class InRunTests
         Assert.False(SkillController.GetInstance().GetSummonRelease());
     }
 
-    // Job 51: XYY has no revive skill: each death offers a revive for gems at the queue's next price (5, then 10, then 15);
+    // XYY has no revive skill: each death offers a revive for gems at the queue's next price (5, then 10, then 15);
     // then only the SMS revive, which billing leaves unpaid; giving up leads to the settlement.
     [Fact]
     public void DeathsOfferRevivesForGemsThenBilling()
@@ -133,7 +133,7 @@ public class InRunTests
         Assert.NotNull(GameRun.Find("SettlementPop(Clone)"));
     }
 
-    // Job 51, refused: with fewer gems than the price, the revive is refused and the hero stays dead.
+    // Revive refused: with fewer gems than the price, the revive is refused and the hero stays dead.
     [Fact]
     public void GemReviveRefusedWhenShort()
     {
@@ -149,7 +149,7 @@ public class InRunTests
         Assert.True(InGameScript.GetInstance().IsPlayerHPZero());
     }
 
-    // Job 52: the settlement adds the run's stars and gems to the save, keeps the score as the week high and sends it
+    // The settlement adds the run's stars and gems to the save, keeps the score as the week high and sends it
     // (user.update.info: the next login brings it back from the server); back leads to the main menu.
     [Fact]
     public void SettlementSavesTheRunAndSendsTheWeekHigh()
@@ -176,7 +176,7 @@ public class InRunTests
         Assert.Equal(score, DKSocialPlayer.PlayerSelf.WeekTopScore);
     }
 
-    // Issue 23: a settlement with a box (one picked up in the run) goes home through the box window, which shows the
+    // A settlement with a box (one picked up in the run) goes home through the box window, which shows the
     // mileage window with the run's distance added once.
     [Fact]
     public void SettlementWithABoxGoesHomeThroughTheMileageWindow()
@@ -196,7 +196,7 @@ public class InRunTests
             Facade.getInstance().GetModuleModel<MileageBoxController, MileageBoxModel>().NowMileageDistance);
     }
 
-    // Issue 26: a run's own jump, score and stars count for the growth tasks at its end (the mileage window); the next
+    // A run's own jump, score and stars count for the growth tasks at its end (the mileage window); the next
     // run counts only its own, a one-run task keeps the best run, and the jumps of two runs finish their task.
     [Fact]
     public void RunEventsCountForTheGrowthTasksOncePerRun()
@@ -228,7 +228,7 @@ public class InRunTests
         Assert.Equal(-1, tasks[2].statue);
     }
 
-    // Job 53: the run starts with the level's tasks on show; at the settlement its stars count once for 累计获得星星, the tasks
+    // The run starts with the level's tasks on show; at the settlement its stars count once for 累计获得星星, the tasks
     // left are skipped for stars, and the last one raises the level: the level-up window shows the new level and its score bonus.
     [Fact]
     public void RunStartShowsTheTasksAndSkippingThemLevelsUp()
@@ -255,7 +255,7 @@ public class InRunTests
         Assert.Equal("得分加成:2倍", GameRun.TextOf("UpgradeLevelPop(Clone)/BonusText"));
     }
 
-    // Issue 21: as the run nears 500 m a map line begins with box ground; its box, reached, gives its prize (score, gems or
+    // As the run nears 500 m a map line begins with box ground; its box, reached, gives its prize (score, gems or
     // a box for the settlement) and the box progress starts again toward 1000 m.
     [Fact]
     public void BoxGroundNear500MetresGivesItsPrize()
@@ -271,7 +271,7 @@ public class InRunTests
         Assert.True(session.GetScore() + GameSession.CollectDiamandCount + GameSession.openBoxQueueFromGame.Count > 0);
     }
 
-    // Issue 16: with no ad to be had (the loading's interstitial request answers none), a run that dies reaches the revive
+    // With no ad to be had (the loading's interstitial request answers none), a run that dies reaches the revive
     // and the settlement; the ad revive grants nothing; analytics records the run's events.
     [Fact]
     public void RunThatDiesReachesReviveAndSettlementWithoutAnAd()

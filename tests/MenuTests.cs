@@ -23,7 +23,7 @@ public class MenuTests
         GameRun.Click("BaoxiangView_S(Clone)/OpenBaoxiangBtn");
     }
 
-    // Job 10: the main menu shows the save's level, the player's head photo and the red points of what is still to do;
+    // The main menu shows the save's level, the player's head photo and the red points of what is still to do;
     // the head button opens the player's info.
     [Fact]
     public void MainMenuShowsTheSaveAndOpensThePlayerInfo()
@@ -38,7 +38,7 @@ public class MenuTests
         Assert.Equal(DKSocialPlayer.PlayerSelf.NickName, GameRun.TextOf("UserInfoView(Clone)/Name"));
     }
 
-    // Job 15: the money bar shows the save's gems and follows them (the sign-in view shows it).
+    // The money bar shows the save's gems and follows them (the sign-in view shows it).
     [Fact]
     public void MoneyBarFollowsTheGems()
     {
@@ -50,7 +50,7 @@ public class MenuTests
         Assert.Equal((gems + 20).ToString(), GameRun.TextOf("MoneyView(Clone)/DiamandCountText"));
     }
 
-    // Job 19: the backpack lists the fragments (owned/needed) and the items with their counts.
+    // The backpack lists the fragments (owned/needed) and the items with their counts.
     [Fact]
     public void BackpackListsFragmentsAndItems()
     {
@@ -65,7 +65,7 @@ public class MenuTests
         Assert.Equal("20", bells.Find("Value").GetComponent<UnityEngine.UI.Text>().text);
     }
 
-    // Job 29: settings: music off is kept (the next start's AudioController reads it); a gift code the server knows
+    // Settings: music off is kept (the next start's AudioController reads it); a gift code the server knows
     // gives its prize once, then is refused; an empty code is not sent; a quality level reloads PlayScene.
     [Fact]
     public void SettingsKeepMusicRedeemGiftCodeOnceAndReloadForQuality()
@@ -105,7 +105,7 @@ public class MenuTests
         Assert.False(lanrivio.AudioController.Instance.IsMusicOn());
     }
 
-    // Job 30: a name with a banned word is refused, a good one is saved and sent to the server (the next start reads it
+    // A name with a banned word is refused, a good one is saved and sent to the server (the next start reads it
     // back); a locked head photo is bought with gems and becomes the player's photo, here and on the server.
     [Fact]
     public void UserInfoRenamesAndBuysAHeadPhoto()
@@ -144,7 +144,7 @@ public class MenuTests
         Assert.Equal(PhotoInfoUI.HeadImageEnum.HeadImage_MYY, DKSocialPlayer.PlayerSelf.HeadImage2Enum());
     }
 
-    // Job 35: the first start runs the new-player guide: its words ask for each move and the run waits for it; played to
+    // The first start runs the new-player guide: its words ask for each move and the run waits for it; played to
     // the temple, its box marks the guide finished, and the next start is a normal run.
     [Fact]
     public void FirstStartRunsTheGuideToItsEnd()
@@ -176,7 +176,7 @@ public class MenuTests
         Assert.Null(GameRun.Find("NewGuideView(Clone)"));
     }
 
-    // Job 36: a pop-up rule of the server opens its new pop when the main menu is entered; the login reward is claimed
+    // A pop-up rule of the server opens its new pop when the main menu is entered; the login reward is claimed
     // and the pop closes. The alert's buttons and callback are used by the other tests.
     [Fact]
     public void ServerPopRuleOpensTheLoginRewardOnEnteringTheMenu()
@@ -198,7 +198,7 @@ public class MenuTests
         }
     }
 
-    // Job 37: the Fyy fragments: the first day only promises them; the next day (the server's date) the claim gives
+    // The Fyy fragments: the first day only promises them; the next day (the server's date) the claim gives
     // the fragments still missing, which unlocks Fyy, and the button leaves the main menu.
     [Fact]
     public void FyyFragmentsAreClaimedOnTheSecondDayAndUnlockFyy()

@@ -14,7 +14,7 @@ public class PKTests
         Engine.Run(0.5f, GameRun.Step);
     }
 
-    // Job 54: the contest takes its 500 stars, finds the robot, counts down and starts the run as the menu's start does:
+    // The contest takes its 500 stars, finds the robot, counts down and starts the run as the menu's start does:
     // the HUD shows the robot; the robot runs up to a distance drawn from the recorded runs; the player runs past it,
     // dies, and the settlement leads to the result, which pays the contest's 1000-star win.
     [Fact]
@@ -67,7 +67,7 @@ public class PKTests
         Assert.Null(GameRun.Find("PKWaitView(Clone)"));
     }
 
-    // Job 54, rank: the rank button asks the PK server for its leaderboard and the rank window lists it; close shuts it.
+    // PK rank: the rank button asks the PK server for its leaderboard and the rank window lists it; close shuts it.
     [Fact]
     public void RankWindowListsThePKServerLeaderboard()
     {
@@ -82,7 +82,7 @@ public class PKTests
         Assert.Null(GameRun.Find("PKRankView(Clone)"));
     }
 
-    // Job 55: SocketTest, through SocketHelper, against the stand-in PK server: it shows each answer it receives.
+    // SocketTest, through SocketHelper, against the stand-in PK server: it shows each answer it receives.
     [Fact]
     public void SocketTestShowsThePKServerAnswers()
     {

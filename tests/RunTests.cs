@@ -31,7 +31,7 @@ public class RunTests
         return int.Parse(GameRun.TextOf("GameMain_S(Clone)/TScore"));
     }
 
-    // Job 38/40/48: the start button hides the menu and sets the hero running on the map tiles; distance and score grow on
+    // The start button hides the menu and sets the hero running on the map tiles; distance and score grow on
     // the HUD, which shows the level multiplier, one heart (XYY's HP) and the horn count.
     [Fact]
     public void StartButtonSetsTheHeroRunning()
@@ -53,7 +53,7 @@ public class RunTests
         Assert.False(InGameScript.GetInstance().IsPlayerHPZero());
     }
 
-    // Job 39: swipes move the hero between the three lanes, jump and duck (the hero's front collider shrinks under a bar);
+    // Swipes move the hero between the three lanes, jump and duck (the hero's front collider shrinks under a bar);
     // the lane stops at the road's edge.
     [Fact]
     public void SwipesChangeLaneAndJump()
@@ -83,7 +83,7 @@ public class RunTests
         Assert.Equal(1f, player.tFrontCollider.localScale.y, 2);
     }
 
-    // Job 41: fruit picked up on the road adds to the run's show score (10 each) and stars (6 %), on the HUD score too.
+    // Fruit picked up on the road adds to the run's show score (10 each) and stars (6 %), on the HUD score too.
     [Fact]
     public void FruitAddsScoreAndStars()
     {
@@ -96,7 +96,7 @@ public class RunTests
         Assert.True(Score() >= score + 50);
     }
 
-    // Job 42: the shield on the road lasts the time HeroLoader gives its level, then wears off.
+    // The shield on the road lasts the time HeroLoader gives its level, then wears off.
     [Fact]
     public void ShieldLastsItsTime()
     {
@@ -109,7 +109,7 @@ public class RunTests
         Assert.False(SkillController.GetInstance().GetHuDunReleaseStatus());
     }
 
-    // Job 43: with the shield, running into the hurdle only breaks the shield; without it the hit costs XYY's one life and
+    // With the shield, running into the hurdle only breaks the shield; without it the hit costs XYY's one life and
     // the run ends (InGameScript.SetupDeath: the death state, the distance run).
     [Fact]
     public void HitCostsALifeUnlessShielded()
@@ -128,7 +128,7 @@ public class RunTests
         Assert.True(PlayerSession.GetInstance().GetPlayerTotalRunDistance > 80);
     }
 
-    // Job 44: the HUD pet icon spends one horn and summons the pet: its bag on the hero's back, its shield, its time;
+    // The HUD pet icon spends one horn and summons the pet: its bag on the hero's back, its shield, its time;
     // a tap on the screen sends the pet's attack.
     [Fact]
     public void PetIconSummonsThePetForAHorn()
@@ -152,7 +152,7 @@ public class RunTests
         Assert.Null(GameRun.Find("BeiBaoParent/xixi_beibao(Clone)"));
     }
 
-    // Job 45: the dungeon door in the middle lane leads into the dungeon; its end door brings the road back and its
+    // The dungeon door in the middle lane leads into the dungeon; its end door brings the road back and its
     // treasure box gives score or a box for the settlement.
     [Fact]
     public void DungeonDoorLeadsToItsTreasureBox()
@@ -168,7 +168,7 @@ public class RunTests
         Assert.True(GameSession.openBoxQueueFromGame.Count > 0 || PlayerSession.GetInstance().GetBiaoxian() >= score + 1000);
     }
 
-    // Job 46: the stone sign in the middle lane starts the award moment: the hero flies over fruit, then comes back down.
+    // The stone sign in the middle lane starts the award moment: the hero flies over fruit, then comes back down.
     [Fact]
     public void StoneSignStartsTheAwardMoment()
     {

@@ -27,7 +27,7 @@ public class ShopTests
         return row.transform.Find(child).GetComponent<UnityEngine.UI.Text>().text;
     }
 
-    // Job 13: the shop lists its items, gift bags and recharge packs; an item bought with stars is paid and given,
+    // The shop lists its items, gift bags and recharge packs; an item bought with stars is paid and given,
     // and with too few stars the purchase is refused and nothing changes.
     [Fact]
     public void ShopSellsItemsForStarsAndRefusesWhenShort()
@@ -52,7 +52,7 @@ public class ShopTests
         Assert.Equal("可获得200个宝石", TextIn(Row("ShopView(Clone)/ChongZhiPanel/Content", 3), "DescText"));
     }
 
-    // Job 14: the server puts the MYY bag on sale (user.chargeinfover): the shop row and the bag window show the extra gems
+    // The server puts the MYY bag on sale (user.chargeinfover): the shop row and the bag window show the extra gems
     // and the discount; billing answers unpaid and nothing is given; paid, the bag (with the extra) is given once.
     [Fact]
     public void GiftBagOnSaleIsGivenOnlyOncePaid()
@@ -88,7 +88,7 @@ public class ShopTests
         Assert.False(GameSession.IsAllowShowBag(4001001));
     }
 
-    // Job 14, the province rule (user.provincerule, from the server's data file): using the view it names, the shop button
+    // The province rule (user.provincerule, from the server's data file): using the view it names, the shop button
     // (view 6), pops its bag window; billing answers unpaid and nothing is given.
     [Fact]
     public void ProvinceRulePopsItsBagWhenTheShopOpens()
@@ -116,7 +116,7 @@ public class ShopTests
         }
     }
 
-    // Job 14, the MVC bags: MYYBagView shows its price and, paid, gives the goods of Data/RechargeBag. The main menu's bag
+    // The MVC bags: MYYBagView shows its price and, paid, gives the goods of Data/RechargeBag. The main menu's bag
     // buttons stay hidden under the default province rule, so the bag's event is dispatched as HeroView does for the MYY clothes.
     [Fact]
     public void MvcGiftBagGivesItsGoodsWhenPaid()
@@ -193,7 +193,7 @@ public class ShopTests
             .Distinct().Select(GameSession.GetItemCount).ToArray();
     }
 
-    // Job 24: the lab MVC view, from the skill view's lab button (the role view opens the skill view with a hero or a pet):
+    // The lab MVC view, from the skill view's lab button (the role view opens the skill view with a hero or a pet):
     // the star draw pays 500 stars and opens its box; a power-up rises one level for its stars, is refused when they are
     // short, and "one key" goes to billing (unpaid nothing, paid up to the top level).
     [Fact]
@@ -236,7 +236,7 @@ public class ShopTests
         Assert.Equal(300, GameSession.GetItemCount(Stars));
     }
 
-    // Job 25: a basic item's level rises for its stars and is kept in the save.
+    // A basic item's level rises for its stars and is kept in the save.
     [Fact]
     public void ItemUpgradeRaisesTheSavedLevel()
     {
@@ -257,7 +257,7 @@ public class ShopTests
         Assert.Equal(2, GameSession.GetBasicItemLevelByBasicItemId(12000001));
     }
 
-    // Job 26: the first spin of the day is free and gives the prize the wheel stops on; the second waits for its runs.
+    // The first spin of the day is free and gives the prize the wheel stops on; the second waits for its runs.
     [Fact]
     public void LuckyWheelFirstSpinIsFreeAndTheNextWaitsForItsRuns()
     {
@@ -279,7 +279,7 @@ public class ShopTests
         Assert.Equal("4", GameRun.TextOf("xingyunzhuanpan(Clone)/LuckDrawTimes"));
     }
 
-    // Job 26: a real-goods prize (the wheel's own test draw, its bTest switch) is kept once the server confirms it at
+    // A real-goods prize (the wheel's own test draw, its bTest switch) is kept once the server confirms it at
     // user.lotteryDraw; the phone number for it is refused empty, then sent to user.update.telphone and kept.
     [Fact]
     public void LuckyWheelRealPrizeIsConfirmedAndThePhoneNumberSent()

@@ -165,7 +165,7 @@ public class SignInTests
         }
     }
 
-    // Issue 23: the growth box moves on only once the group is done: the next group's tasks, and the menu's level rises.
+    // The growth box moves on only once the group is done: the next group's tasks, and the menu's level rises.
     [Fact]
     public void FinishedGrowthGroupBoxBringsTheNextGroup()
     {
