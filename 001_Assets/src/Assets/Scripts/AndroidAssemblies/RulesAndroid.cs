@@ -729,7 +729,7 @@ public class SMSConstants
     public const string OneKeyLvlUp = "ONEKEYUP";
 }
 
-public class ttttt:MonoBehaviour
+public class RulesRequestKeys:MonoBehaviour
 {
     void Update()
     {

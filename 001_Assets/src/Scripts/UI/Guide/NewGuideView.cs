@@ -154,9 +154,9 @@ public class NewGuideView : BaseView,GuideSetRemote,NewGuideViewRemote
 	}
 
 
-	void StartGuide(GuideUIType uitype,bool biew)
+	void StartGuide(GuideUIType uitype,bool bView)
 	{
-		if(biew==true){
+		if(bView==true){
 			switch(uitype){
 			case GuideUIType.GuideUIType_down:
 				SetUpArrow(getNextMessage());
@@ -341,10 +341,10 @@ public class NewGuideView : BaseView,GuideSetRemote,NewGuideViewRemote
 	
 	public void ComleteGuideAndEnd()
 	{
-		StartCoroutine(aaaa());
+		StartCoroutine(completeAfterDelay());
 	}
 	
-	IEnumerator aaaa()
+	IEnumerator completeAfterDelay()
 	{
 		yield return new WaitForSeconds(3);
 		complete ();

@@ -37,7 +37,7 @@ public class GameMainMenu : UIBaseWindow
 
     public static GameMainMenu instance = null;
 
-    private List<Transform> tempListSSSC = new List<Transform>();
+    private List<Transform> useItemIconList = new List<Transform>();
 
     public static GameMainMenu GetInstance()
     {
@@ -151,26 +151,26 @@ public class GameMainMenu : UIBaseWindow
     private void CreateUseItemIcon()
     {
         useItemIconModel.gameObject.SetActive(false);
-        foreach (Transform tSF in tempListSSSC)
+        foreach (Transform tSF in useItemIconList)
         {
             GameObject.Destroy(tSF.gameObject);
         }
-        tempListSSSC.Clear();
+        useItemIconList.Clear();
         List<int> itemId = GameSession.useItemIdList;
         for (int i = 0; i < itemId.Count; ++i)
         {
-            Transform BFG = Instantiate(useItemIconModel);
-            tempListSSSC.Add(BFG);
-            BFG.SetParent(useItemIconModel.parent);
-            BFG.localPosition = Vector3.zero;
-            BFG.localScale = Vector3.one;
-            BFG.gameObject.SetActive(true);
-            RectTransform FDG = HeroLoader.RectItemShopIcon(itemId[i]);
-            FDG.SetParent(BFG);
-            FDG.localPosition = Vector2.zero;
-            FDG.localScale = Vector2.one;
-            FDG.sizeDelta = new Vector2(60, 60);
-            FDG.gameObject.SetActive(true);
+            Transform useItemIcon = Instantiate(useItemIconModel);
+            useItemIconList.Add(useItemIcon);
+            useItemIcon.SetParent(useItemIconModel.parent);
+            useItemIcon.localPosition = Vector3.zero;
+            useItemIcon.localScale = Vector3.one;
+            useItemIcon.gameObject.SetActive(true);
+            RectTransform itemIcon = HeroLoader.RectItemShopIcon(itemId[i]);
+            itemIcon.SetParent(useItemIcon);
+            itemIcon.localPosition = Vector2.zero;
+            itemIcon.localScale = Vector2.one;
+            itemIcon.sizeDelta = new Vector2(60, 60);
+            itemIcon.gameObject.SetActive(true);
         }
     }
 
@@ -373,7 +373,7 @@ public class GameMainMenu : UIBaseWindow
         score_baoxiang_biaoxian();
     }
 
-    private IEnumerator updateaa()
+    private IEnumerator updateScoreEachFrame()
     {
         yield return null;
         while (true)
