@@ -704,10 +704,9 @@ public class ViewBaseData : MonoBehaviour, IDutyChain,ViewBaseDataRemote
 
     IEnumerator DoDelayShowUI()
     {
-        float waitTime = delayTime;
         DelayCallBack callBack = delayCallBack;
         object[] callArges = _arges;
-        yield return new WaitForSeconds(waitTime);
+        yield return new WaitForSeconds(delayTime);
         if (callBack != null) {
             callBack(callArges);
             delayCallBack = null;
