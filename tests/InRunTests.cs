@@ -239,7 +239,7 @@ public class InRunTests
         GameRun.Click("RelivePop(Clone)/CloseBtn");
         int stars = int.Parse(GameRun.TextOf("SettlementPop(Clone)/StarCountText"));
         Assert.NotEqual(0, stars);
-        Assert.Equal(stars, GameSession.GetSaveTaskProgressInfoByTaskId(9001802).haveCount);   // 累计获得星星: the run once
+        Assert.Equal(stars, GameSession.GetSaveTaskProgressInfoByTaskId(StaticResourceInfo.TASK_totalStart_ID).haveCount);   // 累计获得星星: the run once
 
         while (GameSession.GetPlayerInfo().level == 1)
         {

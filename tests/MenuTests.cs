@@ -56,8 +56,7 @@ public class MenuTests
     {
         GameRun.EnterMenu();
         GameRun.Click(Menu + "BagButton");
-        Transform fragments = GameRun.Find("BagView(Clone)/Fragments").transform;
-        Transform fyy = fragments.GetChild(1);
+        Transform fyy = GameRun.Find("BagView(Clone)/Fragments").transform.GetChild(1);
         Assert.NotNull(fyy.Find("Icon/Fragment_FYY(Clone)"));
         Assert.Equal(GameSession.GetItemCount(FyyFragment) + "/20", fyy.Find("Value").GetComponent<UnityEngine.UI.Text>().text);
         Transform bells = GameRun.Find("BagView(Clone)/Items").transform.GetChild(1);

@@ -44,7 +44,7 @@ public class ShopTests
         Assert.Equal("当前数量：2", TextIn(baozi, "SaveCountText"));
         Click(baozi, "BuyBtn");
         Assert.StartsWith("是否购买 星星大", GameRun.TextOf("AlertBoxViewPop(Clone)/Content"));
-        Assert.Equal(2, GameSession.GetItemCount(3000003));
+        Assert.Equal(2, GameSession.GetItemCount(StaticResourceInfo.Item_BaoZi_ID));
 
         GameRun.Click("ShopView(Clone)/LiBaoBtn");
         Assert.Equal("15元", GameRun.TextOf("LiBaoPanel/Content/Item_Myy_GiftBagPrefab(Clone)/BuyBtn/PriceText"));
@@ -141,7 +141,7 @@ public class ShopTests
         Assert.Equal("购买成功！", GameRun.TextOf("AlertBoxViewPop(Clone)/Content"));
     }
 
-    // Jobs 22 and 23: the lab's box window opens from player level 3; the free box and a diamond box (20 gems) go to the
+    // The lab's box window opens from player level 3; the free box and a diamond box (20 gems) go to the
     // box queue; the box window opens them one by one and gives each prize: the free box's fifteen fragments, then one drawn
     // from the diamond box's table.
     [Fact]
@@ -254,7 +254,7 @@ public class ShopTests
         Assert.Equal(800, GameSession.GetItemCount(Stars));
 
         GameRun.EnterMenu(dir);
-        Assert.Equal(2, GameSession.GetBasicItemLevelByBasicItemId(12000001));
+        Assert.Equal(2, GameSession.GetBasicItemLevelByBasicItemId(StaticResourceInfo.BasicItem_CiTie));
     }
 
     // The first spin of the day is free and gives the prize the wheel stops on; the second waits for its runs.

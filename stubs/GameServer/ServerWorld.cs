@@ -318,8 +318,7 @@ internal class ServerWorld
         {
             return fail();
         }
-        ServerPlayer p = newPlayer(nextPlayerId, r, accountType);
-        return ok(selfJson(p));
+        return ok(selfJson(newPlayer(nextPlayerId, r, accountType)));
     }
 
     /// <summary>

@@ -21,7 +21,7 @@ namespace UnityEngine
         byte[] m_Bytes = new byte[0];
         Dictionary<string, string> m_Headers = new Dictionary<string, string>();
 
-        public WWW(string url) : this(url, (byte[])null, (Dictionary<string, string>)null) { }
+        public WWW(string url) : this(url, null, null) { }
         public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {

@@ -58,7 +58,7 @@ public class PKRobat : MonoBehaviour
     /// </summary>
     public void ReadyToStartBattle()
     {
-        GameSession.ConsumeMoneyInGame(new SaveItemCount(3000001, state == 0 ? 300 : 500));
+        GameSession.ConsumeMoneyInGame(new SaveItemCount(StaticResourceInfo.Item_Star_ID, state == 0 ? 300 : 500));
         isRunning = false;
         robatOver = false;
         isWin = false;

@@ -40,8 +40,7 @@ public static class EncryptedPlayerPrefs {
 	}
 
 	public static string GetString (string key, string defaultValue) {
-		string text = read(key);
-		return text ?? defaultValue;
+		return read(key) ?? defaultValue;
 	}
 
 	/*返回保存的明文；没有保存过或校验失败时返回 null*/

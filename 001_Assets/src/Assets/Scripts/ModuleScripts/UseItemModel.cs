@@ -13,7 +13,6 @@ public class UseItemModel : BaseModel
     public override void InitModelData()
     {
         base.InitModelData();
-        List<DKUseItem> _list = SerializeUtil.DeSerializeList<DKUseItem>("Data/UseItem");
-        SetList<DKUseItem>(_list);
+        SetList(SerializeUtil.DeSerializeList<DKUseItem>("Data/UseItem"));
     }
 }

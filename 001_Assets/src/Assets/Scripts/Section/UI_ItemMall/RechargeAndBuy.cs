@@ -29,7 +29,7 @@ public static class RechargeAndBuy
     /// <summary>Unlocks clothesId for diamandCost gems; success runs once the gems are paid.</summary>
     public static void UnLockClothesByDiamand(int clothesId, int diamandCost, Action success)
     {
-        if (GameSession.ConsumeItemCount(new SaveItemCount(3000002, diamandCost)))
+        if (GameSession.ConsumeItemCount(new SaveItemCount(StaticResourceInfo.Item_Diamand_ID, diamandCost)))
         {
             if (success != null)
             {

@@ -25,7 +25,7 @@ public class MoneyView : UIBaseWindow
 
 	void RefreshMoney()
 	{
-		starCountText.text = GameSession.GetItemCount(3000001).ToString();
-		diamandCountText.text = GameSession.GetItemCount(3000002).ToString();
+		starCountText.text = GameSession.GetItemCount(StaticResourceInfo.Item_Star_ID).ToString();
+		diamandCountText.text = GameSession.GetItemCount(StaticResourceInfo.Item_Diamand_ID).ToString();
 	}
 }

@@ -19,8 +19,7 @@ public static class SerializeUtil
 		}
 		using (MemoryStream stream = new MemoryStream(bytes))
 		{
-			List<T> list = Serializer.Deserialize<List<T>>(stream);
-			return list ?? new List<T>();
+			return Serializer.Deserialize<List<T>>(stream) ?? new List<T>();
 		}
 	}
 
