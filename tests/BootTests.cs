@@ -14,7 +14,7 @@ public class BootTests
         Assert.True(DKSocialPlayer.IsParaseSuccess);
         Assert.NotNull(GameRun.Find("UI_Main/MainMenuView(Clone)/StartGameButton"));
         Assert.Equal("Lv.1", GameRun.TextOf("UI_Main/MainMenuView(Clone)/NowLevelText"));
-        Assert.Equal(1000, GameSession.GetItemCount(3000001));
-        Assert.Equal(50, GameSession.GetItemCount(3000002));
+        Assert.Equal(1000, GameSession.GetItemCount(StaticResourceInfo.Item_Star_ID));
+        Assert.Equal(50, GameSession.GetItemCount(StaticResourceInfo.Item_Diamand_ID));
     }
 }

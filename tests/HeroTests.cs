@@ -50,13 +50,13 @@ public class HeroTests
         Click("SelectHeroWindow/UseBtn");
         Assert.StartsWith("是否购买 宝石大", GameRun.TextOf("AlertBoxViewPop(Clone)/Content"));
         Assert.False(GameSession.IsLockClothesById(2000802));
-        Assert.Equal(50, GameSession.GetItemCount(3000002));
+        Assert.Equal(50, GameSession.GetItemCount(StaticResourceInfo.Item_Diamand_ID));
         Click("AlertBoxViewPop(Clone)/Btn2");
 
-        Give(3000002, 30);
+        Give(StaticResourceInfo.Item_Diamand_ID, 30);
         Click("SelectHeroWindow/UseBtn");
         Assert.True(GameSession.IsLockClothesById(2000802));
-        Assert.Equal(0, GameSession.GetItemCount(3000002));
+        Assert.Equal(0, GameSession.GetItemCount(StaticResourceInfo.Item_Diamand_ID));
         Assert.Equal("选用", GameRun.TextOf("UseBtn/UnLockText"));
     }
 
@@ -114,7 +114,7 @@ public class HeroTests
         Assert.Equal("碎片不足，是否花费10宝石代替？", GameRun.TextOf("AlertBoxViewPop(Clone)/Content"));
         Click("AlertBoxViewPop(Clone)/Btn1");
 
-        Assert.Equal(40, GameSession.GetItemCount(3000002));
+        Assert.Equal(40, GameSession.GetItemCount(StaticResourceInfo.Item_Diamand_ID));
         Assert.True(Facade.getInstance().GetModule<ClothesController>().IsUnlockById(2000301));
         Assert.Equal("选用", GameRun.TextOf("HeroView/UnlockBtn/Text"));
         Assert.Equal("沸羊羊", GameRun.TextOf("UnlockShowView(Clone)/Name"));
@@ -137,7 +137,7 @@ public class HeroTests
         Assert.Equal("15元", GameRun.TextOf("HeroView/Price"));
         Click("HeroView/UnlockBtn");
 
-        Assert.Equal(50, GameSession.GetItemCount(3000002));
+        Assert.Equal(50, GameSession.GetItemCount(StaticResourceInfo.Item_Diamand_ID));
         Assert.False(Facade.getInstance().GetModule<ClothesController>().IsUnlockById(2000801));
         Assert.False(Facade.getInstance().GetModule<ClothesController>().IsUnlockById(2000401));
     }

@@ -60,7 +60,7 @@ public class InRunTests
         Assert.True(Engine.Click(milkRow.gameObject));
         GameRun.Click("ItemPowerUp(Clone)/ChooseItem/Store/Store5000005");
         Assert.Equal(47, GameSession.GetItemCount(Gems));
-        Assert.Equal(1, GameSession.GetItemCount(3000006));
+        Assert.Equal(1, GameSession.GetItemCount(StaticResourceInfo.Item_DoubleStar_ID));
         GameRun.Click("ItemPowerUp(Clone)/ChooseItem/Store/Store5000002");
         GameRun.Click("ItemPowerUp(Clone)/ChooseItem/Store/Store5000003");
         Assert.Equal("星星不足！", GameRun.TextOf("AlertBoxViewPop(Clone)/Content"));
@@ -68,7 +68,7 @@ public class InRunTests
 
         GameRun.Click("ItemPowerUp(Clone)/ChooseItem/UsingItemPowerToGame");
         Assert.Equal(0, GameSession.GetItemCount(Milk));
-        Assert.Equal(1, GameSession.GetItemCount(3000006));
+        Assert.Equal(1, GameSession.GetItemCount(StaticResourceInfo.Item_DoubleStar_ID));
         Assert.Equal(2, InGameScript.GetInstance().PlayerHP);
         Assert.NotNull(GameRun.Find("CountDownPop(Clone)"));
         GameRun.Until(() => !InGameScript.GetInstance().IsGamePaused(), 3);

@@ -109,15 +109,15 @@ public class RankTests
 
         GameRun.EnterMenu(dirA);
         OpenFriends();
-        int doubleScore = GameSession.GetItemCount(3000005);
+        int doubleScore = GameSession.GetItemCount(StaticResourceInfo.Item_DoubleScore_ID);
         GameRun.Click("FriendsInfo(Clone)/GetGiftBtn");
-        GameRun.Until(() => GameSession.GetItemCount(3000005) == doubleScore + 1, 10);
+        GameRun.Until(() => GameSession.GetItemCount(StaticResourceInfo.Item_DoubleScore_ID) == doubleScore + 1, 10);
         Assert.NotNull(GameRun.Find("FriendsInfo(Clone)/AreadyGetBtn"));
 
         GameRun.EnterMenu(dirA);
         OpenFriends();
         Assert.Null(GameRun.Find("FriendsInfo(Clone)/GetGiftBtn"));
-        Assert.Equal(doubleScore + 1, GameSession.GetItemCount(3000005));
+        Assert.Equal(doubleScore + 1, GameSession.GetItemCount(StaticResourceInfo.Item_DoubleScore_ID));
     }
 
     static void OpenFriends()
