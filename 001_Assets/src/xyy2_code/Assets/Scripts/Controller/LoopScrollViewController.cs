@@ -79,14 +79,7 @@ public class LoopScrollViewController : MonoBehaviour {
         }
         isCanChange = false;
         curIndex -= moveCount;
-        if (curIndex> loopItemObject.Length-1)
-        {
-            curIndex %= loopItemObject.Length;
-        }
-        else if (curIndex < 0)
-        {
-            curIndex = (curIndex % loopItemObject.Length + loopItemObject.Length) % loopItemObject.Length;
-        }
+        curIndex = (curIndex % loopItemObject.Length + loopItemObject.Length) % loopItemObject.Length;
         Move(moveCount);
         isCanChange = true;
     }
