@@ -712,6 +712,5 @@ public class ViewBaseData : MonoBehaviour, IDutyChain,ViewBaseDataRemote
             delayCallBack = null;
             delayTime = 0;
         }
-        yield break;
     }
 }
