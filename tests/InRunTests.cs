@@ -38,8 +38,8 @@ public class InRunTests
         return PlayerController.GetInstance().GetPlayerPositon().z;
     }
 
-    // The power-up window opens its list (the run waits): an item bought for stars on confirming, one bought from
-    // the store rows for gems, a purchase refused when short; the chosen item is used at the start (milk: one more life).
+    // The power-up window opens its list (the run waits): an item bought for stars on confirming (a row shown again
+    // still shows its new count), one bought from the store rows for gems, a purchase refused when short; the chosen item is used at the start (milk: one more life).
     [Fact]
     public void PowerUpShopBuysItemsAndUsesTheChosenOnes()
     {
@@ -52,11 +52,14 @@ public class InRunTests
         Assert.NotNull(milkRow.Find("Icon/UseItem_Icon_HLJ(Clone)"));
         Assert.Equal("300", milkRow.Find("Price/PriceText").GetComponent<UnityEngine.UI.Text>().text);
 
+        milkRow.gameObject.SetActive(false);
+        milkRow.gameObject.SetActive(true);
         Assert.True(Engine.Click(milkRow.gameObject));
         Engine.Tick(GameRun.Step);
         GameRun.Click("AlertBoxViewPop(Clone)/Btn1");
         Assert.Equal(700, GameSession.GetItemCount(Stars));
         Assert.Equal(1, GameSession.GetItemCount(Milk));
+        Assert.Equal("剩余1个", milkRow.Find("Count/CountText").GetComponent<UnityEngine.UI.Text>().text);
         Assert.True(Engine.Click(milkRow.gameObject));
         GameRun.Click("ItemPowerUp(Clone)/ChooseItem/Store/Store5000005");
         Assert.Equal(47, GameSession.GetItemCount(Gems));

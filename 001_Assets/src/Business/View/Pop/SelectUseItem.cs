@@ -22,7 +22,6 @@ public class SelectUseItem : MonoBehaviour
 	void Start()
 	{
 		EventTriggerListener.Get (selectBtn).onClick += SelectEvent;
-		GameSession.RefreshItemCount += UpdateUI;
 	}
 
 	void OnDisable()
@@ -32,6 +31,7 @@ public class SelectUseItem : MonoBehaviour
 
 	void OnEnable()
 	{
+		GameSession.RefreshItemCount += UpdateUI;
 		foreach (Transform child in rectParent) {
 			Destroy (child.gameObject);
 		}

@@ -7,6 +7,7 @@ using UnityEngine.EventSystems;
 public class DragChangeHero : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHandler
 {
     private Vector2 start;
+    [SerializeField]
     UI_Control_ScrollFlow scrollFlow;
     HeroPrefab heroPrefab;
 
