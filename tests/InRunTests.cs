@@ -39,7 +39,8 @@ public class InRunTests
     }
 
     // The power-up window opens its list (the run waits): an item bought for stars on confirming (a row shown again
-    // still shows its new count), one bought from the store rows for gems, a purchase refused when short; the chosen item is used at the start (milk: one more life).
+    // still shows its new count), one bought from the store rows for gems, a purchase refused when short; the chosen
+    // item is used at the start (milk: one more life).
     [Fact]
     public void PowerUpShopBuysItemsAndUsesTheChosenOnes()
     {
